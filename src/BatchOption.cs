@@ -1,0 +1,9 @@
+/// <summary>
+/// How batching is applied.
+/// </summary>
+public enum BatchOption
+{
+    Always,
+
+    TryNot
+}

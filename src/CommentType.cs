@@ -1,0 +1,8 @@
+/// <summary>
+/// Where a comment is posted.
+/// </summary>
+public enum CommentType
+{
+    Garden,
+    PrivateMessage
+}

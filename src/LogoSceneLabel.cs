@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LogoSceneLabel
+{
+    public static string DebugText = "DebugText";
+
+    public static string ManagerGame = "ManagerGame";
+}

@@ -1,0 +1,10 @@
+namespace textUtility
+{
+    public class SuperlinkMatch : SegmentMatch
+    {
+        /// <summary>
+        /// Settings for this link, shared by its segments.
+        /// </summary>
+        public SuperlinkSetting SuperlinkSetting;
+    }
+}
