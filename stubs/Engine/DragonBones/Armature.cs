@@ -1,0 +1,199 @@
+// Stand-in for the DragonBones runtime's Armature, Slot, Animation, AnimationState, EventObject and WorldClock: animations keep time and send start/loopComplete/complete events; nothing is posed or drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DragonBones
+{
+	public class EventObject
+	{
+		public const string START = "start";
+		public const string LOOP_COMPLETE = "loopComplete";
+		public const string COMPLETE = "complete";
+
+		public string type;
+		public Armature armature;
+		public AnimationState animationState;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		internal float totalTime;
+		internal int playTimes;
+		internal float currentTime;
+		internal int currentPlayTimes;
+		internal bool started;
+		internal bool completed;
+	}
+
+	public class Animation
+	{
+		readonly Armature armature;
+		readonly ArmatureData data;
+		AnimationState state;
+
+		internal Animation(Armature armature, ArmatureData data)
+		{
+			this.armature = armature;
+			this.data = data;
+		}
+
+		public string lastAnimationName { get { return state == null ? null : state.name; } }
+
+		public AnimationState Play(string animationName, int playTimes = -1)
+		{
+			AnimationData animation;
+			if (!data.animations.TryGetValue(animationName, out animation))
+			{
+				Debug.LogWarning("DragonBones: no animation " + animationName + " in " + data.name);
+				return null;
+			}
+			state = new AnimationState();
+			state.name = animation.name;
+			state.totalTime = animation.duration;
+			state.playTimes = playTimes < 0 ? animation.playTimes : playTimes;
+			return state;
+		}
+
+		public AnimationState FadeIn(string animationName, float fadeInTime = -1f, int playTimes = -1)
+		{
+			return Play(animationName, playTimes);
+		}
+
+		internal void AdvanceTime(float passedTime)
+		{
+			AnimationState current = state;
+			if (current == null || current.completed)
+			{
+				return;
+			}
+			if (!current.started)
+			{
+				current.started = true;
+				Dispatch(EventObject.START, current);
+			}
+			if (current.totalTime <= 0f)
+			{
+				if (current.playTimes > 0 && state == current)
+				{
+					current.completed = true;
+					Dispatch(EventObject.COMPLETE, current);
+				}
+				return;
+			}
+			current.currentTime += passedTime;
+			while (current.currentTime >= current.totalTime && state == current)
+			{
+				current.currentTime -= current.totalTime;
+				current.currentPlayTimes++;
+				if (current.playTimes > 0 && current.currentPlayTimes >= current.playTimes)
+				{
+					current.currentTime = current.totalTime;
+					current.completed = true;
+					Dispatch(EventObject.LOOP_COMPLETE, current);
+					Dispatch(EventObject.COMPLETE, current);
+					return;
+				}
+				Dispatch(EventObject.LOOP_COMPLETE, current);
+			}
+		}
+
+		void Dispatch(string type, AnimationState animationState)
+		{
+			if (armature.proxy != null)
+			{
+				EventObject eventObject = new EventObject();
+				eventObject.type = type;
+				eventObject.armature = armature;
+				eventObject.animationState = animationState;
+				armature.proxy.DispatchEvent(type, eventObject);
+			}
+		}
+	}
+
+	public class Armature
+	{
+		internal readonly Dictionary<string, Slot> slots = new Dictionary<string, Slot>();
+		internal UnityArmatureComponent proxy;
+
+		internal Armature(ArmatureData data, UnityArmatureComponent proxy)
+		{
+			name = data.name;
+			this.proxy = proxy;
+			animation = new Animation(this, data);
+		}
+
+		public string name { get; private set; }
+
+		public bool flipX { get; set; }
+
+		public Animation animation { get; private set; }
+
+		public Transform UnityTransform { get { return proxy == null ? null : proxy.transform; } }
+
+		public Slot GetSlot(string name)
+		{
+			Slot slot;
+			return slots.TryGetValue(name, out slot) ? slot : null;
+		}
+	}
+
+	public class Slot
+	{
+		Armature child;
+
+		internal Slot(string name, Transform unityTransform, Armature childArmature)
+		{
+			this.name = name;
+			UnityTransform = unityTransform;
+			child = childArmature;
+		}
+
+		public string name { get; private set; }
+
+		public Transform UnityTransform { get; set; }
+
+		public Armature childArmature
+		{
+			get { return child; }
+			set
+			{
+				if (value == child)
+				{
+					return;
+				}
+				// A child armature built in place is this slot's own object and stays; one set later is replaced.
+				if (child != null && child.UnityTransform != null && child.UnityTransform != UnityTransform)
+				{
+					Object.Destroy(child.UnityTransform.gameObject);
+				}
+				child = value;
+				if (child != null && child.UnityTransform != null)
+				{
+					child.UnityTransform.SetParent(UnityTransform, false);
+				}
+			}
+		}
+	}
+
+	public class WorldClock
+	{
+		internal static readonly WorldClock clock = new WorldClock();
+
+		readonly List<Armature> armatures = new List<Armature>();
+
+		internal void Add(Armature armature)
+		{
+			armatures.Add(armature);
+		}
+
+		internal void AdvanceTime(float passedTime)
+		{
+			armatures.RemoveAll(armature => armature.proxy == null);
+			foreach (Armature armature in armatures.ToArray())
+			{
+				armature.animation.AdvanceTime(passedTime);
+			}
+		}
+	}
+}
