@@ -6,12 +6,10 @@ namespace DragonBones
 {
 	public class EventObject
 	{
-		public const string START = "start";
-		public const string LOOP_COMPLETE = "loopComplete";
-		public const string COMPLETE = "complete";
+		internal const string START = "start";
+		internal const string LOOP_COMPLETE = "loopComplete";
+		internal const string COMPLETE = "complete";
 
-		public string type;
-		public Armature armature;
 		public AnimationState animationState;
 	}
 
@@ -103,8 +101,6 @@ namespace DragonBones
 			if (armature.proxy != null)
 			{
 				EventObject eventObject = new EventObject();
-				eventObject.type = type;
-				eventObject.armature = armature;
 				eventObject.animationState = animationState;
 				armature.proxy.DispatchEvent(type, eventObject);
 			}
@@ -118,12 +114,9 @@ namespace DragonBones
 
 		internal Armature(ArmatureData data, UnityArmatureComponent proxy)
 		{
-			name = data.name;
 			this.proxy = proxy;
 			animation = new Animation(this, data);
 		}
-
-		public string name { get; private set; }
 
 		public bool flipX { get; set; }
 
@@ -140,12 +133,14 @@ namespace DragonBones
 
 	public class Slot
 	{
+		readonly Armature owner;
 		Armature child;
 
-		internal Slot(string name, Transform unityTransform, Armature childArmature)
+		internal Slot(string name, Armature owner, Transform display, Armature childArmature)
 		{
 			this.name = name;
-			UnityTransform = unityTransform;
+			this.owner = owner;
+			UnityTransform = display;
 			child = childArmature;
 		}
 
@@ -162,15 +157,25 @@ namespace DragonBones
 				{
 					return;
 				}
-				// A child armature built in place is this slot's own object and stays; one set later is replaced.
-				if (child != null && child.UnityTransform != null && child.UnityTransform != UnityTransform)
+				// The new armature (its holder, if it was built in one) becomes this slot's display in place of the old one.
+				int index = -1;
+				if (UnityTransform != null)
 				{
-					Object.Destroy(child.UnityTransform.gameObject);
+					index = UnityTransform.GetSiblingIndex();
+					UnityTransform.SetParent(null, false);
+					Object.Destroy(UnityTransform.gameObject);
+					UnityTransform = null;
 				}
 				child = value;
-				if (child != null && child.UnityTransform != null)
+				if (child != null)
 				{
-					child.UnityTransform.SetParent(UnityTransform, false);
+					Transform display = child.UnityTransform.parent != null ? child.UnityTransform.parent : child.UnityTransform;
+					display.SetParent(owner.UnityTransform, false);
+					if (index >= 0)
+					{
+						display.SetSiblingIndex(index);
+					}
+					UnityTransform = display;
 				}
 			}
 		}

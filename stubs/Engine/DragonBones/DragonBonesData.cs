@@ -120,7 +120,6 @@ namespace DragonBones
 	public class UnityTextureAtlasData
 	{
 		public string name;
-		public string imagePath;
 		public string texturePath;
 		public Material material;
 
@@ -130,7 +129,6 @@ namespace DragonBones
 			{
 				UnityTextureAtlasData data = new UnityTextureAtlasData();
 				data.name = DragonBonesData.GetString(document.RootElement, "name", asset.name);
-				data.imagePath = DragonBonesData.GetString(document.RootElement, "imagePath", null);
 				data.texturePath = texturePath;
 				data.material = new Material(Shader.Find("Sprites/Default"));
 				return data;

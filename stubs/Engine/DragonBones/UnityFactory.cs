@@ -46,8 +46,8 @@ namespace DragonBones
 			return armature == null ? null : armature.proxy;
 		}
 
-		// isUGUI picks the runtime's renderer; nothing is drawn here, so both build the same objects.
-		public Armature BuildArmature(string armatureName, string dragonBonesName = null, string skinName = null, string textureAtlasName = null, bool isUGUI = false)
+		// withHolder builds the armature inside a holder object of its name, which a slot takes as its display when the armature is set as its childArmature.
+		public Armature BuildArmature(string armatureName, string dragonBonesName = null, string skinName = null, string textureAtlasName = null, bool withHolder = false)
 		{
 			DragonBonesData data = null;
 			ArmatureData armatureData = null;
@@ -89,7 +89,11 @@ namespace DragonBones
 					display.AddComponent<MeshRenderer>().sharedMaterial = material;
 				}
 				display.transform.SetParent(root.transform, false);
-				armature.slots[slotData.name] = new Slot(slotData.name, display.transform, childArmature);
+				armature.slots[slotData.name] = new Slot(slotData.name, armature, display.transform, childArmature);
+			}
+			if (withHolder)
+			{
+				root.transform.SetParent(new GameObject(armatureName).transform, false);
 			}
 
 			WorldClock.clock.Add(armature);

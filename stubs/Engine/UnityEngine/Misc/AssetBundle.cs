@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -67,17 +68,17 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			string text = new UTF8Encoding(false).GetString(binary).TrimStart('\uFEFF').Replace("\r\n", "\n");
-			if (!text.StartsWith("@@asset ", StringComparison.Ordinal))
+			string text = new UTF8Encoding(false).GetString(binary).TrimStart('\uFEFF');
+			if (text.Length > 0 && !text.StartsWith("@@asset ", StringComparison.Ordinal))
 			{
 				return null;
 			}
 			if (text.EndsWith("\n", StringComparison.Ordinal))
 			{
-				text = text.Substring(0, text.Length - 1);
+				text = text.Substring(0, text.Length - (text.EndsWith("\r\n", StringComparison.Ordinal) ? 2 : 1));
 			}
 			AssetBundle bundle = new AssetBundle();
-			foreach (string part in ("\n" + text).Split("\n@@asset "))
+			foreach (string part in Regex.Split(text, "(?:^|\r?\n)@@asset "))
 			{
 				if (part.Length == 0)
 				{
