@@ -77,7 +77,7 @@ public class AddFriendPanel : Regist
     private static void RefreshRecommendBuddyList()
     {
       // Failure is swallowed, leaving the previous recommendation list in place.
-      HttpManager.GetRecommendBuddyList(new Action<List<AccountData>>(AddFriendPanel.RefreshRecommendSucceedCallback), (Action) (() => { }), (Action) null);
+      HttpManager.GetRecommendBuddyList(new Action<List<AccountData>>(AddFriendPanel.RefreshRecommendSucceedCallback), (Action) (() => { }));
     }
 
     private static void RefreshRecommendSucceedCallback(List<AccountData> accountDatas)
@@ -116,7 +116,7 @@ public class AddFriendPanel : Regist
     {
       if (string.IsNullOrEmpty(AddFriendPanel.InputField.text))
       {
-        Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.UI__AG_SearchNameEmpty), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+        Bubble.Show(null, Language.GetStr(LanguageLabel.UI__AG_SearchNameEmpty), null, null, null, null, true);
       }
       else
       {
@@ -124,7 +124,7 @@ public class AddFriendPanel : Regist
         // Apply stays disabled until the search returns, so a request cannot go to a stale
         // CurrentRecommendData.
         AddFriendPanel.ApplyButton.interactable = false;
-        HttpManager.SearchBuddyByNickname(AddFriendPanel.InputField.text, new Action<List<AccountData>>(AddFriendPanel.OnSearchSucceed), new Action(AddFriendPanel.OnSearchFailed), (Action) null);
+        HttpManager.SearchBuddyByNickname(AddFriendPanel.InputField.text, new Action<List<AccountData>>(AddFriendPanel.OnSearchSucceed), new Action(AddFriendPanel.OnSearchFailed));
       }
     }
 
@@ -158,19 +158,19 @@ public class AddFriendPanel : Regist
     {
       // Null when no recommendation or search result is loaded.
       if (AddFriendPanel.CurrentRecommendData == null)
-        Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.UI__AG_SearchNameEmpty), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+        Bubble.Show(null, Language.GetStr(LanguageLabel.UI__AG_SearchNameEmpty), null, null, null, null, true);
       else if (!FriendPanel.IsFriendFull(true))
       {
         AddFriendPanel.ApplyButton.interactable = false;
         AudioManager.PlayClip(ResourceLabel.BtnClip);
-        HttpManager.ApplyBuddy(AddFriendPanel.CurrentRecommendData.SerialNumber, new Action(this.ApplySucceed), new Action(this.ApplyFailed), (Action) null);
+        HttpManager.ApplyBuddy(AddFriendPanel.CurrentRecommendData.SerialNumber, new Action(this.ApplySucceed), new Action(this.ApplyFailed));
       }
     }
 
     private void ApplySucceed()
     {
       AddFriendPanel.ApplyButton.interactable = true;
-      Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.UI__AG_SendApplySucceed), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+      Bubble.Show(null, Language.GetStr(LanguageLabel.UI__AG_SendApplySucceed), null, null, null, null, true);
       // Drops the applied player so they are not suggested again in this list; the next entry
       // becomes current.
       AddFriendPanel.RecommendDatas.Remove(AddFriendPanel.CurrentRecommendData);
@@ -180,7 +180,7 @@ public class AddFriendPanel : Regist
     private void ApplyFailed()
     {
       AddFriendPanel.ApplyButton.interactable = true;
-      Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.UI__AG_ConnectError), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+      Bubble.Show(null, Language.GetStr(LanguageLabel.UI__AG_ConnectError), null, null, null, null, true);
     }
 
     private void OnChangeButtonClick()

@@ -68,13 +68,13 @@ public class ApplicantItem : VirtualScrollRectItem
         return;
       AudioManager.PlayClip(ResourceLabel.BtnClip);
       this.AcceptButton.interactable = false;
-      HttpManager.AcceptApplicant(this.AccountData.SerialNumber, new Action<JsonData>(this.AcceptApplicantSucceed), new Action(this.AcceptApplicantFailed), (Action) null);
+      HttpManager.AcceptApplicant(this.AccountData.SerialNumber, new Action<JsonData>(this.AcceptApplicantSucceed), new Action(this.AcceptApplicantFailed));
     }
 
     public void AcceptApplicantFailed()
     {
       this.AcceptButton.interactable = true;
-      Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.ApplicantItem__ConnectError), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+      Bubble.Show(null, Language.GetStr(LanguageLabel.ApplicantItem__ConnectError), null, null, null, null, true);
     }
 
     public void AcceptApplicantSucceed(JsonData jsonData)
@@ -84,17 +84,17 @@ public class ApplicantItem : VirtualScrollRectItem
       // message and keeps the row.
       if ((int) jsonData[ResultCode.Error] == ResultCode.FriendFullSelf)
       {
-        Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.ApplicantItem__FriendFullSelf), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+        Bubble.Show(null, Language.GetStr(LanguageLabel.ApplicantItem__FriendFullSelf), null, null, null, null, true);
       }
       else
       {
         if ((int) jsonData[ResultCode.Error] == ResultCode.FriendFullOther)
         {
-          Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.ApplicantItem__FriendFullOther), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+          Bubble.Show(null, Language.GetStr(LanguageLabel.ApplicantItem__FriendFullOther), null, null, null, null, true);
         }
         else
         {
-          Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.ApplicantItem__AcceptFriendSucceed), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+          Bubble.Show(null, Language.GetStr(LanguageLabel.ApplicantItem__AcceptFriendSucceed), null, null, null, null, true);
           // The accepted row is handed back to the panel before the player is added as a friend.
           FriendPanel.SaveApplicantItem(this);
           FriendPanel.AddFriendItem(this.AccountData);
@@ -109,13 +109,13 @@ public class ApplicantItem : VirtualScrollRectItem
     {
       AudioManager.PlayClip(ResourceLabel.BtnClip);
       this.RefuseButton.interactable = false;
-      HttpManager.DeleteBuddy(this.AccountData.SerialNumber, new Action(this.RefuseApplicantSucceed), new Action(this.RefuseApplicantFailed), (Action) null);
+      HttpManager.DeleteBuddy(this.AccountData.SerialNumber, new Action(this.RefuseApplicantSucceed), new Action(this.RefuseApplicantFailed));
     }
 
     public void RefuseApplicantFailed()
     {
       this.RefuseButton.interactable = true;
-      Bubble.Show((Transform) null, Language.GetStr(LanguageLabel.ApplicantItem__ConnectError), (UnityAction) null, (Transform) null, (UnityAction) null, (UnityAction) null, true);
+      Bubble.Show(null, Language.GetStr(LanguageLabel.ApplicantItem__ConnectError), null, null, null, null, true);
     }
 
     public void RefuseApplicantSucceed()

@@ -50,7 +50,7 @@ public class AudioManager : Regist
 
         TweenAudio tweenAudio;
         tweenAudio = ExtensionAnim.CreateTweenAudio(MinigameAudio, 1, 2,
-            ignoreTimeScale: true, isLoop: true, curve: Curve.EaseOutQuad, addUpdater: false);
+            curve: Curve.EaseOutQuad);
         tweenAudio.OnForwardStart += () =>
         {
             if (MusicOn)
@@ -70,7 +70,7 @@ public class AudioManager : Regist
         };
 
         tweenAudio = ExtensionAnim.CreateTweenAudio(GardenThemeAudio, 1, 2,
-            ignoreTimeScale: true, isLoop: true, curve: Curve.EaseOutQuad, addUpdater: false);
+            curve: Curve.EaseOutQuad);
         tweenAudio.OnForwardStart += () =>
         {
             if (MusicOn)
@@ -88,7 +88,7 @@ public class AudioManager : Regist
         };
 
         tweenAudio = ExtensionAnim.CreateTweenAudio(PartyThemeAudio, 1, 2,
-            ignoreTimeScale: true, isLoop: true, curve: Curve.EaseOutQuad, addUpdater: false);
+            curve: Curve.EaseOutQuad);
         tweenAudio.OnForwardStart += () =>
         {
             if (MusicOn)

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Security.Cryptography;
-using Debuger;
 using System.IO;
 using System.Text;
 using LitJson;
@@ -18,11 +17,6 @@ public enum Current
 	Cash,
 	Other,
 	AD
-}
-
-public enum Unit
-{
-	Second
 }
 
 public class Auxiliary : Regist
@@ -995,7 +989,7 @@ public class Auxiliary : Regist
 		}
 	}
 
-	public static int StringToInt(string str, int defaultValue)
+	public static int StringToInt(string str, int defaultValue = 0)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1004,7 +998,7 @@ public class Auxiliary : Regist
 		return int.Parse(str);
 	}
 
-	public static long StringToLong(string str, long defaultValue)
+	public static long StringToLong(string str, long defaultValue = 0)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1013,7 +1007,7 @@ public class Auxiliary : Regist
 		return long.Parse(str);
 	}
 
-	public static bool StringToBool(string str, bool defaultValue)
+	public static bool StringToBool(string str, bool defaultValue = false)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1028,7 +1022,7 @@ public class Auxiliary : Regist
 			return false;
 		}
 	}
-	public static float StringToFloat(string str, float defaultValue)
+	public static float StringToFloat(string str, float defaultValue = 0)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1037,7 +1031,7 @@ public class Auxiliary : Regist
 		return float.Parse(str);
 	}
 
-	public static double StringToDouble(string str, double defaultValue)
+	public static double StringToDouble(string str, double defaultValue = 0)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1046,7 +1040,7 @@ public class Auxiliary : Regist
 		return double.Parse(str);
 	}
 
-	public static Vector3 StringToVector(char seperateChar, string str, Vector3 defaultValue)
+	public static Vector3 StringToVector(char seperateChar, string str, Vector3 defaultValue = default)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1077,7 +1071,7 @@ public class Auxiliary : Regist
 		}
 	}
 
-	public static List<int> StringToInts(char seperateChar, string str, List<int> defaultValue)
+	public static List<int> StringToInts(char seperateChar, string str, List<int> defaultValue = null)
 	{
 		if (string.IsNullOrEmpty(str))
 		{
@@ -1092,7 +1086,7 @@ public class Auxiliary : Regist
 		return ints;
 	}
 
-	public static List<string> StringToStrings(char seperateChar, string str, List<string> defaultValue)
+	public static List<string> StringToStrings(char seperateChar, string str, List<string> defaultValue = null)
 	{
 		if (string.IsNullOrEmpty(str))
 		{

@@ -351,18 +351,18 @@ public class BigSkill : Skill
 		// register fills them. BigSkillIndex is 1-based, so it must be 1 to 4.
 		if (BigSkillBk0s.Count == 0)
 		{
-			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab1, useCache: true));
-			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab2, useCache: true));
-			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab3, useCache: true));
-			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab4, useCache: true));
-			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk10, useCache: true));
-			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk20, useCache: true));
-			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk30, useCache: true));
-			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk40, useCache: true));
-			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk11, useCache: true));
-			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk21, useCache: true));
-			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk31, useCache: true));
-			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk41, useCache: true));
+			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab1));
+			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab2));
+			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab3));
+			BigSkillTexts.Add(ResourceManager.Get<Text>(CanvasLabel.F_SkillLab4));
+			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk10));
+			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk20));
+			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk30));
+			BigSkillBk0s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk40));
+			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk11));
+			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk21));
+			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk31));
+			BigSkillBk1s.Add(ResourceManager.Get<Image>(CanvasLabel.F_SkillBk41));
 		}
 		Text = BigSkillTexts[BigSkillIndex - 1];
 		BK0 = BigSkillBk0s[BigSkillIndex - 1];
@@ -437,7 +437,7 @@ public class BigSkill : Skill
 		// connection and shows the reconnect panel instead.
 		if (!HttpManager.IsConnect)
 		{
-			ResourceManager.Get(CanvasLabel.Fg_Reconnect, useCache: true).TweenForCG();
+			ResourceManager.Get(CanvasLabel.Fg_Reconnect).TweenForCG();
 			return;
 		}
 		Manager.Pay(FullID, UseAmt, BuyCur, delegate
@@ -509,7 +509,7 @@ public class BigSkill : Skill
 	protected override void OnClick()
 	{
 		AudioManager.PlayClip(AudioLabel.ClickButton);
-		ResourceManager.Get(CanvasLabel.Fe_Info, useCache: true).TweenForCG();
+		ResourceManager.Get(CanvasLabel.Fe_Info).TweenForCG();
 		ResourceManager.SetText(CanvasLabel.Fe_Tit, Name);
 		ResourceManager.SetSprite(CanvasLabel.Fe_Icon, Icon);
 		if (ItemStatus == SkillStatus.Lock)
@@ -520,7 +520,7 @@ public class BigSkill : Skill
 			ResourceManager.SetButtonEvent(CanvasLabel.Fe_Btn, delegate
 			{
 				UnlockAhead();
-				ResourceManager.Get(CanvasLabel.Fe_Info, useCache: true).TweenBacCG();
+				ResourceManager.Get(CanvasLabel.Fe_Info).TweenBacCG();
 			});
 		}
 		else if (ItemStatus == SkillStatus.UnLock)
@@ -531,7 +531,7 @@ public class BigSkill : Skill
 			ResourceManager.SetButtonEvent(CanvasLabel.Fe_Btn, delegate
 			{
 				Unlock();
-				ResourceManager.Get(CanvasLabel.Fe_Info, useCache: true).TweenBacCG();
+				ResourceManager.Get(CanvasLabel.Fe_Info).TweenBacCG();
 			});
 		}
 		else if (ItemStatus == SkillStatus.Upgrade)

@@ -73,7 +73,7 @@ public class EnterMinigamePanelManager : Regist
         LanguageManager.Add(ChangeButtonTitle, new MulLanStr(LanguageLabel.UI__AC_ChangeButtonTitle));
         LanguageManager.Add(ConfirmButtonTitle, new MulLanStr(LanguageLabel.UI__AC_ConfirmButtonTitle));
 
-        PanelMask.CreateTweenCG(0, 1, .25f, Curve: Curve.EaseOutQuad);
+        PanelMask.CreateTweenCG(0, 1, .25f, curve: Curve.EaseOutQuad);
         CloseButton.onClick.AddListener(ClosePanel);
         ChangeButton.onClick.AddListener(() =>
         {
@@ -185,11 +185,11 @@ public class EnterMinigamePanelManager : Regist
             MinigameTypeText0.transform.position = ScrollPos0.position;
             // Two labels form a loop: text 0 moves from position 0 to 1 while text 1 moves from 1
             // to 2, and the one leaving at 2 wraps back to 0.
-            MinigameTypeTextTween0 = MinigameTypeText0.CreateTweenVec2D(ScrollPos1.position, CurrentScrollDuration, Curve: Curve.Linear);
+            MinigameTypeTextTween0 = MinigameTypeText0.CreateTweenVec2D(ScrollPos1.position, CurrentScrollDuration, curve: Curve.Linear);
             MinigameTypeTextTween0.AddEventOnetime(EventType.ForwardFinish, () => { OnArriveScrollPos1(MinigameTypeTextTween0); });
 
             MinigameTypeText1.transform.position = ScrollPos1.position;
-            MinigameTypeTextTween1 = MinigameTypeText1.CreateTweenVec2D(ScrollPos2.position, CurrentScrollDuration, Curve: Curve.Linear);
+            MinigameTypeTextTween1 = MinigameTypeText1.CreateTweenVec2D(ScrollPos2.position, CurrentScrollDuration, curve: Curve.Linear);
             MinigameTypeTextTween1.AddEventOnetime(EventType.ForwardFinish, () => { OnArriveScrollPos2(MinigameTypeTextTween1); });
         }
         MinigameTypeTextTween0.StartForward();

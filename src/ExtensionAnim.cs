@@ -20,7 +20,7 @@ public static class ExtensionAnim
     /// The destination is absolute; local selects local or world space as AnimManager interprets
     /// it.
     /// </summary>
-    public static Move2D Move2D(this Component comp, Vector3 destination, float duration, bool local, Curve curve)
+    public static Move2D Move2D(this Component comp, Vector3 destination, float duration, bool local = false, Curve curve = Curve.EaseOutQuad)
     {
         return AnimManager.Move2D(comp.transform, destination, duration, local, curve);
     }
@@ -33,7 +33,7 @@ public static class ExtensionAnim
     /// <summary>
     /// The offset overloads take a displacement rather than a target position.
     /// </summary>
-    public static Move2D MoveOffset2D(this Component comp, Vector3 offset, float duration, bool local, Curve curve)
+    public static Move2D MoveOffset2D(this Component comp, Vector3 offset, float duration = 0.25f, bool local = false, Curve curve = Curve.EaseOutQuad)
     {
         return AnimManager.MoveOffset2D(comp.transform, offset, duration, local, curve);
     }
@@ -41,6 +41,31 @@ public static class ExtensionAnim
     public static Move3D MoveOffset3D(this Component comp, Vector3 offset, float duration, bool local, Curve curve)
     {
         return AnimManager.MoveOffset3D(comp.transform, offset, duration, local, curve);
+    }
+
+    /// <summary>
+    /// Scrolls the content so that its child at index lines up with the top (Up) or bottom (Down)
+    /// of the content's parent.
+    /// </summary>
+    public static Move2D Locate(this UnityEngine.UI.ScrollRect scrollRect, int index, float duration, Curve curve, LocatePos pos)
+    {
+        RectTransform content = scrollRect.content;
+        RectTransform view = (RectTransform)content.parent;
+        RectTransform child = (RectTransform)content.GetChild(index);
+        Vector3 destination = content.localPosition;
+        if (pos == LocatePos.Up)
+        {
+            destination.y = view.rect.yMax - child.localPosition.y - child.rect.yMax;
+        }
+        else if (pos == LocatePos.Down)
+        {
+            destination.y = view.rect.yMin - child.localPosition.y - child.rect.yMin;
+        }
+        else
+        {
+            throw new System.Exception(pos.ToString());
+        }
+        return AnimManager.Move2D(content, destination, duration, true, curve);
     }
 
     /// <summary>
@@ -513,22 +538,22 @@ public static class ExtensionAnim
     /// Overloads with an origin set both ends explicitly; those without one leave the start value
     /// to AnimManager. The cg and group flags are passed through untouched.
     /// </summary>
-    public static TweenRenderer CreateTweenRenderer(this Renderer comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenRenderer CreateTweenRenderer(this Renderer comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenRenderer(comp, origin, destination, duration, originActive, destActive, curve, cg, group);
     }
-    public static TweenRenderer CreateTweenRenderer(this Renderer comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenRenderer CreateTweenRenderer(this Renderer comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenRenderer(comp, destination, duration, originActive, destActive, curve, cg, group);
     }
     /// <summary>
     /// Colour overloads animate the full colour; the float overloads above take a single number.
     /// </summary>
-    public static TweenRenderer CreateTweenRenderer(this Renderer comp, Color origin, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenRenderer CreateTweenRenderer(this Renderer comp, Color origin, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenRenderer(comp, origin, destination, duration, originActive, destActive, curve, cg, group);
     }
-    public static TweenRenderer CreateTweenRenderer(this Renderer comp, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenRenderer CreateTweenRenderer(this Renderer comp, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenRenderer(comp, destination, duration, originActive, destActive, curve, cg, group);
     }
@@ -536,21 +561,21 @@ public static class ExtensionAnim
     /// Sprite tweens follow the same four-overload pattern as the renderer ones: float or Color,
     /// with or without an origin.
     /// </summary>
-    public static TweenSr CreateTweenSr(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenSr CreateTweenSr(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenSr(comp.transform, origin, destination, duration, originActive, destActive, curve, cg, group);
     }
 
-    public static TweenSr CreateTweenSr(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenSr CreateTweenSr(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenSr(comp.transform, destination, duration, originActive, destActive, curve, cg, group);
     }
-    public static TweenSr CreateTweenSr(this Component comp, Color origin, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenSr CreateTweenSr(this Component comp, Color origin, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenSr(comp.transform, origin, destination, duration, originActive, destActive, curve, cg, group);
     }
 
-    public static TweenSr CreateTweenSr(this Component comp, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false, bool group = false)
+    public static TweenSr CreateTweenSr(this Component comp, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, bool group = false)
     {
         return AnimManager.CreateTweenSr(comp.transform, destination, duration, originActive, destActive, curve, cg, group);
     }
@@ -558,32 +583,32 @@ public static class ExtensionAnim
     /// <summary>
     /// Unlike most Create calls, the CG tweens take no cg flag.
     /// </summary>
-    public static TweenCG CreateTweenCG(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve)
+    public static TweenCG CreateTweenCG(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad)
     {
         return AnimManager.CreateTweenCG(comp.transform, origin, destination, duration, originActive, destActive, curve);
     }
 
-    public static TweenCG CreateTweenCG(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve)
+    public static TweenCG CreateTweenCG(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad)
     {
         return AnimManager.CreateTweenCG(comp.transform, destination, duration, originActive, destActive, curve);
     }
 
-    public static TweenGra CreateTweenGra(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenGra CreateTweenGra(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenGra(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenGra CreateTweenGra(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenGra CreateTweenGra(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenGra(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenGra CreateTweenGra(this Component comp, Color origin, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenGra CreateTweenGra(this Component comp, Color origin, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenGra(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenGra CreateTweenGra(this Component comp, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenGra CreateTweenGra(this Component comp, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenGra(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
@@ -592,22 +617,22 @@ public static class ExtensionAnim
     /// The 2D and 3D position variants share the TweenVec type and differ only in the AnimManager
     /// call they reach.
     /// </summary>
-    public static TweenVec CreateTweenVec2D(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVec2D(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVec2D(comp.transform, origin, destination, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenVec CreateTweenVec2D(this Component comp, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVec2D(this Component comp, Vector3 destination, float duration = 0.25f, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVec2D(comp.transform, destination, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenVec CreateTweenVec3D(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVec3D(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVec3D(comp.transform, origin, destination, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenVec CreateTweenVec3D(this Component comp, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVec3D(this Component comp, Vector3 destination, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVec3D(comp.transform, destination, duration, local, originActive, destActive, curve, cg);
     }
@@ -616,22 +641,22 @@ public static class ExtensionAnim
     /// The offset variants take a displacement from the current position, so no origin overload
     /// exists.
     /// </summary>
-    public static TweenVec CreateTweenVecOffset2D(this Component comp, Vector3 offset, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVecOffset2D(this Component comp, Vector3 offset, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVecOffset2D(comp.transform, offset, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenVec CreateTweenVecOffset3D(this Component comp, Vector3 offset, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenVec CreateTweenVecOffset3D(this Component comp, Vector3 offset, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenVecOffset3D(comp.transform, offset, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenEuler CreateTweenEuler(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenEuler CreateTweenEuler(this Component comp, Vector3 origin, Vector3 destination, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenEuler(comp.transform, origin, destination, duration, local, originActive, destActive, curve, cg);
     }
 
-    public static TweenEuler CreateTweenEuler(this Component comp, Vector3 destination, float duration, bool local, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenEuler CreateTweenEuler(this Component comp, Vector3 destination, float duration, bool local = false, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenEuler(comp.transform, destination, duration, local, originActive, destActive, curve, cg);
     }
@@ -639,12 +664,12 @@ public static class ExtensionAnim
     /// <summary>
     /// Font sizes are whole numbers, so origin and destination are ints here.
     /// </summary>
-    public static TweenFont CreateTweenFont(this Component comp, int origin, int destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenFont CreateTweenFont(this Component comp, int origin, int destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenFont(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenFont CreateTweenFont(this Component comp, int destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenFont CreateTweenFont(this Component comp, int destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenFont(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
@@ -652,7 +677,7 @@ public static class ExtensionAnim
     /// <summary>
     /// The explicit Vector2 casts drop z: (10, 20, 5) becomes (10, 20).
     /// </summary>
-    public static TweenRect CreateTweenRect(this Component comp, Vector3 origin, Vector3 destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenRect CreateTweenRect(this Component comp, Vector3 origin, Vector3 destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenRect(comp.transform, (Vector2)origin, (Vector2)destination, duration, originActive, destActive, curve, cg);
     }
@@ -660,7 +685,7 @@ public static class ExtensionAnim
     /// <summary>
     /// z of the destination is dropped here as well.
     /// </summary>
-    public static TweenRect CreateTweenRect(this Component comp, Vector3 destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenRect CreateTweenRect(this Component comp, Vector3 destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenRect(comp.transform, (Vector2)destination, duration, originActive, destActive, curve, cg);
     }
@@ -668,32 +693,32 @@ public static class ExtensionAnim
     /// <summary>
     /// The float overloads give one scale value; the Vector3 overloads below set each axis.
     /// </summary>
-    public static TweenScale CreateTweenScale(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenScale CreateTweenScale(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenScale(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenScale CreateTweenScale(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenScale CreateTweenScale(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenScale(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenScale CreateTweenScale(this Component comp, Vector3 origin, Vector3 destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenScale CreateTweenScale(this Component comp, Vector3 origin, Vector3 destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenScale(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenScale CreateTweenScale(this Component comp, Vector3 destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenScale CreateTweenScale(this Component comp, Vector3 destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenScale(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenAudio CreateTweenAudio(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenAudio CreateTweenAudio(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenAudio(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenAudio CreateTweenAudio(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenAudio CreateTweenAudio(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenAudio(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
@@ -701,32 +726,32 @@ public static class ExtensionAnim
     /// <summary>
     /// These pass the AudioSource itself, as the Get and For audio overloads do.
     /// </summary>
-    public static TweenAudio CreateTweenAudio(this AudioSource audioSource, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenAudio CreateTweenAudio(this AudioSource audioSource, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenAudio(audioSource, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenAudio CreateTweenAudio(this AudioSource audioSource, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenAudio CreateTweenAudio(this AudioSource audioSource, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenAudio(audioSource, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenOutline CreateTweenOutline(this Component comp, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenOutline CreateTweenOutline(this Component comp, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenOutline(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenOutline CreateTweenOutline(this Component comp, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenOutline CreateTweenOutline(this Component comp, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenOutline(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenOutline CreateTweenOutline(this Component comp, Color origin, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenOutline CreateTweenOutline(this Component comp, Color origin, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenOutline(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenOutline CreateTweenOutline(this Component comp, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenOutline CreateTweenOutline(this Component comp, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenOutline(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
@@ -734,12 +759,12 @@ public static class ExtensionAnim
     /// <summary>
     /// Number tweens use int ends, like the font tweens.
     /// </summary>
-    public static TweenNumber CreateTweenNumber(this Component comp, int origin, int destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenNumber CreateTweenNumber(this Component comp, int origin, int destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenNumber(comp.transform, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenNumber CreateTweenNumber(this Component comp, int destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenNumber CreateTweenNumber(this Component comp, int destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenNumber(comp.transform, destination, duration, originActive, destActive, curve, cg);
     }
@@ -747,22 +772,22 @@ public static class ExtensionAnim
     /// <summary>
     /// Material tweens act on the MaterialUnit directly.
     /// </summary>
-    public static TweenMatColor CreateTweenMatColor(this MaterialUnit materialUnit, Color origin, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenMatColor CreateTweenMatColor(this MaterialUnit materialUnit, Color origin, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenMatColor(materialUnit, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenMatColor CreateTweenMatColor(this MaterialUnit materialUnit, Color destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenMatColor CreateTweenMatColor(this MaterialUnit materialUnit, Color destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenMatColor(materialUnit, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenMatFloat CreateTweenMatFloat(this MaterialUnit materialUnit, float origin, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenMatFloat CreateTweenMatFloat(this MaterialUnit materialUnit, float origin, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenMatFloat(materialUnit, origin, destination, duration, originActive, destActive, curve, cg);
     }
 
-    public static TweenMatFloat CreateTweenMatFloat(this MaterialUnit materialUnit, float destination, float duration, bool originActive, bool destActive, Curve curve, bool cg = false)
+    public static TweenMatFloat CreateTweenMatFloat(this MaterialUnit materialUnit, float destination, float duration, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false)
     {
         return AnimManager.CreateTweenMatFloat(materialUnit, destination, duration, originActive, destActive, curve, cg);
     }
@@ -796,7 +821,7 @@ public static class ExtensionAnim
         return AnimManager.GetStreamScale(comp.transform);
     }
 
-    public static StreamScale CreateStreamScale(this Component comp, List<float> delayList, List<float> durationList, List<VecPair> destKvList, bool originActive, bool destActive, Curve curve, bool cg = false,
+    public static StreamScale CreateStreamScale(this Component comp, List<float> delayList, List<float> durationList, List<VecPair> destKvList, bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false,
         List<UnityAction> startActionList = null, List<UnityAction> finishActionList = null)
     {
         // The delay, duration and destination lists describe the steps of the sequence and are
@@ -805,7 +830,7 @@ public static class ExtensionAnim
     }
 
     public static StreamScale CreateStreamScale(this Component comp, List<float> delayList, List<float> durationList, List<Vector3> destList,
-	    bool originActive, bool destActive, Curve curve, bool cg = false, List<UnityAction> startActionList = null, List<UnityAction> finishActionList = null)
+	    bool originActive = false, bool destActive = true, Curve curve = Curve.EaseOutQuad, bool cg = false, List<UnityAction> startActionList = null, List<UnityAction> finishActionList = null)
     {
         // Same sequence call as above, taking plain Vector3 destinations instead of VecPair
         // entries.

@@ -282,7 +282,7 @@ public class FashionShowEditPage : Regist
 		// dressing.
 		DelayCall.Call(1, delegate
 		{
-			DisplayPlayer.DisplayInUI();
+			DisplayPlayer.DisplayInUI(30, true);
 		});
 		float cuteRate = FashionShowData.GetCuteRate();
 		float gloryRate = FashionShowData.GetGloryRate();

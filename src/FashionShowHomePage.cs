@@ -70,7 +70,7 @@ public class FashionShowHomePage : Regist
     /// </summary>
     private static bool requesting = false;
     private static ShowListHttp http;
-    private static FashionShowType currentType = FashionShowType.Home;
+    private static FashionShowType currentType = FashionShowType.All;
     private static VirtualScrollRectPlus CurrentScrollRect;
     private static List<FashionShowCloseBox> Boxes = new List<FashionShowCloseBox>();
     private static Button OpenHomePageButton;

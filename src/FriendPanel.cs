@@ -371,13 +371,13 @@ public class FriendPanel : Regist
             noPrivateMessage.Add(item);
         }
 
-        MySort(havePrivateMessage,
+        ExtList.MySort(havePrivateMessage,
             (item0, item1) =>
             {
 
                 return item0.AccountData.LastLoginDate.Ticks < item1.AccountData.LastLoginDate.Ticks;
             });
-        MySort(noPrivateMessage,
+        ExtList.MySort(noPrivateMessage,
             (item0, item1) =>
             {
 

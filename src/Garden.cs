@@ -40,32 +40,32 @@ public class Garden : Regist, IDragHandler, IPointerClickHandler, IEndDragHandle
             return true;
         Instance = this;
 
-        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.BirdPivot, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad, pausable: true);
-        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenLeftTree, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad, pausable: false);
+        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.BirdPivot, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad);
+        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenLeftTree, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad);
         //右侧树木
-        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenRightTree, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad, pausable: false);
+        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenRightTree, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad);
 
-        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenRainbow, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad, pausable: false);
+        ExtensionAnim.CreateTweenSr(ResourceManager.Get(GardenLabel.GardenRainbow, true), 0f, 1f, 2f, false, curve: Curve.EaseOutQuad);
         //云朵飘动效果
         var Cloud = ResourceManager.Get(GardenLabel.GardenCloud1, true);
         // Each cloud drifts to x = -14 and repeats. The durations 85, 127.5 and 170 are in the
         // ratio 1 : 1.5 : 2, so the three clouds drift at different speeds.
-        var tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 85f, loop: true, enableLog: false, pausable: true);
+        var tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 85f);
         tween.Repeat = true;
         tween.StartForward();
 
         Cloud = ResourceManager.Get(GardenLabel.GardenCloud2, true);
-        tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 127.5f, loop: true, enableLog: false, pausable: true);
+        tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 127.5f);
         tween.Repeat = true;
         tween.StartForward();
 
         Cloud = ResourceManager.Get(GardenLabel.GardenCloud3, true);
-        tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 170f, loop: true, enableLog: false, pausable: true);
+        tween = ExtensionAnim.CreateTweenVec2D(Cloud, new Vector3(-14, Cloud.localPosition.y, Cloud.localPosition.z), 170f);
         tween.Repeat = true;
         tween.StartForward();
 
         //舞台对象初始化渐变效果
-        ExtensionAnim.CreateTweenSr(transform, 0f, 1f, 0.25f, false, curve: Curve.EaseOutQuad, pausable: true);
+        ExtensionAnim.CreateTweenSr(transform, 0f, 1f, 0.25f, false, curve: Curve.EaseOutQuad);
 
         ExtensionAnim.CreateTweenVec2D(ResourceManager.Get(GardenLabel.Minigame, true), ResourceManager.Get(GardenLabel.MinigameLeftPos, true).position, 0.5f, curve: Curve.EaseOutQuad);
 

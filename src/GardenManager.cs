@@ -360,7 +360,7 @@ public class GardenManager : Regist
             GetFlowerInfo(flowerList[i]).Unlock = true;
         }
         
-        var flowerAmtList = ConfigManager.GetIntList(' ', PlayerConfigLabel.FlowerAmtList);
+        var flowerAmtList = ConfigManager.GetIntList(' ', PlayerConfigLabel.FlowerAmtList, new List<int>());
         for (int i = 0; i < flowerAmtList.Count; i++)
         {
             // Amounts pair by position with the unlocked flower list, so both lists must keep the

@@ -573,7 +573,7 @@ public class HttpManager : Regist
             if (data == "\uFEFF{\"error\":0}")
             {
                 Bubble.Show(null, Language.GetStr(LanguageLabel.UI__Q_CommentDone));
-                SocialManager.UpdateCommentPage();
+                SocialManager.UpdateCommentPage(SocialManager.IsPlayer);
                 CommentRewardManager.GetReward();
             }
             else

@@ -1,4 +1,3 @@
-using Debuger;
 using LitJson;
 using cn.sharesdk.unity3d;
 using System;
@@ -152,7 +151,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         {
             InitUnityIAP();
         }
-        else if (PayChannel == PayChannel.Alipay)
+        else if (PayChannel == PayChannel.AliPay)
         {
             InitAlipay();
         }
@@ -282,7 +281,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
     static void Purchase(string str)
     {
-        if (PayChannel == PayChannel.Alipay)
+        if (PayChannel == PayChannel.AliPay)
         {
             HttpManager.GetAlipayProductID(ProductIdDictionary[str],
                 data =>

@@ -69,7 +69,7 @@ public class Language
         {
             LanguageManager.CurrentLanguage = CurrentLanguage.ChineseSimplified;
         }
-        if (LanguageManager.CurrentLanguage == CurrentLanguage.UnInit) //玩家未选择语言，根据手机初始化语言
+        if (LanguageManager.CurrentLanguage == CurrentLanguage.Default) //玩家未选择语言，根据手机初始化语言
         {
             if (Application.systemLanguage == SystemLanguage.ChineseSimplified)
             {

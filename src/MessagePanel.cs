@@ -117,7 +117,7 @@ public class MessagePanel : Regist
         {
             FriendPanel.SaveLastPrivateMessageDate(AccountData.SerialNumber, privateMessageStash.PrivateMessageDatas[0].Date);
             OnDontHaveNewMessage(AccountData.SerialNumber);
-            FriendPanel.SortFriendItems();
+            FriendPanel.SortFriendItems(null);
         }
     }
     public static void ClosePanel()
@@ -202,13 +202,13 @@ public class MessagePanel : Regist
     public static PrivateMessageItem GetItem(PrivateMessageData data)
     {
         var item = ResourceManager.Get(
-            label: PrivateMessageItemLabel.MessageItem,
+            goName: PrivateMessageItemLabel.MessageItem,
             folder: Folder.UI,
-            loadFromAssets: false,
-            parent: ScrollRect.content,
-            createIfMissing: false,
+            compile: false,
+            par: ScrollRect.content,
+            worldSpace: false,
             objType: ObjType.PrivateMessageItem,
-            componentType: typeof(PrivateMessageItem))
+            type: typeof(PrivateMessageItem))
             .GetComponent<PrivateMessageItem>();
         item.Init();
         item.Reset(data);

@@ -292,9 +292,9 @@ public class MinigameAward
 		
 		float standard = Mathf.Max(coinStand, diamondStand);
 
-		ResourceManager.Get(CanvasLabel.Da_CoinLab).CreateTweenNumber(0, CoinAward, standard, endCall: false);
-		ResourceManager.Get(CanvasLabel.Da_ScoreLab).CreateTweenNumber(0, Score, scoreStand, endCall: false);
-		ResourceManager.Get(CanvasLabel.Da_DiamondLab).CreateTweenNumber(0, DiamondAward, standard, endCall: false);
+		ResourceManager.Get(CanvasLabel.Da_CoinLab).CreateTweenNumber(0, CoinAward, standard);
+		ResourceManager.Get(CanvasLabel.Da_ScoreLab).CreateTweenNumber(0, Score, scoreStand);
+		ResourceManager.Get(CanvasLabel.Da_DiamondLab).CreateTweenNumber(0, DiamondAward, standard);
 
 		TweenRoot tween;
 		if (UnlockFlowerFlag)

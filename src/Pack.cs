@@ -143,7 +143,7 @@ public class Pack:SkillRoot
 		{
 			for(var i=0;i<Manager.SkillList.Count;i++)
 			{
-				Manager.SkillList[i].Cool(-this.SkillCdBuff,cdBuff:true);
+				Manager.SkillList[i].Cool(-this.SkillCdBuff,buff:true);
 			}
 		}
 	}
@@ -251,7 +251,7 @@ public class Pack:SkillRoot
 		{
 			for(var i=0;i<Manager.SkillList.Count;i++)
 			{
-				Manager.SkillList[i].Cool(this.SkillCdBuff,cdBuff:true);
+				Manager.SkillList[i].Cool(this.SkillCdBuff,buff:true);
 			}
 		}
 
@@ -304,7 +304,7 @@ public class Pack:SkillRoot
 	{
 		AudioManager.PlayClip(AudioLabel.ClickButton);
 
-		this.Manager.Pay(this.FullID,this.UseAmt,this.BuyCur,()=>
+		Manager.Pay(this.FullID,this.UseAmt,this.BuyCur,()=>
 			{
 				this.OnBuySucceed(true);
 				// The config is saved only after a purchase paid in game. The IAP callback path

@@ -6,31 +6,25 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public enum PlayerDirection
-{
-    Left,
-    Right
-}
-
 public enum BodyPart
 {
+    Head,
+    Dress,
+    Shoe,
+    Headwear,
+    Top,
+    Eye,
+    Mouse,
+    Wing,
+    LeftLongSleeve,
+    LeftShortSleeve,
+    RightLongSleeve,
+    RightShortSleeve,
     LeftLeg,
     RightLeg,
     LeftHand,
     RightHand,
     Neck,
-    LeftShortSleeve,
-    RightShortSleeve,
-    Eye,
-    Top,
-    Head,
-    Dress,
-    Wing,
-    Mouse,
-    Shoe,
-    Headwear,
-    LeftLongSleeve,
-    RightLongSleeve,
 }
 
 /// <summary>
@@ -144,23 +138,23 @@ public class Player : Regist, IPointerClickHandler
     /// <summary>
     /// 左侧角色装扮对应的部件层级
     /// </summary>
-    public Slot NeckSlot;
+    public DragonBones.Slot NeckSlot;
 
-    public Slot LeftHandSlot;
-    public Slot RightHandSlot;
-    public Slot LeftLegSlot;
-    public Slot RightLegSlot;
-    public Slot LeftShortSleeveSlot;
-    public Slot RightShortSleeveSlot;
-    public Slot EyeSlot;
-    public Slot TopSlot;
-    public Slot HeadSlot;
-    public Slot DressSlot;
-    public Slot WingSlot;
-    public Slot MouseSlot;
-    public Slot LeftShoeSlot;
-    public Slot RightShoeSlot;
-    public Slot HeadWearSlot;
+    public DragonBones.Slot LeftHandSlot;
+    public DragonBones.Slot RightHandSlot;
+    public DragonBones.Slot LeftLegSlot;
+    public DragonBones.Slot RightLegSlot;
+    public DragonBones.Slot LeftShortSleeveSlot;
+    public DragonBones.Slot RightShortSleeveSlot;
+    public DragonBones.Slot EyeSlot;
+    public DragonBones.Slot TopSlot;
+    public DragonBones.Slot HeadSlot;
+    public DragonBones.Slot DressSlot;
+    public DragonBones.Slot WingSlot;
+    public DragonBones.Slot MouseSlot;
+    public DragonBones.Slot LeftShoeSlot;
+    public DragonBones.Slot RightShoeSlot;
+    public DragonBones.Slot HeadWearSlot;
 
     /// <summary>
     /// 角色装扮骨骼动画组件
@@ -760,7 +754,7 @@ public class Player : Regist, IPointerClickHandler
             foreach (var renderer in renderers)
             {
                 if (renderer.sharedMaterial == null) continue;
-                var fade = AnimManager.CreateTweenRenderer(renderer, 0f, 1f, 0.25f);
+                var fade = AnimManager.CreateTweenRenderer(renderer, 0f, 1f, 0.25f, false, true, Curve.EaseOutQuad);
                 fade.UseSharedMaterial = true;
                 fadeAnims.Add(fade);
             }
@@ -1051,7 +1045,7 @@ public class Player : Regist, IPointerClickHandler
         }
     }
 
-    private void SetSlotLocalZ(Slot slot, float z)
+    private void SetSlotLocalZ(DragonBones.Slot slot, float z)
     {
         // A slot with no Unity transform is found by its name under the armature instead.
         if (slot.UnityTransform == null)
@@ -1061,7 +1055,7 @@ public class Player : Regist, IPointerClickHandler
         else slot.UnityTransform.SetLZ(z);
     }
 
-    private void SetSlotAsFirstChild(Slot slot)
+    private void SetSlotAsFirstChild(DragonBones.Slot slot)
     {
         if (slot.UnityTransform == null)
         {
@@ -1072,7 +1066,7 @@ public class Player : Regist, IPointerClickHandler
 
     public void ChangeClose(BodyPart bodyPart, string armatureName, bool setDepth = true)
     {
-        var slotList = new List<Slot>();
+        var slotList = new List<DragonBones.Slot>();
 
          if (bodyPart == BodyPart.Eye)
         {
@@ -1209,7 +1203,7 @@ public class Player : Regist, IPointerClickHandler
 
     }
 
-    public void ChangeClose(List<Slot> slotList, string armatureName, bool setDepth= true)
+    public void ChangeClose(List<DragonBones.Slot> slotList, string armatureName, bool setDepth= true)
     {
         for (int i = 0; i < slotList.Count; i++)
         {

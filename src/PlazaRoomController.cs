@@ -121,7 +121,7 @@ public class PlazaRoomController
             // closed.
             QuitPlazaRoom();
 
-            if (JoinRoomResult == JoinRoomResult.ServerError)
+            if (JoinRoomResult == JoinRoomResult.RoomFullError)
             {
                 Bubble.Show(null, Language.GetStr(LanguageLabel.UI__Z_RoomFull), null, null, () =>
                 {
@@ -305,7 +305,7 @@ public class PlazaRoomController
             KeepAliveTimer = 0;
             SFSObject parameter = new SFSObject();
             parameter.PutInt(SFSLabel.CommandID, PlazaRoomReq.KeepAlive.GetHashCode());
-            GardenSmartFox.AddRequest(parameter);
+            GardenSmartFox.AddRequest(parameter, RequestType.Immediate);
         }
     }
 

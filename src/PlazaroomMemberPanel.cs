@@ -122,13 +122,13 @@ public class PlazaroomMemberPanel : Regist
     public static void AddMemberItem(string nickname, string serialNumber, DateTime joinedTime)
     {
         var prefab = ResourceManager.Get(
-            label: ResourceLabel.PlazaroomMemberItem,
+            goName: ResourceLabel.PlazaroomMemberItem,
             folder: Folder.UI,
-            loadFromAssets: false,
-            parent: Grid,
-            createIfMissing: false,
+            compile: false,
+            par: Grid,
+            worldSpace: false,
             objType: ObjType.PlazaroomMemberItem,
-            componentType: typeof(PlazaroomMemberItem));
+            type: typeof(PlazaroomMemberItem));
         var item = prefab.GetComponent<PlazaroomMemberItem>();
         // New members go at the top of the grid.
         item.transform.SetAsFirstSibling();

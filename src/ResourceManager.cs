@@ -414,7 +414,7 @@ public class ResourceManager : Regist
     }
 
     // Instantiate封装
-    public static Transform Get(string goName, Folder folder, bool compile, Transform par, bool worldSpace, ObjType objType = ObjType.Null, System.Type type = null)
+    public static Transform Get(string goName, Folder folder, bool compile, Transform par = null, bool worldSpace = false, ObjType objType = ObjType.Null, System.Type type = null)
     {
         Transform tra;
 
@@ -778,7 +778,7 @@ public class ResourceManager : Regist
     public static Transform GetSkillItem(SkillRoot skillRoot)
     {
         Transform tra;
-        if (skillRoot.SkillTab == SkillTab.Token)
+        if (skillRoot.SkillTab == SkillTab.Elf)
         {
             tra = Get(ResourceLabel.SkillItem, Folder.UI, false, Get(CanvasLabel.Fd_Grid), false, ObjType.SkillItem);
         }

@@ -109,14 +109,14 @@ public class Robot
         ColorChestRate = float.Parse(attrs[i++].Value);
         // Range values are comma-separated pairs, minimum first, e.g. "5,15" gives a move interval
         // between 5 and 15 seconds.
-        List<int> ints = Auxiliary.StringToInts(separator: ',', str: attrs[i++].Value);
+        List<int> ints = Auxiliary.StringToInts(seperateChar: ',', str: attrs[i++].Value);
         MinMoveTime = ints[0];
         MaxMoveTime = ints[1];
         CreateChestRate = float.Parse(attrs[i++].Value);
-        ints = Auxiliary.StringToInts(separator: ',', str: attrs[i++].Value);
+        ints = Auxiliary.StringToInts(seperateChar: ',', str: attrs[i++].Value);
         MinChestValue = ints[0];
         MaxChestValue = ints[1];
-        ints = Auxiliary.StringToInts(separator: ',', str: attrs[i++].Value);
+        ints = Auxiliary.StringToInts(seperateChar: ',', str: attrs[i++].Value);
         MinLifetime = ints[0];
         MaxLifetime = ints[1];
     }
@@ -173,13 +173,13 @@ public class Robot
     {
         SFSManager.GardenSmartFox.EventManager.PlazaRoomEvent.SendInstantiateRequset(
             senderID: this.User.Id,
-            existingdressdatas: this.DressdataIDs.ToArray(),
-            variantID: this.RobotConfigID.ToString(),
+            dressDataIDs: this.DressdataIDs.ToArray(),
+            serialNumber: this.RobotConfigID.ToString(),
             joinedTime: this.JoinedTime,
-            vec: this.Position,
+            position: this.Position,
             direction: this.Direction,
-            dreamName: this.Nickname,
-            receiver: receiver);
+            nickname: this.Nickname,
+            receiverID: receiver);
     }
 
     private void OnConnectReturn(BaseEvent evt)
@@ -238,7 +238,7 @@ public class Robot
         this.LifetimeTime = UnityEngine.Random.Range(MinLifetime, MaxLifetime);
         // The chest drop time falls somewhere within the lifetime, so a robot gets at most one
         // drop chance before it leaves.
-        this.CreateChestTime = UnityEngine.Random.Range(a: 0, b: this.LifetimeTime);
+        this.CreateChestTime = UnityEngine.Random.Range(0, this.LifetimeTime);
 
         this.JoinedTime = DateUtil.GetTimeFromSeconds((evt.Params[SFSLabel.DefaultParams] as ISFSObject).GetLong(SFSLabel.DateTime).ToString());
         // A receiver of -1 is passed instead of a user ID, in contrast with the per-newcomer send.
@@ -401,7 +401,7 @@ public class Robot
                 attempt = false;
             }
         }
-        else if (chest.ChestData.ChestType == ChestType.DefaultChest)
+        else if (chest.ChestData.ChestType == ChestType.System)
         {
             if (chest.IsActive == true)
             {

@@ -129,7 +129,7 @@ public class Skill : SkillRoot
 			{
 			case SkillStatus.Buy:
 				button.interactable = true;
-				if (BuyCur == Current.Null)
+				if (BuyCur == Current.AD)
 				{
 					LanguageManager.Add(ButtonTitle, new MulLanStr(LanguageLabel.Common__AD));
 				}
@@ -367,12 +367,12 @@ public class Skill : SkillRoot
 		{
 			StaticsManager.GetInstance().AdClicked(2);
 		}
-		// The callback runs only after payment succeeds; BuyCur of Null means payment by watching
+		// The callback runs only after payment succeeds; BuyCur of AD means payment by watching
 		// an ad.
 		Manager.Pay(FullID, UseAmt, BuyCur, delegate
 		{
 			AudioManager.PlayClip(AudioLabel.UseSkill);
-			if (BuyCur != Current.Null)
+			if (BuyCur != Current.AD)
 			{
 				// Only currency purchases are counted, not ad views.
 				Manager.UseSkillAmt++;
@@ -393,7 +393,7 @@ public class Skill : SkillRoot
 		if (ItemStatus == SkillStatus.Buy)
 		{
 			// Ad boosts start at once; currency boosts open the confirmation panel first.
-			if (BuyCur == Current.Null)
+			if (BuyCur == Current.AD)
 			{
 				Buy();
 				return;
@@ -564,7 +564,7 @@ public class Skill : SkillRoot
 		return double.Parse(str);
 	}
 
-	protected override string GetDescription(int offset)
+	protected override string GetDescription(int offset = 0)
 	{
 		float target;
 		string[] array = Desc.Split(TransferLabel.OpenChar, TransferLabel.CloseChar);

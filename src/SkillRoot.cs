@@ -169,7 +169,7 @@ public abstract class SkillRoot
 		throw new Exception();
 	}
 
-	public virtual void Cool(float amt, bool current, bool buff)
+	public virtual void Cool(float amt, bool current = false, bool buff = false)
 	{
 	}
 
@@ -211,7 +211,7 @@ public abstract class SkillRoot
 		}
 	}
 
-	protected void UpgradeValue(ref float target, string fml, int offset)
+	protected void UpgradeValue(ref float target, string fml, int offset = 1)
 	{
 		if (!target.Equal(0f) && fml.Contains("%"))
 		{
@@ -220,7 +220,7 @@ public abstract class SkillRoot
 		}
 	}
 
-	protected void UpgradeValue(ref float target, float baseValue, string fml, int offset)
+	protected void UpgradeValue(ref float target, float baseValue, string fml, int offset = 1)
 	{
 		if (target.Equal(0f) || string.IsNullOrEmpty(fml))
 		{
@@ -239,7 +239,7 @@ public abstract class SkillRoot
 		}
 	}
 
-	protected void UpgradeSkillCdBuff(ref float target, string fml, int offset)
+	protected void UpgradeSkillCdBuff(ref float target, string fml, int offset = 1)
 	{
 		if (!fml.Contains("%"))
 		{

@@ -282,7 +282,7 @@ public class SocialManager : Regist
         UpdateCommentDataFlag = true;
         ClearCommentPanel();
         ExtensionAnim.TweenForCG(ResourceManager.Get(CanvasLabel.Q_Tip));
-        ResourceManager.Get<Text>(CanvasLabel.Q_Tip).Add(Language.GetStr(LanguageLabel.UI__Loading));
+        ResourceManager.Get<Text>(CanvasLabel.Q_Tip).text = Language.GetStr(LanguageLabel.UI__Loading);
         if (isPlayer)
         {
             PlayerFirstDisplayIndex = 0;
@@ -299,7 +299,7 @@ public class SocialManager : Regist
                     {
                         ExtensionAnim.TweenBacCG(ResourceManager.Get(CanvasLabel.Q_Tip));
                     });
-                    ResourceManager.Get<Text>(CanvasLabel.Q_Tip).Add(Language.GetStr(LanguageLabel.UI__LoadSucceed));
+                    ResourceManager.Get<Text>(CanvasLabel.Q_Tip).text = Language.GetStr(LanguageLabel.UI__LoadSucceed);
                     ReceiveCommentDatas(true, data);
                     NextCommentPage(true, true);
                     // Input is blocked for one second after filling, probably to avoid scroll
@@ -327,7 +327,7 @@ public class SocialManager : Regist
                     {
                         ExtensionAnim.TweenBacCG(ResourceManager.Get(CanvasLabel.Q_Tip));
                     });
-                    ResourceManager.Get<Text>(CanvasLabel.Q_Tip).Add(Language.GetStr(LanguageLabel.UI__LoadSucceed));
+                    ResourceManager.Get<Text>(CanvasLabel.Q_Tip).text = Language.GetStr(LanguageLabel.UI__LoadSucceed);
                     ReceiveCommentDatas(false, data);
                     NextCommentPage(false, true);
                     ResourceManager.Get<CanvasGroup>(CanvasLabel.Q_CommentBK).interactable = false;

@@ -246,15 +246,15 @@ public class TutorialManager : Regist{
 			// deactivate. The chosen one stays visible.
 			if(PlayerManager.DefaultPinkPlayer != PlayerManager.SelectedPlayer){
 				ExtensionAnim.CreateTweenRenderer(PlayerManager.DefaultPinkPlayer.GetComponentInChildren<Renderer>(true),
-				0, .25f, disActiveGameObject:true).StartForward();
+				0, .25f, destActive:false).StartForward();
 			}
 			if(PlayerManager.DefaultBlondPlayer != PlayerManager.SelectedPlayer){
 				ExtensionAnim.CreateTweenRenderer(PlayerManager.DefaultBlondPlayer.GetComponentInChildren<Renderer>(true),
-				0, .25f, disActiveGameObject:true).StartForward();
+				0, .25f, destActive:false).StartForward();
 			}
 			if(PlayerManager.DefaultBrownPlayer != PlayerManager.SelectedPlayer){
 				ExtensionAnim.CreateTweenRenderer(PlayerManager.DefaultBrownPlayer.GetComponentInChildren<Renderer>(true),
-				0, .25f, disActiveGameObject:true).StartForward();
+				0, .25f, destActive:false).StartForward();
 			}
 			// Colliders on the three backgrounds are turned off so the player can't pick again
 			// while the transition runs.
@@ -605,7 +605,7 @@ public class TutorialManager : Regist{
 		// empty list would throw.
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowFirstCorrectButton();
 			ShowSecondCorrectButton();
@@ -614,7 +614,7 @@ public class TutorialManager : Regist{
 	public static void ShowSecondCorrectButton(){
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowSecondCorrectButton();
 			ShowThirdCorrectButton();
@@ -623,7 +623,7 @@ public class TutorialManager : Regist{
 	public static void ShowThirdCorrectButton(){
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowThirdCorrectButton();
 			ShowFourthCorrectButton();
@@ -632,7 +632,7 @@ public class TutorialManager : Regist{
 	public static void ShowFourthCorrectButton(){
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowFourthCorrectButton();
 			ShowFifthCorrectButton();
@@ -641,7 +641,7 @@ public class TutorialManager : Regist{
 	public static void ShowFifthCorrectButton(){
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowFifthCorrectButton();
 			ShowSixthCorrectButton();
@@ -650,7 +650,7 @@ public class TutorialManager : Regist{
 	public static void ShowSixthCorrectButton(){
 		int i = MiniGameManager.GetMemoryGameButtonIndex(MiniGameManager.FindSoloGameIndexList[0]);
 		Button memoryGameButton = MiniGameManager.D_MemoryGameBtns[i].GetComponent<Button>();
-		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,defaultPos:new Vector3(.05f,.05f,.05f));
+		Tutorial.HightScreen(MiniGameManager.D_MemoryGameArrows[i],memoryGameButton.transform,scaleVec:new Vector3(.05f,.05f,.05f));
 		memoryGameButton.AddButtonEventOnetime(()=>{
 			EndShowSixthCorrectButton();
 		});
@@ -677,7 +677,7 @@ public class TutorialManager : Regist{
 		// EndClickFindMissingCorrectButton resumes it.
 		MiniGameManager.Pause = true;
 		ResourceManager.SetActive(CanvasLabel.N_Tutorial,true);
-		Tutorial.HightScreen(arrowTra,targetTra,defaultPos:new Vector3(.05f,.05f,.05f));		
+		Tutorial.HightScreen(arrowTra,targetTra,scaleVec:new Vector3(.05f,.05f,.05f));		
 	}
 	
 	public static int DressroomTutorialLevel = 13;
@@ -760,7 +760,7 @@ public class TutorialManager : Regist{
 	public static void ShowFindSoloCorrectButton(Transform arrowTra,Transform targetTra){
 		MiniGameManager.Pause = true;
 		ResourceManager.SetActive(CanvasLabel.N_Tutorial,true);
-		Tutorial.HightScreen(arrowTra,targetTra,defaultPos:new Vector3(.05f,.05f,.05f));		
+		Tutorial.HightScreen(arrowTra,targetTra,scaleVec:new Vector3(.05f,.05f,.05f));		
 	}
 
 	public static int PlazaRoomTutorialLevel = 28;

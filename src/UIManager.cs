@@ -194,13 +194,13 @@ public partial class UIManager : Regist
         });
 
         TweenRoot tween = AnimManager.CreateTweenOutline(ResourceManager.Get(CanvasLabel.C_Achieve),
-            0, 201 / 255f);
+            0, 201 / 255f, 1, true, true, Curve.EaseOutQuad);
         tween.PingPong = true;
 
         ResourceManager.AddButtonEvent(CanvasLabel.C_Achieve, () => { AchieveManager.OpenAchievePanel(); });
 
         tween = AnimManager.CreateTweenOutline(ResourceManager.Get(CanvasLabel.C_Manage), 0,
-            201 / 255f);
+            201 / 255f, 1, true, true, Curve.EaseOutQuad);
         tween.PingPong = true;
 
         ResourceManager.AddButtonEvent(CanvasLabel.C_Manage, () => { OpenManagePanel(); });
@@ -1166,7 +1166,7 @@ public partial class UIManager : Regist
         });
 
         tween = AnimManager.CreateTweenOutline(ResourceManager.Get(CanvasLabel.F_PersonLab), 0,
-            201 / 255f);
+            201 / 255f, 1, true, true, Curve.EaseOutQuad);
         tween.PingPong = true;
         ResourceManager.AddButtonEvent(CanvasLabel.F_CoinPersonBtn, () =>
         {
@@ -1222,7 +1222,7 @@ public partial class UIManager : Regist
             Bubble.Lab2.gameObject.SetActive(true);
         });
         tween = AnimManager.CreateTweenOutline(ResourceManager.Get(CanvasLabel.F_CoinPersonLab), 0,
-            201 / 255f);
+            201 / 255f, 1, true, true, Curve.EaseOutQuad);
         tween.PingPong = true;
 
         ExtensionAnim.CreateTweenCG(ResourceManager.Get(CanvasLabel.Fe_Info), 0, 1, 0.1f);

@@ -253,7 +253,7 @@ namespace textUtility {
 
             // Each sprite is centred on the baseline midpoint of the run of replacement characters
             // that holds its place. Its width was set when those characters were inserted.
-            if (KerningSolution == KerningSolution.None) {
+            if (KerningSolution == KerningSolution.Precalculate) {
                 for (int i = 0; i < AvailableSpriteMatches.Count; i++) {
                     SpriteMatch match = AvailableSpriteMatches[i] as SpriteMatch;
                     // For a sprite starting at char 5 and ending at char 7, this reads stream
@@ -442,7 +442,7 @@ namespace textUtility {
                     // Round style shortens the bar by one thickness at each end and adds half-disc
                     // caps there. This only happens when the span is wider than two thicknesses,
                     // so the caps never overlap.
-                    if (match.UnderlineSetting.Style == UnderlineStyle.Round) {
+                    if (match.UnderlineSetting.Style == UnderlineStyle.Ellipse) {
                         var nextPosition = vertices[1 + endIndex * 6].position.x;
                         var startPosition = vertices[startIndex * 6].position.x;
                         if (nextPosition - startPosition > height * 2) {
@@ -1012,7 +1012,7 @@ namespace textUtility {
                 float totalWidth = replaceCharWidth * 2 * spriteMatch.SpriteSetting.Scale;
                 float actualTotalWidth = totalWidth;
 
-                if (KerningSolution == KerningSolution.None) {
+                if (KerningSolution == KerningSolution.Precalculate) {
                     int frontIndex = spriteMatch.StartIndex - 1;
                     int rearIndex = spriteMatch.EndIndex + 1;
                     float frontKerning;

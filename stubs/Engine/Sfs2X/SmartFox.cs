@@ -1,5 +1,6 @@
 // Replacement for the SmartFoxServer 2X client's Sfs2X.SmartFox: a TCP connection on a background thread, one JSON line
-// per message, events queued and dispatched by ProcessEvents on the caller's thread.
+// per message, events queued and dispatched by ProcessEvents on the caller's thread. The server acknowledges each message
+// after its answers, so the host's frame can wait for them (EngineWorld.AsyncStarted/AsyncFinished).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,6 +14,7 @@ using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.Util;
+using UnityEngine;
 
 namespace Sfs2X
 {
@@ -24,6 +26,7 @@ namespace Sfs2X
 		volatile TcpClient client;
 		Stream stream;
 		volatile bool connected;
+		int pending;
 
 		internal string CurrentZone;
 
@@ -43,6 +46,7 @@ namespace Sfs2X
 				return;
 			}
 			CurrentZone = cfg.Zone;
+			EngineWorld.AsyncStarted();
 			client = new TcpClient();
 			TcpClient c = client;
 			Thread thread = new Thread(() => Run(c, cfg.Host, cfg.Port));
@@ -65,9 +69,11 @@ namespace Sfs2X
 					client = null;
 					Enqueue(SFSEvent.CONNECTION, "success", false, "errorMessage", e.Message);
 				}
+				EngineWorld.AsyncFinished();
 				return;
 			}
 			Enqueue(SFSEvent.CONNECTION, "success", true);
+			EngineWorld.AsyncFinished();
 			try
 			{
 				StreamReader reader = new StreamReader(stream, new UTF8Encoding(false));
@@ -90,6 +96,7 @@ namespace Sfs2X
 				c.Close();
 				Enqueue(SFSEvent.CONNECTION_LOST, "reason", "unknown");
 			}
+			ReleaseAll();
 		}
 
 		void Receive(JsonElement msg)
@@ -108,6 +115,24 @@ namespace Sfs2X
 				case "ext":
 					Enqueue(SFSEvent.EXTENSION_RESPONSE, "cmd", msg.GetProperty("c").GetString(), "params", SFSWire.ReadObject(msg.GetProperty("p")));
 					break;
+				case "ack":
+					if (Interlocked.Decrement(ref pending) >= 0)
+					{
+						EngineWorld.AsyncFinished();
+					}
+					else
+					{
+						Interlocked.Increment(ref pending);
+					}
+					break;
+			}
+		}
+
+		void ReleaseAll()
+		{
+			for (int n = Interlocked.Exchange(ref pending, 0); n > 0; n--)
+			{
+				EngineWorld.AsyncFinished();
 			}
 		}
 
@@ -135,6 +160,8 @@ namespace Sfs2X
 				w.WriteEndObject();
 			}
 			ms.WriteByte((byte)'\n');
+			Interlocked.Increment(ref pending);
+			EngineWorld.AsyncStarted();
 			try
 			{
 				lock (writeLock)
@@ -144,6 +171,7 @@ namespace Sfs2X
 			}
 			catch (Exception)
 			{
+				ReleaseAll();
 			}
 		}
 
@@ -176,6 +204,7 @@ namespace Sfs2X
 			{
 				Enqueue(SFSEvent.CONNECTION_LOST, "reason", "manual");
 			}
+			ReleaseAll();
 		}
 	}
 }
