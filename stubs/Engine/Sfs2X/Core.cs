@@ -16,11 +16,6 @@ namespace Sfs2X.Core
 		public string Type { get; set; }
 
 		public IDictionary<string, object> Params { get; set; }
-
-		public override string ToString()
-		{
-			return Type;
-		}
 	}
 
 	public class SFSEvent : BaseEvent

@@ -60,6 +60,10 @@ namespace Sfs2X
 			{
 				c.Connect(host, port);
 				stream = c.GetStream();
+				if (client != c)
+				{
+					throw new ObjectDisposedException("SmartFox");
+				}
 				connected = true;
 			}
 			catch (Exception e)
