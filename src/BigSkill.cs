@@ -242,10 +242,10 @@ public class BigSkill : Skill
 					{
 						// Picks the income-cycle bucket where the remaining use time runs out.
 						// With IncomeCircleTimer 5, IncomeCircleTime 10 and UseTimer 27, the index
-						// is 1 + floor(22 / 10) = 3. useList must hold enough buckets for the
-						// longest duration.
+						// is 1 + floor(22 / 10) = 3. A boost that ends in the last, unfinished
+						// cycle goes to the last bucket.
 						int num = 1 + Mathf.FloorToInt((UseTimer - Manager.IncomeCircleTimer) / Manager.IncomeCircleTime);
-						useList[num].UniqueAdd(this);
+						useList[Mathf.Min(num, useList.Count - 1)].UniqueAdd(this);
 					}
 				}
 			}

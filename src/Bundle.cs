@@ -372,7 +372,7 @@ public class Bundle : MonoBehaviour
         }
         else
         {
-            return "file://" + Application.streamingAssetsPath;
+            return "file://" + Application.streamingAssetsPath + "/Bundle/Windows/";
         }
     }
     /// <summary>
@@ -839,11 +839,7 @@ public class Bundle : MonoBehaviour
         persistentPath = persistentPath.Replace("\\", Path.DirectorySeparatorChar.ToString());
         // Runs after the single-backslash replace, so no double backslash is left by this point.
         persistentPath = persistentPath.Replace("\\\\", Path.DirectorySeparatorChar.ToString());
-        persistentPath = "file://" + persistentPath;
-        // The request is not yielded, so the bundle is read right away. If it has not finished
-        // loading, AssetBundle can be null here.
-        WWW www = new WWW(persistentPath);
-        DownloadAssetBundleSucceed(new AssetBundleSet() { Name = assetBundleSet.Name, AssetBundle = www.assetBundle }, false);
+        DownloadAssetBundleSucceed(new AssetBundleSet() { Name = assetBundleSet.Name, AssetBundle = AssetBundle.LoadFromFile(persistentPath) }, false);
     }
 
     /// <summary>
@@ -892,11 +888,9 @@ public class Bundle : MonoBehaviour
                 Language.AddLanguageDocument(CurrentLanguage.ChineseTraditional, document);
             }
         }
-        // Loops over DefaultList's count but reads ConfigList, so every index past ConfigList's
-        // length throws.
         for (int i = 0; i < Instance.DefaultList.Count; i++)
         {
-            TextAsset t = Instance.ConfigList[i] as TextAsset;
+            TextAsset t = Instance.DefaultList[i] as TextAsset;
             if (t.name == ResourceLabel.English)
             {
                 XmlDocument document = new XmlDocument();

@@ -46,16 +46,22 @@ public class BaseComment : Regist
 		VisitButton.onClick.AddListener(Visit);
 		AddFriendButton.onClick.AddListener(OnAddFriendButtonClick);
 		SendMessageButton.onClick.AddListener(OnSendMessageButtonClick);
-		// These static event subscriptions are never removed, so a destroyed row would still be
-		// reached by them.
-		Manager.OnLevelChange+=(level)=>
-		{
-			ContentText.text=ResourceManager.Get<Text>(CanvasLabel.C_CostLab).text;
-		};
+		Manager.OnLevelChange+=OnLevelChange;
 		FriendPanel.OnFriendListRefresh+=RefreshRelationship;
 		MessagePanel.OnHaveNewMessage+=OnHaveNewMessage;
 		MessagePanel.OnDontHaveNewMessage+=OnDontHaveNewMessage;
 		return false;
+	}
+	void OnLevelChange(int level)
+	{
+		ContentText.text=ResourceManager.Get<Text>(CanvasLabel.C_CostLab).text;
+	}
+	void OnDestroy()
+	{
+		Manager.OnLevelChange-=OnLevelChange;
+		FriendPanel.OnFriendListRefresh-=RefreshRelationship;
+		MessagePanel.OnHaveNewMessage-=OnHaveNewMessage;
+		MessagePanel.OnDontHaveNewMessage-=OnDontHaveNewMessage;
 	}
 	public virtual void Visit()
 	{

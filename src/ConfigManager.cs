@@ -316,15 +316,15 @@ public class ConfigManager : Regist {
 			// The damage flag is cleared before the version comparison, so this reply ends
 			// recovery whichever branch follows.
 			PlayerDocumentDamageFlag = false;
-			// Only a server save no newer than the bundled default is upgraded and adopted.
+			// Only a server save no newer than the bundled default is upgraded; a newer one is used as is.
 			if(lastDocumentVersion <= DefaultDocumentVersion)
 			{
 				UpdateConfigDocument(lastDocumentVersion,lastDocument,DefaultConfigDocument);
-				configDocument = lastDocument;
 
                 // A persisted marker that this session's save came from the server.
                 PlayerPrefManager.SaveBool("Interact_Config", true);
             }
+			configDocument = lastDocument;
 		}
         else if (IDRequestFlag == false)
         {

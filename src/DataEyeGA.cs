@@ -355,7 +355,7 @@ public class DataEyeGA
         string c_LabelMap = "{";
         for(int i = 0; i < labelMapList.Count; ++i)
         {
-            c_LabelMap += labelMapList[i].Key + ":" + labelMapList[i].Value;
+            c_LabelMap += (i > 0 ? "," : "") + labelMapList[i].Key + ":" + labelMapList[i].Value;
         }
         c_LabelMap += "}";
         c_SpecialParamList.Add(new KeyValuePair<string, string>("labelMap", c_LabelMap));

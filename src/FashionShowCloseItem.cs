@@ -59,8 +59,8 @@ public class FashionShowCloseItem
 			BoxButton.interactable = true;
 		}
 
-		// A listener is added on every Init. Calling it twice on the same transform makes one tap
-		// fire twice.
+		// Items are pooled, so the previous item's listener is dropped first.
+		BoxButton.onClick.RemoveAllListeners();
 		BoxButton.onClick.AddListener(OnBoxButtonClick);
 	}
 	void OnBoxButtonClick()

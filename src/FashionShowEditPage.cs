@@ -470,10 +470,8 @@ public class FashionShowEditPage : Regist
 		{
 			if (LeaveToHomePage)
 			{
-				// The display player is recycled on this path; on the dressing-room path below it
-				// is destroyed.
 				DisplayPlayer.DisplayInScene();
-				ResourceManager.Save(DisplayPlayer);
+				GameObject.DestroyImmediate(DisplayPlayer.gameObject);
 				Panel.GetTweenVec().AddEventOnetime(EventType.BackwardFinish, delegate
 				{
 					FashionShowHomePage.ShowSidePanel();
@@ -678,9 +676,9 @@ public class FashionShowEditPage : Regist
 	{
 		Bubble.Show(null, Language.GetStr(LanguageLabel.UI__Pg_DeleteWarning), null, null, delegate
 		{
-			// Two calls run in sequence. When edit mode was entered from rate mode, the first call
-			// returns to rate mode and the second closes the panel.
-			HidePanel(); HidePanel();
+			// When edit mode was entered from rate mode, the first call returns to rate mode and the
+			// second closes the panel.
+			if (LeaveToRateMode) { HidePanel(); } HidePanel();
 			long playerId = HttpManager.GetPlayerId();
 			// The delete request carries no callbacks, so the panel closes whatever the server
 			// answers.

@@ -499,14 +499,14 @@ public class FashionShowHomePage : Regist
         requesting = false;
         currentPage++;
         List<GetFashionShowData> showData = (List<GetFashionShowData>)obj;
-        // This runs before the new entries are appended. Once content exists it has no effect.
-        RefreshCurrentTabPage();
 
         for (int i = 0; i < showData.Count; i++)
         {
             var data = showData[i];
             CurrentDatas.AddUnique(data, (showData0, showData1) => showData0.showId == showData1.showId);
         }
+        // Once content exists this has no effect.
+        RefreshCurrentTabPage();
     }
 
     /// <summary>
@@ -538,7 +538,7 @@ public class FashionShowHomePage : Regist
                         typeof(FashionShowCloseBox)).GetComponent<FashionShowCloseBox>();
                 Boxes.Add(box);
 
-                box.reset();
+                box.Init();
                 box.SetNextCell(CurrentDatas[index]);
                 // Mirrors the forward path: while the box has room, the previous page is requested
                 // so the box keeps filling backwards.

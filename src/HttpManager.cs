@@ -93,7 +93,8 @@ public class HttpManager : Regist
     /// </summary>
     public static string ReportIssueContent;
     public static string ReportMailAddress = "bug@support.example";
-    private static string SmtpHost = "smtp.163.com";
+    public static string SmtpHost = "smtp.163.com";
+    public static int SmtpPort = 25;
     private static string ReporterMailAccount = "reporter@mail.example";
     private static string ReporterMailPassword = "YOUR_SMTP_PASSWORD";
 
@@ -845,7 +846,7 @@ public class HttpManager : Regist
             return;
         }
         XmlNodeList xmlNodeList = xmlDocument.SelectSingleNode("mail").SelectNodes("OneTimeReward");
-        List<string> tempMailRewardID = Auxiliary.StringToStrings(' ', ConfigManager.GetStringFormConfig(PlayerConfigLabel.OneTimeReward));
+        List<string> tempMailRewardID = Auxiliary.StringToStrings(' ', ConfigManager.GetStringFormConfig(PlayerConfigLabel.OneTimeReward), new List<string>());
         for (int i = 0; i < xmlNodeList.Count; i++)
         {
             string id = xmlNodeList[i].SelectSingleNode("id").InnerText;
@@ -1023,6 +1024,7 @@ public class HttpManager : Regist
             if (FirstTimeConnectFlag)
             {
                 FirstTimeConnectFlag = false;
+                DateUtil.SetStandardTime(CurrentDateTime);
                 StaticsManager.GetInstance().ActOrReg(ID, DataEyeGA.AccountType.Official);
             }
             ExAction.SafeInvoke(OnConnect);
@@ -1411,7 +1413,8 @@ public class HttpManager : Regist
             try
             {
                 JsonData result = JsonMapper.ToObject(data.Trim());
-                if ((int)result[ResultCode.Error] == 0)
+                int error = (int)result[ResultCode.Error];
+                if (error == 0 || error == ResultCode.FriendFullSelf || error == ResultCode.FriendFullOther)
                 {
                     succeedCallback(result);
                 }
@@ -1729,7 +1732,7 @@ public class HttpManager : Regist
             msg.Body = setter + '\n' + ReportIssueContent + '\n' + GetSystemInfo();
             // The subject carries the player ID so that reports can be matched to accounts.
             msg.Subject = ID + " MyLovelyGargen Issue";
-            SmtpClient client = new SmtpClient(SmtpHost);
+            SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
             client.Credentials = new MyCredentials(ReporterMailAccount, ReporterMailPassword);
             client.SendAsync(msg, "Async");
 
@@ -1748,7 +1751,7 @@ public class HttpManager : Regist
         msg.From = new MailAddress(ReporterMailAccount);
         msg.Body = content;
         msg.Subject = "MyLovelyGargen backup";
-        SmtpClient client = new SmtpClient(SmtpHost);
+        SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
         client.Credentials = new MyCredentials(ReporterMailAccount, ReporterMailPassword);
         client.SendAsync(msg, "Async");
     }
@@ -1875,12 +1878,9 @@ public class HttpManager : Regist
             }
         }
 
-        // The wall-clock gap since the last quit is multiplied by 100 before the time already
-        // played this session is subtracted. For example, 60 s offline with 20 s of play gives 60
-        // × 100 − 20 = 5980, and that value is then clamped against the offline minimum and
-        // maximum.
+        // The wall-clock gap since the last quit, less the time already played this session, is
+        // clamped against the offline minimum and maximum.
         double timeSpanSeconds = (float)CurrentDateTime.Subtract(Manager.LastQuitTime).TotalSeconds;
-        timeSpanSeconds *= 100;
         // Time.time − GameBeginTime is this session's play time in seconds. Taking it off keeps
         // time spent in game from being counted as offline time.
         timeSpanSeconds -= Time.time - Manager.GameBeginTime;

@@ -93,14 +93,8 @@ public class PlazaRoomManager : Regist
         if (RefreshRoomStatusTimer >= RefreshRoomStatusTime)
         {
             RefreshRoomStatusTimer = 0;
-            if (FilterFlag)
-            {
-                RefreshRoomStatus(CustomPlazaRoomItems);
-            }
-            else
-            {
-                RefreshRoomStatus(NormalPlazaRoomItems);
-            }
+            // Both lists are shown through NormalPlazaRoomItems, the one grid.
+            RefreshRoomStatus(NormalPlazaRoomItems);
         }
     }
 
@@ -240,15 +234,13 @@ public class PlazaRoomManager : Regist
     #region 收到房间后  设置滚动框
     public static void OnReceiveNormalRoomData(Sfs2X.Entities.Data.ISFSArray sfsArray)
     {
-        // New rooms get keys count+i. A skipped duplicate leaves a gap, and with a gap a later Add
-        // can hit an existing key and throw.
-        int count = NormalRoomDatas.Count;
+        // New rooms get the next dense key; duplicates are skipped.
         for (int i = 0; i < sfsArray.Count; i++)
         {
             var roomData = new RoomData(sfsArray.GetSFSObject(i));
             if (!NormalRoomDatas.Values.Contains(roomData))
             {
-                NormalRoomDatas.Add(count + i, roomData);
+                NormalRoomDatas.Add(NormalRoomDatas.Count, roomData);
             }
         }
         // Data for the hidden list is cached but the UI is not touched.
@@ -282,13 +274,12 @@ public class PlazaRoomManager : Regist
 
     public static void OnReceiveCustomRoomData(Sfs2X.Entities.Data.ISFSArray sfsArray)
     {
-        int count = CustomRoomDatas.Count;
         for (int i = 0; i < sfsArray.Count; i++)
         {
             var roomData = new RoomData(sfsArray.GetSFSObject(i));
             if (!CustomRoomDatas.Values.Contains(roomData))
             {
-                CustomRoomDatas.Add(count + i, roomData);
+                CustomRoomDatas.Add(CustomRoomDatas.Count, roomData);
             }
         }
         if (FilterFlag == false)
@@ -313,7 +304,7 @@ public class PlazaRoomManager : Regist
             NextRoomPage(nextAmt, ref CustomFirstDisplayIndex, ref CustomLastDisplayIndex, CustomRoomDatas);
             DownloadDataFlag = false;
         }
-        RefreshRoomStatus(CustomPlazaRoomItems);
+        RefreshRoomStatus(NormalPlazaRoomItems);
     }
     #endregion
 

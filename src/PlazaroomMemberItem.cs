@@ -118,8 +118,8 @@ public class PlazaroomMemberItem : MonoBehaviour
     string GetContent()
     {
         // Truncated to whole minutes. For example, 90 seconds gives 1. A join time later than the
-        // server's clock gives a negative value and throws.
-        var totalMinutes = (int)HttpManager.CurrentDateTime.Subtract(JoinedRoomTime).TotalMinutes;
+        // clock gives a negative value and throws.
+        var totalMinutes = (int)DateTime.Now.Subtract(JoinedRoomTime).TotalMinutes;
         if (totalMinutes == 0)
         {
             return Language.GetStr(LanguageLabel.UI__AE_JoinedTime1);

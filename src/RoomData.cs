@@ -40,7 +40,7 @@ public class RoomData {
 				return new TimeSpan(1, 0, 0, 0);
 			}
 			else {
-				return EndTime.Subtract(StartTime);
+				return EndTime.Subtract(DateTime.Now);
 			}
 		}
 	}

@@ -500,7 +500,7 @@ public class Skill : SkillRoot
 					else
 					{
 						int num = 1 + Mathf.FloorToInt((UseTimer - Manager.IncomeCircleTimer) / Manager.IncomeCircleTime);
-						useList[num].UniqueAdd(this);
+						useList[Mathf.Min(num, useList.Count - 1)].UniqueAdd(this);
 					}
 				}
 			}

@@ -74,7 +74,7 @@ public class StaticsManager
 
     public void FailLevel(int levelId, String failReason)
     {
-        DataEyeGA.Task(levelId.ToString(), DataEyeGA.TaskType.MainLine, 0, true, failReason);
+        DataEyeGA.Task(levelId.ToString(), DataEyeGA.TaskType.MainLine, 0, false, failReason);
     }
 
     public void StartTask(int taskId, String taskType)

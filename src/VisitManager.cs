@@ -415,7 +415,7 @@ public class VisitManager : Regist{
         ResourceManager.SetActive(GardenLabel.GardenRainbow, false);
         
         VisiteeTotalSlot = GardenManager.DefaultUnlockSlot;
-        VisiteeTotalSlot += ConfigManager.GetIntFormConfig(PlayerConfigLabel.ExtraSlot);
+        VisiteeTotalSlot += int.Parse(VisiteeRootNode.SelectSingleNode(PlayerConfigLabel.ExtraSlot).Attributes[0].Value);
 
         if (!InVisit)
         {

@@ -685,7 +685,7 @@ namespace assetBundleUtility
                     return false;
                 }
             }
-            throw new Exception();
+            return false;
         }
 
     }

@@ -845,7 +845,7 @@ namespace textUtility {
 
                 newText = parseResult.NewText;
 
-                openCloseMatches = Regex.Match(newText, openCloseMatchesPattern);
+                openCloseMatches = Regex.Match(newText, openCloseMatchesPattern, RegexOptions.Singleline);
             }
 
             return newText;
@@ -929,7 +929,7 @@ namespace textUtility {
 
             ParseResult parseResult = new ParseResult() {
                 Match = match,
-                ExtraOffset = idTagLength,
+                ExtraOffset = -idTagLength,
                 NewText = newText
             };
 
@@ -968,7 +968,7 @@ namespace textUtility {
 
             ParseResult parseResult = new ParseResult() {
                 Match = match,
-                ExtraOffset = idTagLength,
+                ExtraOffset = -idTagLength,
                 NewText = newText
             };
 
@@ -1265,10 +1265,10 @@ namespace textUtility {
         /// </summary>
         private void HandleTransferSpaceMatch(VertexHelper toFill, List<UIVertex> vertices) {
             foreach (var match in TransferSpaceMatches) {
-                int actualFirstIndex = match.StartIndex * 4;
-                int actualLastIndex = 1 + match.EndIndex * 4;
-                int actualThirdIndex = 2 + match.EndIndex * 4;
-                int actualFourthIndex = 3 + match.StartIndex * 4;
+                int actualFirstIndex = match.StartIndex * 6;
+                int actualLastIndex = 1 + match.EndIndex * 6;
+                int actualThirdIndex = 2 + match.EndIndex * 6;
+                int actualFourthIndex = 4 + match.StartIndex * 6;
                 var firstVertex = vertices[actualFirstIndex];
                 var secondVertex = vertices[actualLastIndex];
                 var thirdVertex = vertices[actualThirdIndex];
@@ -1284,10 +1284,10 @@ namespace textUtility {
                 vertices[actualThirdIndex] = thirdVertex;
                 vertices[actualFourthIndex] = fourthVertex;
 
-                toFill.SetUIVertex(firstVertex, actualFirstIndex);
-                toFill.SetUIVertex(secondVertex, actualLastIndex);
-                toFill.SetUIVertex(thirdVertex, actualThirdIndex);
-                toFill.SetUIVertex(fourthVertex, actualFourthIndex);
+                toFill.SetUIVertex(firstVertex, match.StartIndex * 4);
+                toFill.SetUIVertex(secondVertex, 1 + match.EndIndex * 4);
+                toFill.SetUIVertex(thirdVertex, 2 + match.EndIndex * 4);
+                toFill.SetUIVertex(fourthVertex, 3 + match.StartIndex * 4);
             }
         }
 

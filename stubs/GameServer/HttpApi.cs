@@ -13,12 +13,24 @@ using System.Xml;
 
 namespace GameServer
 {
+	/// <summary>The operator's files the address book points at (mail XML, announcement XML), served as they are set.</summary>
+	public static class Files
+	{
+		/// <summary>What a fresh server starts with.</summary>
+		public const string DefaultMailXml = "<mail><OneTimeReward><id>1</id><start>2000-01-01</start><end>2099-12-31</end><targets><id>AllPlayersR</id></targets><reward><coin>100</coin></reward><text>Welcome to the garden</text></OneTimeReward></mail>";
+		public const string DefaultAnnounceXml = "<announce><version>1</version><item><title L=\"null\">Welcome</title><date>2018-01-01</date><content><text L=\"null\">The garden server stand-in is running.</text></content></item></announce>";
+		public static string MailXml = DefaultMailXml;
+		public static string AnnounceXml = DefaultAnnounceXml;
+		/// <summary>The pack-limit flag the address book hands out (off on a fresh server).</summary>
+		public static bool PackLimit;
+		/// <summary>The analytics requests that reached the server (path and query), which it otherwise drops.</summary>
+		public static readonly List<string> Analytics = new List<string>();
+	}
+
 	class HttpApi
 	{
 		const string Bom = "\uFEFF";
 		const int MaxFriend = 50;
-		const string MailXml = "<mail><OneTimeReward><id>1</id><start>2000-01-01</start><end>2099-12-31</end><targets><id>AllPlayersR</id></targets><reward><coin>100</coin></reward><text>Welcome to the garden</text></OneTimeReward></mail>";
-		const string AnnounceXml = "<announce><version>1</version><item><title L=\"null\">Welcome</title><date>2018-01-01</date><content><text L=\"null\">The garden server stand-in is running.</text></content></item></announce>";
 		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		readonly State state;
@@ -31,6 +43,13 @@ namespace GameServer
 		{
 			this.state = state;
 			this.sfsPort = sfsPort;
+			Files.MailXml = Files.DefaultMailXml;
+			Files.AnnounceXml = Files.DefaultAnnounceXml;
+			Files.PackLimit = false;
+			lock (Files.Analytics)
+			{
+				Files.Analytics.Clear();
+			}
 			Port = port;
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
@@ -80,11 +99,15 @@ namespace GameServer
 				}
 				else if (path == "/mail.xml" || path == "/announce.xml")
 				{
-					reply = path == "/mail.xml" ? MailXml : AnnounceXml;
+					reply = path == "/mail.xml" ? Files.MailXml : Files.AnnounceXml;
 					type = "text/xml; charset=utf-8";
 				}
 				else if (path.StartsWith("/dc/rest/"))
 				{
+					lock (Files.Analytics)
+					{
+						Files.Analytics.Add(Uri.UnescapeDataString(ctx.Request.Url.PathAndQuery.Substring(9)));
+					}
 					reply = "ok";
 				}
 				else
@@ -395,7 +418,7 @@ namespace GameServer
 					{
 						string host = "http://127.0.0.1:" + Port;
 						JsonArray l = new JsonArray();
-						foreach (string val in new[] { "0", host + "/mail.xml", "", host + "/announce.xml", host + "/bundle/", "127.0.0.1", sfsPort.ToString() })
+						foreach (string val in new[] { Files.PackLimit ? "1" : "0", host + "/mail.xml", "", host + "/announce.xml", host + "/bundle/", "127.0.0.1", sfsPort.ToString() })
 						{
 							l.Add(new JsonObject { ["val"] = val });
 						}

@@ -19,15 +19,25 @@ namespace GameServer
 	{
 		static HttpApi http;
 		static SfsServer sfs;
+		static State state;
 
 		/// <summary>Starts both stand-ins with fresh state; a port of 0 picks a free one.</summary>
 		public static ServerPorts Start(int httpPort, int sfsPort)
 		{
 			Stop();
-			State state = new State();
+			state = new State();
 			sfs = new SfsServer(state, sfsPort);
 			http = new HttpApi(state, httpPort == 0 ? FreePort() : httpPort, sfs.Port);
 			return new ServerPorts { HttpPort = http.Port, SfsPort = sfs.Port };
+		}
+
+		/// <summary>Moves the SmartFox stand-in's clock forward, so rooms expire and the system chest cools down without waiting.</summary>
+		public static void AdvanceClock(TimeSpan span)
+		{
+			lock (state)
+			{
+				sfs.ClockOffset += (long)span.TotalMilliseconds;
+			}
 		}
 
 		public static void Stop()

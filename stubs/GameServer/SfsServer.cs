@@ -201,7 +201,10 @@ namespace GameServer
 		long nextChest = 1;
 		public readonly int Port;
 
-		static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); } }
+		/// <summary>How far this server's clock runs ahead of the real one (Server.AdvanceClock).</summary>
+		public long ClockOffset;
+
+		long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ClockOffset; } }
 
 		public SfsServer(State state, int port)
 		{

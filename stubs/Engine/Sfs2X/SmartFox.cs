@@ -1,6 +1,7 @@
 // Replacement for the SmartFoxServer 2X client's Sfs2X.SmartFox: a TCP connection on a background thread, one JSON line
-// per message, events queued and dispatched by ProcessEvents on the caller's thread. The server acknowledges each message
-// after its answers, so the host's frame can wait for them (EngineWorld.AsyncStarted/AsyncFinished).
+// per message, events queued and dispatched by ProcessEvents on the caller's thread (IsConnected turns true there, with the
+// CONNECTION event). The server acknowledges each message after its answers, so the host's frame can wait for them
+// (EngineWorld.AsyncStarted/AsyncFinished).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -25,6 +26,7 @@ namespace Sfs2X
 		readonly object writeLock = new object();
 		volatile TcpClient client;
 		Stream stream;
+		volatile bool open;
 		volatile bool connected;
 		int pending;
 
@@ -64,7 +66,7 @@ namespace Sfs2X
 				{
 					throw new ObjectDisposedException("SmartFox");
 				}
-				connected = true;
+				open = true;
 			}
 			catch (Exception e)
 			{
@@ -95,7 +97,7 @@ namespace Sfs2X
 			}
 			if (client == c)
 			{
-				connected = false;
+				open = connected = false;
 				client = null;
 				c.Close();
 				Enqueue(SFSEvent.CONNECTION_LOST, "reason", "unknown");
@@ -152,7 +154,7 @@ namespace Sfs2X
 
 		public void Send(IRequest request)
 		{
-			if (!connected)
+			if (!open)
 			{
 				return;
 			}
@@ -185,6 +187,10 @@ namespace Sfs2X
 			BaseEvent evt;
 			while (n-- > 0 && events.TryDequeue(out evt))
 			{
+				if (evt.Type == SFSEvent.CONNECTION && open && (bool)evt.Params["success"])
+				{
+					connected = true;
+				}
 				EventListenerDelegate listener;
 				if (listeners.TryGetValue(evt.Type, out listener) && listener != null)
 				{
@@ -200,8 +206,8 @@ namespace Sfs2X
 			{
 				return;
 			}
-			bool was = connected;
-			connected = false;
+			bool was = open;
+			open = connected = false;
 			client = null;
 			c.Close();
 			if (was)

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static readonly object ioLock = new object();
 		static int inflight;
 		internal static int pendingScene = -1;
@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMessage(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			(Type, string) key = (type, name);
 			MethodInfo found;
 			lock (messages)
 				if (messages.TryGetValue(key, out found))
@@ -247,16 +247,18 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in list)
 				RunInvokes(mb);
 			foreach (MonoBehaviour mb in list)
-				foreach (Coroutine c in mb.coroutines.ToArray())
-					if (!c.done && Ready(c))
-						Advance(c);
+				if (mb.coroutines.Count > 0)
+					foreach (Coroutine c in mb.coroutines.ToArray())
+						if (!c.done && Ready(c))
+							Advance(c);
 			foreach (MonoBehaviour mb in list)
 				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled)
 					Send(mb, "LateUpdate");
 			foreach (MonoBehaviour mb in Behaviours())
-				foreach (Coroutine c in mb.coroutines.ToArray())
-					if (!c.done && c.waitingOn is WaitForEndOfFrame)
-						Advance(c);
+				if (mb.coroutines.Count > 0)
+					foreach (Coroutine c in mb.coroutines.ToArray())
+						if (!c.done && c.waitingOn is WaitForEndOfFrame)
+							Advance(c);
 			foreach (KeyValuePair<Object, float> pair in pendingDestroy.ToArray())
 				if (pair.Value <= Time.time)
 				{

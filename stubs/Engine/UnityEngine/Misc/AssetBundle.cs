@@ -204,9 +204,18 @@ namespace UnityEngine
 
 		public AssetBundleRequest LoadAllAssetsAsync<T>() { return new AssetBundleRequest { assets = Collect(null, typeof(T)).ToArray() }; }
 
-		public Object[] LoadAssetWithSubAssets(string name, Type type) { return Collect(name, type).ToArray(); }
+		/// <summary>A texture's sub-assets are the sprite entries that follow it (up to the next texture); a texture without them is one sprite.</summary>
+		public Object[] LoadAssetWithSubAssets(string name, Type type)
+		{
+			int at = entries.FindIndex(e => string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase));
+			List<Object> found = new List<Object>();
+			for (int i = at + 1; at >= 0 && i < entries.Count && KindType(entries[at].Kind ?? "") == typeof(Texture2D) && KindType(entries[i].Kind ?? "") == typeof(Sprite); i++)
+				if (Fits(entries[i], type))
+					found.Add(Make(entries[i], type));
+			return found.Count > 0 ? found.ToArray() : Collect(name, type).ToArray();
+		}
 
-		public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return Cast<T>(Collect(name, typeof(T))); }
+		public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return Cast<T>(new List<Object>(LoadAssetWithSubAssets(name, typeof(T)))); }
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{

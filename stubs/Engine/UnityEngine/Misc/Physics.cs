@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Collider, BoxCollider, Collider2D, BoxCollider2D, Rigidbody2D, Physics and RaycastHit: values kept, no simulation.
+// Stand-in for UnityEngine.Collider, BoxCollider, Collider2D, BoxCollider2D, Rigidbody2D, Physics and RaycastHit: values kept, no
+// simulation; Physics.Raycast tests the ray against the enabled BoxColliders' axis-aligned boxes.
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -36,11 +37,40 @@ namespace UnityEngine
 
 	public class Physics
 	{
-		/// <summary>No physics world here: nothing is ever hit.</summary>
+		/// <summary>The nearest enabled, active BoxCollider the ray enters (its box scaled by the transform, rotation ignored).</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			float best = float.PositiveInfinity;
+			foreach (GameObject go in EngineWorld.AllObjects())
+			{
+				BoxCollider box = go.GetComponent<BoxCollider>();
+				if (box == null || !box.enabled || !go.activeInHierarchy)
+					continue;
+				Vector3 scale = go.transform.lossyScale;
+				Vector3 center = go.transform.position + Vector3.Scale(box.center, scale);
+				Vector3 half = Vector3.Scale(box.size, scale) * 0.5f;
+				float near = 0f, far = float.PositiveInfinity;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					float o = ray.origin[i], d = ray.direction[i], lo = center[i] - Mathf.Abs(half[i]), hi = center[i] + Mathf.Abs(half[i]);
+					if (Mathf.Abs(d) < 1e-9f)
+					{
+						if (o < lo || o > hi)
+							near = float.PositiveInfinity;
+						continue;
+					}
+					float t1 = (lo - o) / d, t2 = (hi - o) / d;
+					near = Mathf.Max(near, Mathf.Min(t1, t2));
+					far = Mathf.Min(far, Mathf.Max(t1, t2));
+				}
+				if (near <= far && near < best)
+				{
+					best = near;
+					hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * near };
+				}
+			}
+			return best < float.PositiveInfinity;
 		}
 	}
 }

@@ -1,0 +1,307 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using EngineHost;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+
+/// <summary>Boots the play area's managers against the bundles under Assets/StreamingAssets, with code-built stand-ins for the prefabs they instantiate.</summary>
+public static class PlayWorld
+{
+	public static GameObject Game;
+	static Transform shelf;
+
+	static readonly Type[] StateTypes =
+	{
+		typeof(Initializer), typeof(ResourceManager), typeof(AnimManager), typeof(LanguageManager), typeof(PlayerManager),
+		typeof(GardenManager), typeof(Garden), typeof(SignManager), typeof(Lottery), typeof(AchieveManager), typeof(Manager), typeof(BigSkill),
+		typeof(IAPManager), typeof(ChangeMousePanel), typeof(InfoBoxManager), typeof(SpriteAsset), typeof(ConfigManager), typeof(AudioManager), typeof(UIManager), typeof(TutorialManager),
+	};
+
+	/// <summary>A fresh world with the save from the default bundle (edited by <paramref name="save"/>), the Canvas names and the base managers.</summary>
+	public static void Boot(Action<XmlElement> save = null)
+	{
+		GameWorld.Fresh();
+		Reset();
+		GameObject holder = new GameObject(LogoSceneLabel.ManagerGame);
+		holder.SetActive(false);
+		Initializer.Instance = holder.AddComponent<Initializer>();
+		Initializer.DebugText = new GameObject(LogoSceneLabel.DebugText).AddComponent<Text>();
+		shelf = new GameObject("Prefabs").transform;
+		shelf.gameObject.SetActive(false);
+		Game = new GameObject("Game");
+		Bundle.Defaul = Load("default");
+		Bundle.UI = Load("ui");
+		Bundle.Scene = Load("scene");
+		Bundle.Audio = Load("audio");
+		Bundle.Atlas = Load("atlas");
+		Bundle.Atlas2 = Load("atlas2");
+		Bundle.Effect = Load("effect");
+		Bundle.Config = Load("HotUpdate/config");
+		Bundle.NewDressSke = Load("HotUpdate/new_dress_ske");
+		Bundle.NewDressTex = Load("HotUpdate/new_dress_tex");
+		Bundle.NewFlowerTex = Load("HotUpdate/new_flower_tex");
+		Game.AddScript<Auxiliary>();
+		Game.AddScript<ConfigManager>();
+		Game.AddScript<ResourceManager>();
+		Game.AddScript<AnimManager>();
+		Game.AddScript<AudioManager>();
+		Canvas();
+		ResourceManager.Get(CanvasLabel.AJ_UpdatePanel, true).AddComponent<UpdatePanel>().Init();
+		typeof(Bundle).GetMethod("FinishDownloadAndLoad", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(ResourceManager.Load<TextAsset>(ResourceLabel.PlayerConfig, Folder.Default).text);
+		Node(doc, PlayerConfigLabel.NewplayerTutorial, "0");
+		Node(doc, PlayerConfigLabel.NewplayerTutorialIndex, "0");
+		save?.Invoke(doc.DocumentElement);
+		ConfigManager.ConfigDocument = doc;
+
+		Prefab(Folder.Audio, Ui(ResourceLabel.Music, Ui("GardenAudio", typeof(AudioSource)), Ui("MinigameAudio", typeof(AudioSource)), Ui("ClipAudio", typeof(AudioSource)), Ui("PartyAudio", typeof(AudioSource))));
+		AudioManager.Init();
+		GameObject camera = Sc(ResourceLabel.MainCamera, typeof(Camera));
+		camera.tag = "MainCamera";
+		Auxiliary.CompileDic(camera.transform, ResourceManager.TransformDictionary, true);
+		ResourceManager.Get(CanvasLabel.K_Bubble, true).AddScript<Bubble>();
+		Game.AddScript<SFSManager>();
+		Host.Frame();
+		Language.Initialize();
+		Bundle.LoadAtlasSprites();
+		InstantiatePrefabsFlags();
+	}
+
+	/// <summary>Sets a save node's value.</summary>
+	public static void Node(XmlNode root, string name, string value)
+	{
+		XmlNode node = root.SelectSingleNode("//" + name);
+		node.Attributes[0].Value = value;
+	}
+
+	/// <summary>The tutorial flags Initializer.InstantiatePrefabs reads before the managers build.</summary>
+	static void InstantiatePrefabsFlags()
+	{
+		TutorialManager.NewplayerTutorial = ConfigManager.GetBoolFormConfig(PlayerConfigLabel.NewplayerTutorial);
+		TutorialManager.NewplayerTutorialIndex = ConfigManager.GetIntFormConfig(PlayerConfigLabel.NewplayerTutorialIndex);
+	}
+
+	/// <summary>Adds managers the way Initializer.InitScript does, then runs Initializer.InitGame's passes over them.</summary>
+	public static void Init(params Regist[] regists)
+	{
+		foreach (Regist r in regists) r.InstantiatePrefabs();
+		foreach (Regist r in regists) r.RegistReference();
+		foreach (Regist r in regists) r.FirstInit();
+		foreach (Regist r in regists) r.SecondInit();
+		foreach (Regist r in regists)
+		{
+			r.ThirdInit();
+			r.enabled = true;
+		}
+		Initializer.Inited = true;
+	}
+
+	/// <summary>Runs the game at a coarse frame rate until <paramref name="until"/> holds or <paramref name="seconds"/> of game time pass.</summary>
+	public static bool Wait(float seconds, Func<bool> until = null)
+	{
+		int rate = Application.targetFrameRate;
+		Application.targetFrameRate = 5;
+		bool done = Host.RunUntil(until ?? (() => false), (int)(seconds * 5));
+		Application.targetFrameRate = rate;
+		return done;
+	}
+
+	public static T Add<T>() where T : Component { return Game.AddScript<T>(); }
+
+	static AssetBundle Load(string name)
+	{
+		return AssetBundle.LoadFromFile(Path.Combine(Application.streamingAssetsPath, "Bundle", "Windows", name));
+	}
+
+	/// <summary>Empties the game's static tables the play area fills and zeroes the backing fields of its static properties.</summary>
+	public static void Reset()
+	{
+		foreach (Type t in StateTypes)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				object v = f.GetValue(null);
+				if (v is IDictionary d) d.Clear();
+				else if (v is IList l && !l.IsFixedSize) l.Clear();
+				else if (!f.IsInitOnly && !f.IsLiteral && char.IsLower(f.Name[0]) && f.FieldType.IsValueType) f.SetValue(null, Activator.CreateInstance(f.FieldType));
+			}
+		}
+		Language.XmlDocumentDictionary.Clear();
+		ConfigManager.configPath = null;
+		ConfigManager.configDocument = null;
+		ConfigManager.configRootNode = null;
+		Initializer.Inited = false;
+		Manager.Inited = false;
+		PlayerManager.Player = null;
+		PlayerManager.Inited = false;
+		Player.InDressRoom = false;
+		UIManager.Initd = false;
+		AudioManager.Initd = false;
+		typeof(Language).GetField("Inited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		HttpManager.isConnect = false;
+		TutorialManager.PayExempt = false;
+		TutorialManager.ConnectExempt = false;
+		StandardPurchasingModule.TestPays = false;
+		UnityEngine.Advertisements.Advertisement.TestResult = UnityEngine.Advertisements.ShowResult.Skipped;
+		HttpManager.Inited = false;
+	}
+
+	/// <summary>A UI node: CanvasGroup, Text, Image and Button, plus the given components and children.</summary>
+	public static GameObject Ui(string name, params object[] parts)
+	{
+		return Make(name, new[] { typeof(CanvasGroup), typeof(Text), typeof(Image), typeof(Button) }, parts);
+	}
+
+	/// <summary>A scene node: SpriteRenderer, BoxCollider2D and Animator, plus the given components and children.</summary>
+	public static GameObject Sc(string name, params object[] parts)
+	{
+		return Make(name, new[] { typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Animator) }, parts);
+	}
+
+	static GameObject Make(string name, Type[] kit, object[] parts)
+	{
+		GameObject go = new GameObject(name);
+		foreach (Type t in kit.Concat(parts.OfType<Type>())) go.AddComponent(t);
+		foreach (GameObject child in parts.OfType<GameObject>()) child.transform.SetParent(go.transform, false);
+		return go;
+	}
+
+	/// <summary>Makes <paramref name="go"/> the prefab that ResourceManager.Load finds under its name.</summary>
+	public static GameObject Prefab(Folder folder, GameObject go)
+	{
+		go.transform.SetParent(shelf, false);
+		ResourceManager.ObjectDictionary[go.name] = go;
+		return go;
+	}
+
+	/// <summary>Components the code asks of particular Canvas nodes beyond the Ui kit.</summary>
+	static readonly System.Collections.Generic.Dictionary<Type, string[]> Extras = new System.Collections.Generic.Dictionary<Type, string[]>
+	{
+		{ typeof(TextPlus), new[] { "Fe_BtnLab", "AL_CostLab", "K_Lab1" } },
+		{ typeof(textUtility.RichText), new[] { "Pa_Desc" } },
+		{ typeof(ScrollRect), new[] { "Fa_Scrr", "Fb_Scrr", "Fc_Scrr", "Fd_Scrr", "M_Scrr" } },
+		{ typeof(InputField), new[] { "AA_InputField", "AG_InputField", "AH_InputField", "La_InputField", "Ld_InputField", "Ld_InputField0", "Pg_FashionContentBackground", "Pg_FashionTitleBackground", "Ph_InputField", "Q_InputField", "T_InputField", "X_InputField", "Y_InputField", "Yb_InputField" } },
+		{ typeof(Toggle), new[] { "AD_CoinToggle", "AD_DiamondToggle", "AF_ApplicantButton", "Q_FriendFilterButton", "Yb_Toggle0", "Yb_Toggle1", "Yb_Toggle2" } },
+		{ typeof(ContentSizeFitter), new[] { "Da_CoinGroup", "Da_DiamondGroup", "F_TipBK" } },
+		{ typeof(HorizontalLayoutGroup), new[] { "C_Group4" } },
+		{ typeof(VerticalLayoutGroup), new[] { "Da_VGroup" } },
+		{ typeof(ImagePlus), new[] { "X_CurrentInfoImagePlus" } },
+		{ typeof(ParticleSystem), new[] { "H_UIParticleSystem" } },
+		{ typeof(Outline), new[] { "C_Achieve", "C_Manage", "C_MiniGame", "F_CoinPersonLab", "F_PersonLab" } },
+		{ typeof(Slider), new[] { "AAa_Slider", "AAb_Slider", "Yb_Slider" } },
+		{ typeof(UIPartical), new[] { "H_UIParticleSystem" } },
+	};
+
+	/// <summary>The Canvas prefab: every CanvasLabel name as a UI node, its panels faded out, registered as UIManager.Init registers the instance.</summary>
+	static void Canvas()
+	{
+		GameObject canvas = Ui(CanvasLabel.Canvas, typeof(Canvas));
+		foreach (string name in typeof(CanvasLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (string)f.GetValue(null)).Distinct())
+		{
+			if (name != CanvasLabel.Canvas) Ui(name, Extras.Where(e => e.Value.Contains(name)).Select(e => (object)e.Key).ToArray()).transform.SetParent(canvas.transform, false);
+		}
+		foreach (CanvasGroup group in canvas.GetComponentsInChildren<CanvasGroup>(true)) group.alpha = 0f;
+		Auxiliary.CompileDic(canvas.transform, ResourceManager.TransformDictionary, true);
+		ResourceManager.Get<textUtility.RichText>(CanvasLabel.Pa_Desc).enabled = false;
+	}
+
+	/// <summary>Replaces a Canvas node's children.</summary>
+	public static Transform Under(string name, params GameObject[] children)
+	{
+		Transform t = ResourceManager.Get(name);
+		foreach (GameObject c in children)
+		{
+			c.transform.SetParent(t, false);
+			Auxiliary.CompileDic(c.transform, ResourceManager.TransformDictionary, true);
+		}
+		return t;
+	}
+
+	/// <summary>Scene nodes other prefabs would hold, registered by name.</summary>
+	public static void Scene(params string[] names)
+	{
+		foreach (string name in names) Auxiliary.CompileDic(Sc(name).transform, ResourceManager.TransformDictionary, true);
+	}
+
+	/// <summary>The avatar's, the wardrobe's and the garden's prefabs, and the wardrobe built as Initializer.InstantiatePrefabs builds it.</summary>
+	public static void Wardrobe()
+	{
+		Prefab(Folder.Scene, Sc(ResourceLabel.Player, Sc(PlayerLabel.Shadow, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.ShadowParent),
+			Sc(PlayerLabel.ExpressionMeshFilter, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.RightPos), Sc(PlayerLabel.LeftPos), Sc(PlayerLabel.EnterGameTra)));
+		Prefab(Folder.UI, Sc(ResourceLabel.DressRoom, Sc(DressroomLabel.DressRoomPos)));
+		Prefab(Folder.UI, Ui(ResourceLabel.CloseItem, Ui(CloseItemLabel.Icon1), Ui(CloseItemLabel.Icon2), Ui(CloseItemLabel.Icon3), Ui(CloseItemLabel.BuyBtn), Ui(CloseItemLabel.BuyBtnLab, typeof(TextPlus))));
+		Prefab(Folder.UI, Ui(ResourceLabel.MouseCloseItem, Ui("Icon")));
+		GardenPrefabs();
+		System.Collections.Generic.List<XmlAttributeCollection> attrs = ConfigManager.GetDressRoomConfig();
+		attrs.RemoveAt(0);
+		PlayerManager.CreateCloseItems(attrs);
+	}
+
+	/// <summary>The garden's prefabs: the garden scene, slot pages, flowers, flower cards, coins, hud text, stars, elves and drops.</summary>
+	public static void GardenPrefabs()
+	{
+		Prefab(Folder.Scene, Sc(ResourceLabel.Garden, typeof(GardenLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Sc((string)f.GetValue(null))).ToArray()));
+		Prefab(Folder.Scene, Sc(ResourceLabel.Page, Enumerable.Range(1, GardenManager.TotalSlotInOnePage).Select(i => (object)Sc(SlotLabel.Slot + i, Sc("Icon", Sc("Status", typeof(TextMesh))), Sc(SlotLabel.SlotArrow))).ToArray()));
+		GameObject flower = Prefab(Folder.Scene, Sc(ResourceLabel.Flower, Sc(FlowerLabel.AwardGoldBk), Sc(FlowerLabel.AwardGoldIcon), Sc(FlowerLabel.AwardGoldPos), Sc(FlowerLabel.FlashLight, Sc("Light0"), Sc("Light1")),
+			Sc(FlowerLabel.FlowerIcon), Sc(FlowerLabel.OperatePanelBk), Sc(FlowerLabel.OperateIcon), Sc(FlowerLabel.OperateOutlineParent), Sc(FlowerLabel.NewFlowerEffect, typeof(ParticleSystem)),
+			Sc(FlowerLabel.FlowerShadow), Sc(FlowerLabel.ScorePos), Sc(FlowerLabel.MiniGamePanel), Sc(FlowerLabel.Flash), Sc(FlowerLabel.ParticleSystem), Sc(FlowerLabel.AwardGoldBkLeftPos)));
+		flower.transform.Find(FlowerLabel.NewFlowerEffect).GetComponent<Renderer>().sharedMaterial = new Material(Shader.Find("Sprites/Default"));
+		Prefab(Folder.UI, Ui(ResourceLabel.FlowerItem, Ui("Effects", Ui(FlowerItemLabel.UIFlash), Ui(FlowerItemLabel.UIParticleSystem, typeof(ParticleSystem), typeof(UIPartical))),
+			Ui(FlowerItemLabel.Status), Ui(FlowerItemLabel.Icon), Ui(FlowerItemLabel.Amount), Ui(FlowerItemLabel.ArrowPos)));
+		Prefab(Folder.Scene, Sc(ResourceLabel.FlyGold));
+		Prefab(Folder.UI, Ui(ResourceLabel.HudText));
+		Prefab(Folder.Scene, Sc(ResourceLabel.Star, typeof(Rigidbody2D)));
+		foreach (string elf in new[] { "Bee", "Beetle", "Butterfly", "Dragonfly" }) Prefab(Folder.Scene, Sc(elf, Sc(elf + "Body")));
+		Prefab(Folder.Scene, Sc(ResourceLabel.DropGold));
+		Prefab(Folder.Scene, Sc(ResourceLabel.DropDiamond));
+		Transform icon = ResourceManager.Get(CanvasLabel.H_Icon1);
+		Transform flash = ResourceManager.Get(CanvasLabel.H_UIFlashLight);
+		flash.SetParent(icon, false);
+		ResourceManager.Get(CanvasLabel.H_UIParticleSystem).SetParent(flash, false);
+	}
+
+	/// <summary>Moves Canvas nodes under another, as the Canvas prefab nests them.</summary>
+	public static void Nest(string parent, params string[] children)
+	{
+		foreach (string child in children) ResourceManager.Get(child).SetParent(ResourceManager.Get(parent), false);
+	}
+
+	/// <summary>The check-in cell and achievement row prefabs and the lottery cards' nesting.</summary>
+	public static void SignPrefabs()
+	{
+		Prefab(Folder.UI, Ui(ResourceLabel.SignItem, Ui(SignItemLabel.Amount), Ui(SignItemLabel.Index), Ui(SignItemLabel.Award), Ui(SignItemLabel.Tick)));
+		Prefab(Folder.UI, Ui(ResourceLabel.AchieveItem, Ui(AchieveItemLabel.Tit), Ui(AchieveItemLabel.Lab), Ui(AchieveItemLabel.Slider, typeof(Slider)), Ui(AchieveItemLabel.Icon), Ui(AchieveItemLabel.Btn), Ui(AchieveItemLabel.BtnLab)));
+		for (int i = 1; i <= 3; i++)
+		{
+			Nest("Bc_LotteryItem" + i, "Bc_LotteryBK" + i + "1", "Bc_LotteryBtn" + i);
+			ResourceManager.Get("Bc_LotteryItem" + i).localPosition = new Vector3(200f * i, 0f, 0f);
+			Nest("Bc_LotteryBK" + i + "1", "Bc_LotteryBK" + i + "2");
+			Nest("Bc_LotteryBtn" + i, "Bc_LotteryIcon" + i + "1", "Bc_LotteryIcon" + i + "2", "Bc_LotteryIcon" + i + "3", "Bc_LotteryLab" + i, "Bc_LotteryBack" + i);
+		}
+	}
+
+	/// <summary>The skill panel's item and the info box lines, then the managers through the boot's passes and the first login.</summary>
+	public static void Economy(bool connected = false)
+	{
+		Wardrobe();
+		SignPrefabs();
+		Prefab(Folder.UI, Ui(ResourceLabel.SkillItem, typeof(SkillItemLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Ui((string)f.GetValue(null))).ToArray()));
+		Prefab(Folder.UI, Ui(ResourceLabel.GardenInfoItem, typeof(TextPlus)));
+		Prefab(Folder.UI, Ui(ResourceLabel.PlazaInfoItem, typeof(TextPlus)));
+		Prefab(Folder.Effect, Ui(ResourceLabel.LightwallUI, typeof(ParticleSystem)));
+		Game.AddComponent<IAPManager>();
+		ConfigManager.SaveStringToConfig(PlayerConfigLabel.NickName, "Tester");
+		HttpManager.IsConnect = connected;
+		HttpManager.CurrentDateTime = DateTime.Now;
+		Init(Add<AchieveManager>(), Add<UIManager>(), Add<SignManager>(), Add<Manager>(), Add<GardenManager>(), Add<PlayerManager>(), Add<MiniGameManager>(), Add<InfoBoxManager>(), Add<NickNameManager>());
+		HttpManager.Inited = true;
+		Manager.FirstTimeLoginCallback(null);
+	}
+}
