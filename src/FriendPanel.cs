@@ -442,8 +442,8 @@ public class FriendPanel : Regist
         HttpManager.GetApplicantList(RefreshApplicantCallback, () => { return; });
     }
     /// <summary>
-    /// Rebuilds the applicant rows the same way as the friend list. Each SaveApplicantItem call
-    /// also writes the last applicant serial number and recomputes the new-applicant flag.
+    /// Rebuilds the applicant rows the same way as the friend list. The old rows are only pooled,
+    /// so a refresh does not mark the applicants as seen.
     /// </summary>
     private static void RefreshApplicantCallback(List<AccountData> accountDatas)
     {
@@ -451,7 +451,8 @@ public class FriendPanel : Regist
         {
             // The i-- keeps the index at 0 after the item is removed, so the loop drains the list
             // from the head.
-            SaveApplicantItem(ApplicantItems[i--]);
+            ResourceManager.Save(ApplicantItems[i]);
+            ApplicantItems.RemoveAt(i--);
         }
 
         for (int i = 0; i < accountDatas.Count; i++)

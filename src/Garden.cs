@@ -185,7 +185,7 @@ public class Garden : Regist, IDragHandler, IPointerClickHandler, IEndDragHandle
             {
                 // At the last page only the slot page moves, with rubber-band resistance. Speed
                 // falls linearly to 0 once the page is 0.7 units or more past its rest position.
-                var middle = Mathf.Abs(GardenPage.position.x - PagePos[PagePos.Count - 1].x) / 0.7f;
+                var middle = Mathf.Abs(GardenPage.position.x - PagePos[CurrentPage].x) / 0.7f;
                 var currentSpeed = Mathf.Lerp(SlideSpeed, 0, middle);
                 var delta = Mathf.Clamp(eventData.delta.x / 10f, -2, 2) * currentSpeed;
 

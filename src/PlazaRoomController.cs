@@ -703,7 +703,7 @@ public class PlazaRoomController
                 PlazaroomMemberPanel.AddMemberItem(nickname, serialNumber, joinedTime);
             }
             MessageBox = ResourceManager.Get(ResourceLabel.MessageBox, Folder.UI, false, ResourceManager.Get<Transform>(CanvasLabel.W_HudParent), false, ObjType.MessageBox, null);
-            MessageLab = MessageBox.GetComponentInChildren<BestfitText>();
+            MessageLab = MessageBox.GetComponentInChildren<BestfitText>(true);
             MessageLab.VerticalMinSize = PlazaRoomController.MinMessageFontSize;
             MessageLab.VerticalMaxSize = PlazaRoomController.MaxMessageFontSize;
             hudTarget = MessageBox.GetComponent<HudTarget>();

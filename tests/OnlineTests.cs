@@ -3,10 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using EngineHost;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-public class OnlineTests
+public class OnlineTests : IDisposable
 {
+	public void Dispose()
+	{
+		CoreWorld.Fresh();
+		GameServer.Server.Stop();
+	}
+
 	[Fact]
 	public void LoginFallsBackOfflineThenTheHeartbeatConnectsAndTakesTheServerIdentity()
 	{
@@ -60,8 +67,7 @@ public class OnlineTests
 		Online.Prefab(ResourceLabel.MailItem, "Title:Text Icon1:Image Icon2:Image Icon3:Image");
 		Online.Prefab(ResourceLabel.GardenInfoItem, ResourceLabel.GardenInfoItem + ":TextPlus");
 		new GameObject("Info").AddScript<InfoBoxManager>().FirstInit();
-		HttpManager.Login();
-		Assert.True(Online.Wait(() => HttpManager.IsConnect));
+		Online.Login();
 		HttpManager.GetMailAwardData();
 		Assert.True(Online.Wait(() => HttpManager.MailXmlStr != null));
 
@@ -71,7 +77,7 @@ public class OnlineTests
 		Assert.Equal((250d, 8d), (Manager.Coin, Manager.Diamond));
 		Assert.Equal(new[] { "7", "10" }, ConfigManager.GetStringFormConfig(PlayerConfigLabel.OneTimeReward).Split(' ').Distinct());
 		Assert.Equal(3, ResourceManager.Get(CanvasLabel.Bd_Grid).childCount);
-		Assert.Equal("Welcome", ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.Bd_Text).text);
+		Assert.Equal("Welcome", ResourceManager.Get<Text>(CanvasLabel.Bd_Text).text);
 
 		HttpManager.GetMailAwardData();
 		Assert.True(Online.Wait(() => HttpManager.MailXmlStr != null));
@@ -110,7 +116,7 @@ public class OnlineTests
 		Assert.Equal(3, ConfigManager.GetIntFormConfig(PlayerConfigLabel.NotificationIndex));
 		Transform grid = ResourceManager.Get(CanvasLabel.R_Grid);
 		Assert.Equal(new[] { "NotifyTitle", "NotifyDate", "NotifyContent", "NotifyImage", "NotifySplit", "NotifyTitle", "NotifyDate" }, Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).name));
-		Assert.Equal(new[] { "News", "2018-05-01", "Hello" }, Enumerable.Range(0, 3).Select(i => grid.GetChild(i).GetComponent<UnityEngine.UI.Text>().text));
+		Assert.Equal(new[] { "News", "2018-05-01", "Hello" }, Enumerable.Range(0, 3).Select(i => grid.GetChild(i).GetComponent<Text>().text));
 		Assert.Equal(580f, grid.GetChild(3).GetComponent<RectTransform>().sizeDelta.x);
 		Assert.False(SignManager.ShowAnnouncePanel());
 	}
@@ -218,7 +224,7 @@ public class OnlineTests
 		NickNameManager.ResetNickName();
 		Assert.True(Online.Wait(() => named == 1));
 		Assert.Equal(first, ConfigManager.GetStringFormConfig(PlayerConfigLabel.NickName));
-		Assert.Equal(first, ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.C_NickNameLab).text);
+		Assert.Equal(first, ResourceManager.Get<Text>(CanvasLabel.C_NickNameLab).text);
 		Assert.Contains("\"" + first + "\"", Online.Api("/buddy/like", "u", "100001", "n", first));
 
 		Manager.CoinPerson = 3;
@@ -238,7 +244,8 @@ public class OnlineTests
 	public void FriendApplicationsAreAcceptedRefusedOrAllTakenAndFriendsAreFoundAppliedToAndDeleted()
 	{
 		Online.World();
-		string ann = Online.Player("device-a", "Ann"), bob = Online.Player("device-b", "Bob"), cat = Online.Player("device-c", "Cat");
+		string ann = Online.Player("device-a", "Ann"), bob = Online.Player("device-b", "Bob");
+		Online.Player("device-c", "Cat");
 		Online.Login();
 		string me = HttpManager.SerialNumber;
 		Online.Api("/buddy/apply", "u", ann, "b", me);
@@ -250,6 +257,11 @@ public class OnlineTests
 		Assert.True(FriendPanel.HaveNewApplicant);
 		Assert.Equal(new[] { bob, ann }, FriendPanel.ApplicantItems.Select(i => i.AccountData.SerialNumber));
 		Assert.Equal("Bob", FriendPanel.ApplicantItems[0].NicknameTitle.text);
+		Host.RunFor(15f);
+		Assert.True(FriendPanel.HaveNewApplicant);
+		FriendPanel.ApplicantButton.isOn = true;
+		Assert.False(FriendPanel.HaveNewApplicant);
+		Assert.Equal(ann, ConfigManager.GetStringFormConfig(PlayerConfigLabel.LastApplicantSerialNumber));
 
 		FriendPanel.ApplicantItems[1].AcceptButton.onClick.Invoke();
 		FriendPanel.ApplicantItems[0].RefuseButton.onClick.Invoke();
@@ -436,11 +448,11 @@ public class OnlineTests
 		Online.Bubble();
 		Online.Ui("Lb_Info:CanvasGroup Lb_InputLab0:Text Lb_InputLab:Text Ld_Tit:Text Ld_Info:CanvasGroup L_BackupLab:Text L_BackupBtn:Button Ld_CancelLab:Text Ld_Cancel:Button Ld_ConfirmLab:Text Ld_Confirm:Button"
 			+ " Ld_Placeholder0:Text Ld_InputField0:Image,InputField Ld_Placeholder:Text Ld_InputField:Image,InputField");
-		ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.Lb_InputLab0).text = "me at home";
-		ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.Lb_InputLab).text = "Crash on visit";
+		ResourceManager.Get<Text>(CanvasLabel.Lb_InputLab0).text = "me at home";
+		ResourceManager.Get<Text>(CanvasLabel.Lb_InputLab).text = "Crash on visit";
 		HttpManager.ReportIssue();
 		Assert.Equal(Language.GetStr(LanguageLabel.UI__Lb_Send3), global::Bubble.Lab.text);
-		ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.Lb_InputLab0).text = "me@home.example";
+		ResourceManager.Get<Text>(CanvasLabel.Lb_InputLab0).text = "me@home.example";
 		HttpManager.ReportIssue();
 		Assert.Equal(Language.GetStr(LanguageLabel.UI__Lb_Send0), global::Bubble.Lab.text);
 		Assert.True(sink.Wait(1));
@@ -451,9 +463,9 @@ public class OnlineTests
 		Assert.Equal(Language.GetStr(LanguageLabel.UI__Lb_Send1), global::Bubble.Lab.text);
 
 		Online.Init(Online.Add<BackupIDPanel>());
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.L_BackupBtn).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.L_BackupBtn).onClick.Invoke();
 		BackupIDPanel.mailInput.text = "me@home.example";
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Ld_Confirm).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Ld_Confirm).onClick.Invoke();
 		Assert.True(sink.Wait(2));
 		Assert.Single(sink.Messages, m => m.Contains("To: me@home.example") && m.Contains("Subject: MyLovelyGargen backup") && m.Contains("GD100001"));
 		sink.Stop();
@@ -471,11 +483,11 @@ public class OnlineTests
 		Online.Api("/show/score", "u", bob, "s", "1", "s1", "5", "s2", "1", "s3", "1", "s4", "1", "s5", "1");
 		Online.Api("/show/score", "u", ann, "s", "2", "s1", "2", "s2", "1", "s3", "1", "s4", "1", "s5", "1");
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.C_FashionShowButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.C_FashionShowButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => Online.Cells().Count == 2));
 		Assert.Equal(new[] { "Night", "Spring" }, Online.Cells().Select(c => c.FashionShowData.title));
 		Host.RunFor(1f);
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pi_CuteTabButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pi_CuteTabButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => Online.Cells().Count == 2));
 		FashionShowCloseCell spring = Online.Cells()[0];
 		Assert.Equal(("Spring", 5f), (spring.FashionShowData.title, spring.FashionShowData.GetCuteRate()));
@@ -486,48 +498,48 @@ public class OnlineTests
 
 		spring.DisplayButton.onClick.Invoke();
 		Host.RunFor(1f);
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_RateButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_RateButton).onClick.Invoke();
 		foreach (string slider in new[] { "Pg_CuteSlider", "Pg_GraceSlider", "Pg_VividSlider", "Pg_SimpleSlider", "Pg_GlorySlider" })
 		{
 			ResourceManager.Get<CustomSlider>(slider).value = 3;
 		}
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_SubmitRateButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_SubmitRateButton).onClick.Invoke();
 		Host.Run(3);
 		Assert.Contains("\"score1\":8", Online.Api("/show/show_list", "u", HttpManager.SerialNumber, "p", "0", "s", "1"));
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_CommentButton).onClick.Invoke();
-		ResourceManager.Get<UnityEngine.UI.InputField>(CanvasLabel.Ph_InputField).text = "so pretty";
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Ph_SendCommentButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_CommentButton).onClick.Invoke();
+		ResourceManager.Get<InputField>(CanvasLabel.Ph_InputField).text = "so pretty";
+		ResourceManager.Get<Button>(CanvasLabel.Ph_SendCommentButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => UnityEngine.Object.FindObjectsOfType<ShowComment>().Any(c => c.Content == "so pretty")));
 		Assert.Contains("so pretty", Online.Api("/show/comment_list", "p", "0", "s", "1"));
 
 		Manager.Coin = 300;
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_BuyAllButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_BuyAllButton).onClick.Invoke();
 		global::Bubble.Confirm.onClick.Invoke();
 		Assert.Equal(200, Manager.Coin);
 		Assert.True(PlayerManager.CloseItemDictionary[2].IsBought);
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_Return).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_Return).onClick.Invoke();
 		Host.RunFor(1f);
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.P_FashionShowButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.P_FashionShowButton).onClick.Invoke();
 		Host.RunFor(1f);
-		ResourceManager.Get<UnityEngine.UI.InputField>(CanvasLabel.Pg_FashionTitleBackground).text = "Mine";
-		ResourceManager.Get<UnityEngine.UI.InputField>(CanvasLabel.Pg_FashionContentBackground).text = "Garden party";
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_SaveButton).onClick.Invoke();
+		ResourceManager.Get<InputField>(CanvasLabel.Pg_FashionTitleBackground).text = "Mine";
+		ResourceManager.Get<InputField>(CanvasLabel.Pg_FashionContentBackground).text = "Garden party";
+		ResourceManager.Get<Button>(CanvasLabel.Pg_SaveButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => ResourceManager.Get(CanvasLabel.Pg_DeleteButton).gameObject.activeSelf));
-		ResourceManager.Get<UnityEngine.UI.InputField>(CanvasLabel.Pg_FashionTitleBackground).text = "Mine2";
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_SaveButton).onClick.Invoke();
-		Assert.True(Online.Wait(() => global::Bubble.Lab.text == Language.GetStr(LanguageLabel.UI__Pg_SaveSucceed) && ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_SaveButton).interactable));
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pi_MineTabButton).onClick.Invoke();
+		ResourceManager.Get<InputField>(CanvasLabel.Pg_FashionTitleBackground).text = "Mine2";
+		ResourceManager.Get<Button>(CanvasLabel.Pg_SaveButton).onClick.Invoke();
+		Assert.True(Online.Wait(() => global::Bubble.Lab.text == Language.GetStr(LanguageLabel.UI__Pg_SaveSucceed) && ResourceManager.Get<Button>(CanvasLabel.Pg_SaveButton).interactable));
+		ResourceManager.Get<Button>(CanvasLabel.Pi_MineTabButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => Online.Cells().Count == 1));
 		Assert.Equal(("Mine2", "Garden party"), (Online.Cells()[0].FashionShowData.title, Online.Cells()[0].FashionShowData.content));
 		Host.RunFor(1f);
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.Pg_DeleteButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Pg_DeleteButton).onClick.Invoke();
 		global::Bubble.Confirm.onClick.Invoke();
 		Host.RunFor(1f);
 		Assert.DoesNotContain("Mine2", Online.Api("/show/show_list", "u", HttpManager.SerialNumber, "p", "0", "s", "0"));
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.P_FashionShowButton).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.P_FashionShowButton).onClick.Invoke();
 		Assert.StartsWith(Language.GetStr(LanguageLabel.UI__Pg_CrateTimeLimitWarning).Split("%NUM%")[0], global::Bubble.Lab.text);
 	}
 
@@ -558,7 +570,7 @@ public class OnlineTests
 		Online.Api("/praise/click", "u", Online.Player("device-b"), "t", ann);
 		Assert.True(Host.RunUntil(() => VisitManager.UnusedDataList.Count > 0, 3000));
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.C_Visit).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.C_Visit).onClick.Invoke();
 		Assert.True(Online.Wait(() => VisitManager.InVisit));
 		Assert.Equal(400, Manager.Coin);
 		Assert.Equal(ann, VisitManager.VisiteeSerialNumber);
@@ -566,18 +578,50 @@ public class OnlineTests
 		Assert.Equal(GardenManager.DefaultUnlockSlot + 3, VisitManager.VisiteeTotalSlot);
 		Assert.Equal(2, GardenManager.PlantSlotList.Count);
 		Assert.Same(VisitManager.VisiteePlayer.transform, VisitManager.selfPlayer.transform.parent);
-		Assert.Equal("Ann", ResourceManager.Get<UnityEngine.UI.Text>(CanvasLabel.C_NickNameLab).text);
+		Assert.Equal("Ann", ResourceManager.Get<Text>(CanvasLabel.C_NickNameLab).text);
 		Assert.True(ResourceManager.Get(CanvasLabel.C_Return).gameObject.activeSelf);
 		Assert.True(Online.Wait(() => SocialManager.PraiseButton.interactable));
 		Assert.Equal("1", SocialManager.PraiseText.text);
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.C_Praise).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.C_Praise).onClick.Invoke();
 		Assert.Equal("2", SocialManager.PraiseText.text);
 		Host.RunFor(1f);
 
-		ResourceManager.Get<UnityEngine.UI.Button>(CanvasLabel.C_Return).onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.C_Return).onClick.Invoke();
 		Assert.True(Online.Wait(() => !VisitManager.InVisit));
 		Assert.Equal("0", SocialManager.PraiseText.text);
 		Assert.Single(GardenManager.PlantSlotList);
 		Assert.Contains("\"p\":2", Online.Api("/user/other", "u", ann));
+	}
+
+	[Fact]
+	public void ResumingOfflineIsPaidTheTimeAwayOnceTheHeartbeatReconnects()
+	{
+		CoreWorld.Fresh(true);
+		PlayWorld.Boot(save =>
+		{
+			System.Xml.XmlElement ability = (System.Xml.XmlElement)save.SelectSingleNode("SkillList/Skill[@ID='Ability1']");
+			ability.SetAttribute("ItemStatus", "Upgrade");
+			ability.SetAttribute("Level", "1");
+		});
+		Online.Login();
+		PlayWorld.Economy(connected: true);
+		PlayWorld.Init(PlayWorld.Add<HttpManager>());
+		Initializer.IsGameActivated = true;
+		Manager.IsFirstFrame = false;
+		Ability ability = (Ability)Manager.SkillDictionary["Ability1"];
+		double perSecond = ability.NewPerson * ability.NewCoinPerson * 0.5;
+
+		Host.Pause(true);
+		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
+		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());
+		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
+		Host.Pause(false);
+		Assert.True(Online.Wait(() => !HttpManager.IsConnect && !Manager.LoginFlag));
+		Assert.False(Manager.AlreadyGetOfflineIncome);
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
+		Assert.True(Host.RunUntil(() => HttpManager.IsConnect, 1200));
+		Assert.True(Manager.AlreadyGetOfflineIncome);
+		Assert.InRange(double.Parse(ResourceManager.Get<Text>(CanvasLabel.Ba_IconLab).text), 585 * perSecond, 600 * perSecond);
 	}
 }

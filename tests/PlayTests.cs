@@ -116,12 +116,12 @@ public class PlayGardenTests : System.IDisposable
 {
 	public void Dispose() { PlayWorld.Reset(); }
 
-	static void Garden(string coin = "600")
+	static void Garden(string coin = "600", string extraSlot = "2")
 	{
 		PlayWorld.Boot(save =>
 		{
 			PlayWorld.Node(save, PlayerConfigLabel.Coin, coin);
-			PlayWorld.Node(save, PlayerConfigLabel.ExtraSlot, "2");
+			PlayWorld.Node(save, PlayerConfigLabel.ExtraSlot, extraSlot);
 			PlayWorld.Node(save, PlayerConfigLabel.FlowerList, "0 2");
 			PlayWorld.Node(save, PlayerConfigLabel.FlowerAmtList, "1 3");
 			PlayWorld.Node(save, PlayerConfigLabel.PlantList, "2,1");
@@ -177,6 +177,45 @@ public class PlayGardenTests : System.IDisposable
 		Assert.Equal(600 + 12, Manager.Coin);
 		Assert.Equal(1, Manager.TotalFlowerAwardCoin);
 		Assert.True(PlayWorld.Wait(125, () => GardenManager.StarList.Count > 0));
+	}
+
+	[Fact]
+	public void PlayGardenSwipesToTheNextPageOnceASeventhSlotOpensOneAheadAndRubberBandsAtTheLast()
+	{
+		Garden(extraSlot: "6");
+		Assert.Equal(3, GardenManager.TotalSlotPage);
+		global::Garden garden = global::Garden.Instance;
+		Transform page = global::Garden.GardenPage;
+		var drag = new UnityEngine.EventSystems.PointerEventData(null) { pressPosition = new Vector2(500, 0), position = new Vector2(480, 0), delta = new Vector2(-20, 0) };
+		garden.OnBeginDrag(drag);
+		garden.OnDrag(drag);
+		Assert.True(page.position.x < global::Garden.PagePos[0].x);
+		drag.position = new Vector2(150, 0);
+		garden.OnDrag(drag);
+		garden.OnEndDrag(drag);
+		Host.RunFor(1);
+		Assert.Equal(1, global::Garden.CurrentPage);
+		Assert.Equal(global::Garden.PagePos[1], page.position);
+
+		garden.OnBeginDrag(drag);
+		garden.OnDrag(drag);
+		Assert.Equal(global::Garden.PagePos[1].x - 0.2f, page.position.x, 3);
+		garden.OnEndDrag(drag);
+		Host.RunFor(1);
+		Assert.Equal(global::Garden.PagePos[1], page.position);
+	}
+
+	[Fact]
+	public void PlayGardenGoldDropPaysTheFormulaOnceTappedAndReturnsToThePool()
+	{
+		Garden();
+		Drop drop = ResourceManager.GetDrop(ObjType.DropGold);
+		MinigameAward.DropCoin = 0;
+		drop.OnPointerClick(null);
+		Assert.InRange(MinigameAward.DropCoin, 10, 20);
+		Host.RunFor(0.5f);
+		Assert.False(drop.gameObject.activeSelf);
+		Assert.Same(drop.transform, ResourceManager.Get(ObjType.DropGold));
 	}
 }
 

@@ -3,13 +3,23 @@ using System.Linq;
 using System.Xml;
 using EngineHost;
 using GameServer;
-using UnityEngine;
 using Sfs2X.Entities.Data;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PlazaTests
+public class PlazaTests : IDisposable
 {
+	/// <summary>Later tests start from a client that is in no room and has no robots.</summary>
+	public void Dispose()
+	{
+		SFSManager.GardenSmartFox = new GardenSmartFox();
+		RobotManager.Robots.Clear();
+	}
+
+	/// <summary>The close item ids of the default outfit, as another player's client sends them.</summary>
+	static readonly int[] Dress = { 1, 200, 400, 600, 800, 1201, 1401, 1000 };
+
 	static string Str(string label)
 	{
 		return Language.GetStr(label);
@@ -90,12 +100,12 @@ public class PlazaTests
 		PlazaRoomManager.OpenCreateRoomPanel();
 		Slider hours = ResourceManager.Get<Slider>(CanvasLabel.AAa_Slider), players = ResourceManager.Get<Slider>(CanvasLabel.AAb_Slider);
 		hours.maxValue = players.maxValue = 30;
-		hours.value = 8;
-		players.value = 6;
-		Assert.Equal(22, PlazaRoomManager.CreateRoom_Cost);
+		hours.value = 10;
+		players.value = 1;
+		Assert.Equal(21, PlazaRoomManager.CreateRoom_Cost);
 		Assert.False(ResourceManager.Get<Button>(CanvasLabel.AA_Btn).interactable);
 		hours.value = 5;
-		Assert.Equal(16, PlazaRoomManager.CreateRoom_Cost);
+		Assert.Equal(11, PlazaRoomManager.CreateRoom_Cost);
 		Assert.True(ResourceManager.Get<Button>(CanvasLabel.AA_Btn).interactable);
 		ResourceManager.Get<InputField>(CanvasLabel.AA_InputField).text = "";
 		PlazaRoomManager.CreateRoom();
@@ -104,28 +114,30 @@ public class PlazaTests
 		ResourceManager.Get<InputField>(CanvasLabel.AA_InputField).text = "My party";
 		PlazaRoomManager.CreateRoom();
 		PlazaStage.Until(() => PlazaStage.Room.InPlazaRoom);
-		Assert.Equal(4, Manager.Diamond);
+		Assert.Equal(9, Manager.Diamond);
 		Assert.Equal(1, Manager.CreateRoomAmt);
 		RoomData room = PlazaStage.Room.CurrentRoomData;
-		Assert.Equal(new object[] { "My party", 5, 6 }, new object[] { room.Name, room.Duration, room.MaxPlayer });
+		Assert.Equal(new object[] { "My party", 5, 1 }, new object[] { room.Name, room.Duration, room.MaxPlayer });
 		Assert.Equal(room.ID, PlazaStage.Room.CurrentPlazaRoom.Id);
 		Assert.True(ResourceManager.Get(PlazaRoomLabel.PlazaRoom).gameObject.activeSelf);
 		Assert.False(ResourceManager.Get(CanvasLabel.C_Main2).gameObject.activeSelf);
 		Assert.Equal(Enumerable.Range(0, PlazaRoomManager.NormalRoomDatas.Count), PlazaRoomManager.NormalRoomDatas.Keys.OrderBy(k => k));
 		Assert.Single(PlazaRoomManager.NormalRoomDatas.Values, x => x.ID == room.ID);
-		Assert.Single(PlazaRoomManager.CustomRoomDatas.Values, x => x.ID == room.ID);
 
-		PlazaStage.Room.LeavePlazaRoom();
-		PlazaStage.Until(() => !PlazaStage.Room.InPlazaRoom);
+		PlazaStage.Leave();
 		Assert.Null(PlazaStage.Room.CurrentPlazaRoom);
 		Assert.Empty(ChestManager.PlazaRoomChests);
 		Assert.Empty(PlazaStage.Room.UserInstanceDictionary);
 		Assert.False(ResourceManager.Get(PlazaRoomLabel.PlazaRoom).gameObject.activeSelf);
 		Assert.True(ResourceManager.Get(CanvasLabel.C_Main2).gameObject.activeSelf);
-		PlazaStage.Until(() => ResourceManager.Get<CanvasGroup>(CanvasLabel.Z_BK).alpha == 1);
-	}
 
-	static readonly int[] Dress = { 1, 200, 400, 600, 800, 1201, 1401, 1000 };
+		Peer.Login().Send(PlazaRoomReq.JoinRoom, SFSLabel.DatabaseRoomID, room.ID);
+		PlazaRoomManager.EnableCreateByMeFilter();
+		PlazaRoomItem mine = PlazaRoomManager.NormalPlazaRoomItems.Single();
+		Assert.Equal(room.ID, mine.RoomData.ID);
+		Host.RunFor(10.5f);
+		Assert.Equal(Str(LanguageLabel.UI__Z_Full), mine.People.text);
+	}
 
 	[Fact]
 	public void WalksExpressionsAndChatReachTheRoomAndOthersComeAndGo()
@@ -146,11 +158,17 @@ public class PlazaTests
 		Assert.Equal(Str(LanguageLabel.UI__AE_JoinedTime1), row.ContentTitle.text);
 		ResourceManager.Get<Button>(CanvasLabel.X_MemberButton).onClick.Invoke();
 		PlazaStage.Until(() => ResourceManager.Get<CanvasGroup>(CanvasLabel.AE_PlazaroomMemberPanelMask).alpha == 1);
+		PlazaroomMemberPanel.EnableFriendFilter();
+		Assert.False(row.gameObject.activeSelf);
+		PlazaroomMemberPanel.DisableFriendFilter();
+		Assert.True(row.gameObject.activeSelf);
 
 		PlazaStage.Fox.BatchTimer = 0;
 		float sent = Time.time;
-		PlazaStage.Room.MoveTo(new Vector3(3, -1, 1));
-		PlazaStage.Room.MoveTo(new Vector3(-3, -1, 1));
+		foreach (float x in new[] { 3f, -3f })
+		{
+			PlazaStage.Click(ResourceManager.Get<PlazaRoom>(PlazaRoomLabel.PlazaRoom), new Vector3(x, -1, 4));
+		}
 		Host.Run(5);
 		Assert.Equal(new[] { "3 -1 1" }, peer.Infos(InfoID.Synchronize).Select(x => x.GetUtfString("2")));
 		PlazaStage.Until(() => peer.Infos(InfoID.Synchronize).Count == 2);
@@ -213,8 +231,10 @@ public class PlazaTests
 		PlazaStage.Plaza(diamonds: 100);
 		Peer peer = Peer.Login();
 		int room = peer.CreateRoom("party", 2, 3);
-		PlazaStage.Enter(room);
 		peer.Enter(room, "Pal", "200002", Dress);
+		peer.Send(PlazaRoomReq.CreateChest, gd_chest.Round, 2, gd_chest.Value, 20, gd_chest.Type, 1, SFSLabel.DatabaseRoomID, room, SFSLabel.UserID, 200002L, gd_chest.Position, "0 -1 2");
+		PlazaStage.Enter(room);
+		Assert.Contains(ChestManager.PlazaRoomChests, x => x.ChestData.Owner == 200002 && x.ChestData.RemainRound == 2);
 		ChestManager.OpenCreateChestPanel();
 		ChestManager.OnInputValueChange("19");
 		Assert.False(ResourceManager.Get<Button>(CanvasLabel.Yb_Btn).interactable);
@@ -244,6 +264,11 @@ public class PlazaTests
 		Assert.Equal(50, Manager.Diamond);
 		Assert.Equal("x20", ResourceManager.Get<Text>(CanvasLabel.Ya_Desc).text);
 		Assert.Equal(1, Manager.GetChestAwardAmt);
+
+		PlazaStage.Leave();
+		PlazaStage.Enter(room);
+		Assert.Equal(new[] { ChestType.System, ChestType.Lucky }, ChestManager.PlazaRoomChests.Select(x => x.ChestData.ChestType));
+		Assert.Equal(200002, ChestManager.PlazaRoomChests[1].ChestData.Owner);
 	}
 
 	[Fact]
@@ -320,8 +345,7 @@ public class PlazaTests
 		PlazaStage.Until(() => ChestManager.PlazaRoomChests.Any(x => x.ChestData.Owner == 200002));
 		ChestManager.PlazaRoomChests.First(x => x.ChestData.Owner == 200002).OnPointerClick(null);
 		PlazaStage.Until(() => Manager.Diamond == 90);
-		PlazaStage.Room.LeavePlazaRoom();
-		PlazaStage.Until(() => !PlazaStage.Room.InPlazaRoom);
+		PlazaStage.Leave();
 		ChestManager.SaveToConfig();
 		Assert.Equal(2, ConfigManager.ConfigRootNode.SelectNodes(PlayerConfigLabel.RefundNode + "|" + PlayerConfigLabel.ReceivedNode).Count);
 

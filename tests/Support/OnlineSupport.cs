@@ -79,6 +79,9 @@ public static class Online
 
 	static Transform prefabs;
 
+	/// <summary>The comment row prefab (garden comments and show comments).</summary>
+	const string CommentRow = "Title:Text VisitButtonTitle:Text AddFriendButtonTitle:Text SendMessageButtonTitle:Text NewMessageFlagImage:Image VisitButton:Image,Button AddFriendButton:Image,Button SendMessageButton:Image,Button Content:BestfitText";
+
 	static List<Transform> Build(string spec, Transform parent)
 	{
 		List<Transform> made = new List<Transform>();
@@ -86,7 +89,10 @@ public static class Online
 		{
 			string[] parts = entry.Split(':');
 			GameObject go = parts[0] == parent.name ? parent.gameObject : new GameObject(parts[0], typeof(RectTransform));
-			go.transform.SetParent(go.transform == parent ? go.transform.parent : parent);
+			if (go.transform != parent)
+			{
+				go.transform.SetParent(parent);
+			}
 			if (parts.Length > 1)
 			{
 				foreach (string c in parts[1].Split(','))
@@ -110,10 +116,10 @@ public static class Online
 	public static void Social()
 	{
 		Ui("C_PraiseText:Text C_Praise:Image,Button C_CostLab:Text Q_InputField:Image,InputField Q_FriendFilterButton:Toggle Q_Tip:Text,CanvasGroup Q_CommentBK:CanvasGroup Q_InputBK Q_ScrollRect:Image,ScrollRectPlus Q_Grid");
-		ResourceManager.Get<UnityEngine.UI.ScrollRect>(CanvasLabel.Q_ScrollRect).content = ResourceManager.Get<RectTransform>(CanvasLabel.Q_Grid);
+		ResourceManager.Get<ScrollRect>(CanvasLabel.Q_ScrollRect).content = ResourceManager.Get<RectTransform>(CanvasLabel.Q_Grid);
 		ResourceManager.Get(CanvasLabel.Q_Grid).SetParent(ResourceManager.Get(CanvasLabel.Q_ScrollRect));
 		ResourceManager.Get<Text>(CanvasLabel.C_PraiseText).text = "0";
-		Prefab(ResourceLabel.CommentItem, "Title:Text VisitButtonTitle:Text AddFriendButtonTitle:Text SendMessageButtonTitle:Text NewMessageFlagImage:Image VisitButton:Image,Button AddFriendButton:Image,Button SendMessageButton:Image,Button Content:BestfitText");
+		Prefab(ResourceLabel.CommentItem, CommentRow);
 		Init(Add<SocialManager>());
 	}
 
@@ -131,7 +137,7 @@ public static class Online
 		{
 			Ui(pair[1] + ":VerticalLayoutGroup");
 			ResourceManager.Get(pair[1]).SetParent(ResourceManager.Get(pair[0]));
-			ResourceManager.Get<UnityEngine.UI.ScrollRect>(pair[0]).content = ResourceManager.Get<RectTransform>(pair[1]);
+			ResourceManager.Get<ScrollRect>(pair[0]).content = ResourceManager.Get<RectTransform>(pair[1]);
 		}
 		Prefab(FriendItemLabel.FriendItem, "Nickname:Text Content:Text VisitButtonTitle:Text SendMessageButtonText:Text DeleteButtonText:Text NewMessageFlagText:Text NewMessageFlag:Image NewMessageFlagImage:Image VisitButton:Image,Button SendMessageButton:Image,Button DeleteButton:Image,Button");
 		Prefab(ApplicantItemLabel.ApplicantItem, "Nickname:Text Content:Text VisitButtonTitle:Text AcceptButtonText:Text RefuseButtonText:Text VisitButton:Image,Button AcceptButton:Image,Button RefuseButton:Image,Button");
@@ -186,7 +192,7 @@ public static class Online
 		}
 		Prefab(FashionShowCloseBoxLabel.FashionShowCloseBox, cells);
 		Prefab(ResourceLabel.FashionShowCloseItem, "FashionShowCloseItem:Image,Button Icon1:Image Icon2:Image Icon3:Image BuyButton:Image,Button BuyButtonText:TextPlus Text:Text");
-		Prefab(ResourceLabel.CommentItem, "Title:Text VisitButtonTitle:Text AddFriendButtonTitle:Text SendMessageButtonTitle:Text NewMessageFlagImage:Image VisitButton:Image,Button AddFriendButton:Image,Button SendMessageButton:Image,Button Content:BestfitText");
+		Prefab(ResourceLabel.CommentItem, CommentRow);
 		PlayWorld.Init(PlayWorld.Add<UIManager>(), PlayWorld.Add<GardenManager>(), PlayWorld.Add<PlayerManager>(), PlayWorld.Add<FashionShowEditPage>(), PlayWorld.Add<FashionShowCommentPanel>(), PlayWorld.Add<FashionShowHomePage>());
 		PlayerManager.InitDressRoom();
 		StringFilter.Init();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,13 +15,6 @@ public static class PlayWorld
 {
 	public static GameObject Game;
 	static Transform shelf;
-
-	static readonly Type[] StateTypes =
-	{
-		typeof(Initializer), typeof(ResourceManager), typeof(AnimManager), typeof(LanguageManager), typeof(PlayerManager),
-		typeof(GardenManager), typeof(Garden), typeof(SignManager), typeof(Lottery), typeof(AchieveManager), typeof(Manager), typeof(BigSkill),
-		typeof(IAPManager), typeof(ChangeMousePanel), typeof(InfoBoxManager), typeof(SpriteAsset), typeof(ConfigManager), typeof(AudioManager), typeof(UIManager), typeof(TutorialManager),
-	};
 
 	/// <summary>A fresh world with the save from the default bundle (edited by <paramref name="save"/>), the Canvas names and the base managers.</summary>
 	public static void Boot(Action<XmlElement> save = null)
@@ -61,7 +55,7 @@ public static class PlayWorld
 		save?.Invoke(doc.DocumentElement);
 		ConfigManager.ConfigDocument = doc;
 
-		Prefab(Folder.Audio, Ui(ResourceLabel.Music, Ui("GardenAudio", typeof(AudioSource)), Ui("MinigameAudio", typeof(AudioSource)), Ui("ClipAudio", typeof(AudioSource)), Ui("PartyAudio", typeof(AudioSource))));
+		Prefab(Ui(ResourceLabel.Music, Ui("GardenAudio", typeof(AudioSource)), Ui("MinigameAudio", typeof(AudioSource)), Ui("ClipAudio", typeof(AudioSource)), Ui("PartyAudio", typeof(AudioSource))));
 		AudioManager.Init();
 		GameObject camera = Sc(ResourceLabel.MainCamera, typeof(Camera));
 		camera.tag = "MainCamera";
@@ -71,7 +65,7 @@ public static class PlayWorld
 		Host.Frame();
 		Language.Initialize();
 		Bundle.LoadAtlasSprites();
-		InstantiatePrefabsFlags();
+		TutorialManager.NewplayerTutorial = ConfigManager.GetBoolFormConfig(PlayerConfigLabel.NewplayerTutorial);
 	}
 
 	/// <summary>Sets a save node's value.</summary>
@@ -81,25 +75,23 @@ public static class PlayWorld
 		node.Attributes[0].Value = value;
 	}
 
-	/// <summary>The tutorial flags Initializer.InstantiatePrefabs reads before the managers build.</summary>
-	static void InstantiatePrefabsFlags()
-	{
-		TutorialManager.NewplayerTutorial = ConfigManager.GetBoolFormConfig(PlayerConfigLabel.NewplayerTutorial);
-		TutorialManager.NewplayerTutorialIndex = ConfigManager.GetIntFormConfig(PlayerConfigLabel.NewplayerTutorialIndex);
-	}
+	static int initialized;
 
-	/// <summary>Adds managers the way Initializer.InitScript does, then runs Initializer.InitGame's passes over them.</summary>
+	/// <summary>Runs Initializer.InitGame's passes over the managers added since the last call (the given ones, added in Initializer.InitScript's order, and those they add).</summary>
 	public static void Init(params Regist[] regists)
 	{
-		foreach (Regist r in regists) r.InstantiatePrefabs();
-		foreach (Regist r in regists) r.RegistReference();
-		foreach (Regist r in regists) r.FirstInit();
-		foreach (Regist r in regists) r.SecondInit();
-		foreach (Regist r in regists)
+		var list = Initializer.RegistList;
+		int from = initialized;
+		for (int i = from; i < list.Count; i++) list[i].InstantiatePrefabs();
+		for (int i = from; i < list.Count; i++) list[i].RegistReference();
+		for (int i = from; i < list.Count; i++) list[i].FirstInit();
+		for (int i = from; i < list.Count; i++) list[i].SecondInit();
+		for (int i = from; i < list.Count; i++)
 		{
-			r.ThirdInit();
-			r.enabled = true;
+			list[i].ThirdInit();
+			list[i].enabled = true;
 		}
+		initialized = list.Count;
 		Initializer.Inited = true;
 	}
 
@@ -120,37 +112,50 @@ public static class PlayWorld
 		return AssetBundle.LoadFromFile(Path.Combine(Application.streamingAssetsPath, "Bundle", "Windows", name));
 	}
 
-	/// <summary>Empties the game's static tables the play area fills and zeroes the backing fields of its static properties.</summary>
+	static List<KeyValuePair<FieldInfo, Func<object>>> initial;
+
+	/// <summary>Puts every static field of the game's scripts back to the value its initializer gives, as in a fresh process.</summary>
 	public static void Reset()
 	{
-		foreach (Type t in StateTypes)
+		if (initial == null) initial = InitialStatics();
+		foreach (KeyValuePair<FieldInfo, Func<object>> pair in initial)
 		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				object v = f.GetValue(null);
-				if (v is IDictionary d) d.Clear();
-				else if (v is IList l && !l.IsFixedSize) l.Clear();
-				else if (!f.IsInitOnly && !f.IsLiteral && char.IsLower(f.Name[0]) && f.FieldType.IsValueType) f.SetValue(null, Activator.CreateInstance(f.FieldType));
-			}
+			object now = pair.Key.GetValue(null);
+			if (pair.Value != null) pair.Key.SetValue(null, pair.Value());
+			else if (now is IDictionary d) d.Clear();
+			else (now as IList)?.Clear();
 		}
-		Language.XmlDocumentDictionary.Clear();
-		ConfigManager.configPath = null;
-		ConfigManager.configDocument = null;
-		ConfigManager.configRootNode = null;
-		Initializer.Inited = false;
-		Manager.Inited = false;
-		PlayerManager.Player = null;
-		PlayerManager.Inited = false;
-		Player.InDressRoom = false;
-		UIManager.Initd = false;
-		AudioManager.Initd = false;
-		typeof(Language).GetField("Inited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		HttpManager.isConnect = false;
-		TutorialManager.PayExempt = false;
-		TutorialManager.ConnectExempt = false;
+		initialized = 0;
 		StandardPurchasingModule.TestPays = false;
 		UnityEngine.Advertisements.Advertisement.TestResult = UnityEngine.Advertisements.ShowResult.Skipped;
-		HttpManager.Inited = false;
+	}
+
+	/// <summary>The initial static values, read from a second, isolated load of the game's assembly: (field, value maker), or (field, null) for an initially empty table to empty.</summary>
+	static List<KeyValuePair<FieldInfo, Func<object>>> InitialStatics()
+	{
+		var result = new List<KeyValuePair<FieldInfo, Func<object>>>();
+		Assembly game = typeof(Manager).Assembly;
+		Assembly fresh = new System.Runtime.Loader.AssemblyLoadContext("InitialStatics", true).LoadFromAssemblyPath(game.Location);
+		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		foreach (Type t in game.GetTypes().Where(t => !t.ContainsGenericParameters && !t.Name.Contains('<')))
+		{
+			foreach (FieldInfo f in t.GetFields(all).Where(f => !f.IsLiteral))
+			{
+				object v;
+				try { v = fresh.GetType(t.FullName).GetField(f.Name, all).GetValue(null); }
+				catch (Exception) { continue; }
+				bool collection = v is IDictionary || (v is IList l && !l.IsFixedSize);
+				if (collection && ((ICollection)v).Count == 0) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, null));
+				else if (f.IsInitOnly) continue;
+				else if (v == null) { if (!f.FieldType.IsValueType) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => null)); }
+				else if (f.FieldType.IsEnum) { object e = Enum.ToObject(f.FieldType, Convert.ToInt64(v)); result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => e)); }
+				else if (!f.FieldType.IsInstanceOfType(v)) continue;
+				else if (v is string || v.GetType().IsValueType) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => v));
+				else if (v is Array a) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => a.Clone()));
+				else if (collection) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => Activator.CreateInstance(v.GetType(), v)));
+			}
+		}
+		return result;
 	}
 
 	/// <summary>A UI node: CanvasGroup, Text, Image and Button, plus the given components and children.</summary>
@@ -174,7 +179,7 @@ public static class PlayWorld
 	}
 
 	/// <summary>Makes <paramref name="go"/> the prefab that ResourceManager.Load finds under its name.</summary>
-	public static GameObject Prefab(Folder folder, GameObject go)
+	public static GameObject Prefab(GameObject go)
 	{
 		go.transform.SetParent(shelf, false);
 		ResourceManager.ObjectDictionary[go.name] = go;
@@ -182,7 +187,7 @@ public static class PlayWorld
 	}
 
 	/// <summary>Components the code asks of particular Canvas nodes beyond the Ui kit.</summary>
-	static readonly System.Collections.Generic.Dictionary<Type, string[]> Extras = new System.Collections.Generic.Dictionary<Type, string[]>
+	static readonly Dictionary<Type, string[]> Extras = new Dictionary<Type, string[]>
 	{
 		{ typeof(TextPlus), new[] { "Fe_BtnLab", "AL_CostLab", "K_Lab1" } },
 		{ typeof(textUtility.RichText), new[] { "Pa_Desc" } },
@@ -212,34 +217,16 @@ public static class PlayWorld
 		ResourceManager.Get<textUtility.RichText>(CanvasLabel.Pa_Desc).enabled = false;
 	}
 
-	/// <summary>Replaces a Canvas node's children.</summary>
-	public static Transform Under(string name, params GameObject[] children)
-	{
-		Transform t = ResourceManager.Get(name);
-		foreach (GameObject c in children)
-		{
-			c.transform.SetParent(t, false);
-			Auxiliary.CompileDic(c.transform, ResourceManager.TransformDictionary, true);
-		}
-		return t;
-	}
-
-	/// <summary>Scene nodes other prefabs would hold, registered by name.</summary>
-	public static void Scene(params string[] names)
-	{
-		foreach (string name in names) Auxiliary.CompileDic(Sc(name).transform, ResourceManager.TransformDictionary, true);
-	}
-
 	/// <summary>The avatar's, the wardrobe's and the garden's prefabs, and the wardrobe built as Initializer.InstantiatePrefabs builds it.</summary>
 	public static void Wardrobe()
 	{
-		Prefab(Folder.Scene, Sc(ResourceLabel.Player, Sc(PlayerLabel.Shadow, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.ShadowParent),
+		Prefab(Sc(ResourceLabel.Player, Sc(PlayerLabel.Shadow, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.ShadowParent),
 			Sc(PlayerLabel.ExpressionMeshFilter, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.RightPos), Sc(PlayerLabel.LeftPos), Sc(PlayerLabel.EnterGameTra)));
-		Prefab(Folder.UI, Sc(ResourceLabel.DressRoom, Sc(DressroomLabel.DressRoomPos)));
-		Prefab(Folder.UI, Ui(ResourceLabel.CloseItem, Ui(CloseItemLabel.Icon1), Ui(CloseItemLabel.Icon2), Ui(CloseItemLabel.Icon3), Ui(CloseItemLabel.BuyBtn), Ui(CloseItemLabel.BuyBtnLab, typeof(TextPlus))));
-		Prefab(Folder.UI, Ui(ResourceLabel.MouseCloseItem, Ui("Icon")));
+		Prefab(Sc(ResourceLabel.DressRoom, Sc(DressroomLabel.DressRoomPos)));
+		Prefab(Ui(ResourceLabel.CloseItem, Ui(CloseItemLabel.Icon1), Ui(CloseItemLabel.Icon2), Ui(CloseItemLabel.Icon3), Ui(CloseItemLabel.BuyBtn), Ui(CloseItemLabel.BuyBtnLab, typeof(TextPlus))));
+		Prefab(Ui(ResourceLabel.MouseCloseItem, Ui("Icon")));
 		GardenPrefabs();
-		System.Collections.Generic.List<XmlAttributeCollection> attrs = ConfigManager.GetDressRoomConfig();
+		List<XmlAttributeCollection> attrs = ConfigManager.GetDressRoomConfig();
 		attrs.RemoveAt(0);
 		PlayerManager.CreateCloseItems(attrs);
 	}
@@ -247,20 +234,20 @@ public static class PlayWorld
 	/// <summary>The garden's prefabs: the garden scene, slot pages, flowers, flower cards, coins, hud text, stars, elves and drops.</summary>
 	public static void GardenPrefabs()
 	{
-		Prefab(Folder.Scene, Sc(ResourceLabel.Garden, typeof(GardenLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Sc((string)f.GetValue(null))).ToArray()));
-		Prefab(Folder.Scene, Sc(ResourceLabel.Page, Enumerable.Range(1, GardenManager.TotalSlotInOnePage).Select(i => (object)Sc(SlotLabel.Slot + i, Sc("Icon", Sc("Status", typeof(TextMesh))), Sc(SlotLabel.SlotArrow))).ToArray()));
-		GameObject flower = Prefab(Folder.Scene, Sc(ResourceLabel.Flower, Sc(FlowerLabel.AwardGoldBk), Sc(FlowerLabel.AwardGoldIcon), Sc(FlowerLabel.AwardGoldPos), Sc(FlowerLabel.FlashLight, Sc("Light0"), Sc("Light1")),
+		Prefab(Sc(ResourceLabel.Garden, typeof(GardenLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Sc((string)f.GetValue(null))).ToArray()));
+		Prefab(Sc(ResourceLabel.Page, Enumerable.Range(1, GardenManager.TotalSlotInOnePage).Select(i => (object)Sc(SlotLabel.Slot + i, Sc("Icon", Sc("Status", typeof(TextMesh))), Sc(SlotLabel.SlotArrow))).ToArray()));
+		GameObject flower = Prefab(Sc(ResourceLabel.Flower, Sc(FlowerLabel.AwardGoldBk), Sc(FlowerLabel.AwardGoldIcon), Sc(FlowerLabel.AwardGoldPos), Sc(FlowerLabel.FlashLight, Sc("Light0"), Sc("Light1")),
 			Sc(FlowerLabel.FlowerIcon), Sc(FlowerLabel.OperatePanelBk), Sc(FlowerLabel.OperateIcon), Sc(FlowerLabel.OperateOutlineParent), Sc(FlowerLabel.NewFlowerEffect, typeof(ParticleSystem)),
 			Sc(FlowerLabel.FlowerShadow), Sc(FlowerLabel.ScorePos), Sc(FlowerLabel.MiniGamePanel), Sc(FlowerLabel.Flash), Sc(FlowerLabel.ParticleSystem), Sc(FlowerLabel.AwardGoldBkLeftPos)));
 		flower.transform.Find(FlowerLabel.NewFlowerEffect).GetComponent<Renderer>().sharedMaterial = new Material(Shader.Find("Sprites/Default"));
-		Prefab(Folder.UI, Ui(ResourceLabel.FlowerItem, Ui("Effects", Ui(FlowerItemLabel.UIFlash), Ui(FlowerItemLabel.UIParticleSystem, typeof(ParticleSystem), typeof(UIPartical))),
+		Prefab(Ui(ResourceLabel.FlowerItem, Ui("Effects", Ui(FlowerItemLabel.UIFlash), Ui(FlowerItemLabel.UIParticleSystem, typeof(ParticleSystem), typeof(UIPartical))),
 			Ui(FlowerItemLabel.Status), Ui(FlowerItemLabel.Icon), Ui(FlowerItemLabel.Amount), Ui(FlowerItemLabel.ArrowPos)));
-		Prefab(Folder.Scene, Sc(ResourceLabel.FlyGold));
-		Prefab(Folder.UI, Ui(ResourceLabel.HudText));
-		Prefab(Folder.Scene, Sc(ResourceLabel.Star, typeof(Rigidbody2D)));
-		foreach (string elf in new[] { "Bee", "Beetle", "Butterfly", "Dragonfly" }) Prefab(Folder.Scene, Sc(elf, Sc(elf + "Body")));
-		Prefab(Folder.Scene, Sc(ResourceLabel.DropGold));
-		Prefab(Folder.Scene, Sc(ResourceLabel.DropDiamond));
+		Prefab(Sc(ResourceLabel.FlyGold));
+		Prefab(Ui(ResourceLabel.HudText));
+		Prefab(Sc(ResourceLabel.Star, typeof(Rigidbody2D)));
+		foreach (string elf in new[] { "Bee", "Beetle", "Butterfly", "Dragonfly" }) Prefab(Sc(elf, Sc(elf + "Body")));
+		Prefab(Sc(ResourceLabel.DropGold));
+		Prefab(Sc(ResourceLabel.DropDiamond));
 		Transform icon = ResourceManager.Get(CanvasLabel.H_Icon1);
 		Transform flash = ResourceManager.Get(CanvasLabel.H_UIFlashLight);
 		flash.SetParent(icon, false);
@@ -276,8 +263,8 @@ public static class PlayWorld
 	/// <summary>The check-in cell and achievement row prefabs and the lottery cards' nesting.</summary>
 	public static void SignPrefabs()
 	{
-		Prefab(Folder.UI, Ui(ResourceLabel.SignItem, Ui(SignItemLabel.Amount), Ui(SignItemLabel.Index), Ui(SignItemLabel.Award), Ui(SignItemLabel.Tick)));
-		Prefab(Folder.UI, Ui(ResourceLabel.AchieveItem, Ui(AchieveItemLabel.Tit), Ui(AchieveItemLabel.Lab), Ui(AchieveItemLabel.Slider, typeof(Slider)), Ui(AchieveItemLabel.Icon), Ui(AchieveItemLabel.Btn), Ui(AchieveItemLabel.BtnLab)));
+		Prefab(Ui(ResourceLabel.SignItem, Ui(SignItemLabel.Amount), Ui(SignItemLabel.Index), Ui(SignItemLabel.Award), Ui(SignItemLabel.Tick)));
+		Prefab(Ui(ResourceLabel.AchieveItem, Ui(AchieveItemLabel.Tit), Ui(AchieveItemLabel.Lab), Ui(AchieveItemLabel.Slider, typeof(Slider)), Ui(AchieveItemLabel.Icon), Ui(AchieveItemLabel.Btn), Ui(AchieveItemLabel.BtnLab)));
 		for (int i = 1; i <= 3; i++)
 		{
 			Nest("Bc_LotteryItem" + i, "Bc_LotteryBK" + i + "1", "Bc_LotteryBtn" + i);
@@ -292,12 +279,11 @@ public static class PlayWorld
 	{
 		Wardrobe();
 		SignPrefabs();
-		Prefab(Folder.UI, Ui(ResourceLabel.SkillItem, typeof(SkillItemLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Ui((string)f.GetValue(null))).ToArray()));
-		Prefab(Folder.UI, Ui(ResourceLabel.GardenInfoItem, typeof(TextPlus)));
-		Prefab(Folder.UI, Ui(ResourceLabel.PlazaInfoItem, typeof(TextPlus)));
-		Prefab(Folder.Effect, Ui(ResourceLabel.LightwallUI, typeof(ParticleSystem)));
+		Prefab(Ui(ResourceLabel.SkillItem, typeof(SkillItemLabel).GetFields(BindingFlags.Static | BindingFlags.Public).Select(f => (object)Ui((string)f.GetValue(null))).ToArray()));
+		Prefab(Ui(ResourceLabel.GardenInfoItem, typeof(TextPlus)));
+		Prefab(Ui(ResourceLabel.PlazaInfoItem, typeof(TextPlus)));
+		Prefab(Ui(ResourceLabel.LightwallUI, typeof(ParticleSystem)));
 		Game.AddComponent<IAPManager>();
-		ConfigManager.SaveStringToConfig(PlayerConfigLabel.NickName, "Tester");
 		HttpManager.IsConnect = connected;
 		HttpManager.CurrentDateTime = DateTime.Now;
 		Init(Add<AchieveManager>(), Add<UIManager>(), Add<SignManager>(), Add<Manager>(), Add<GardenManager>(), Add<PlayerManager>(), Add<MiniGameManager>(), Add<InfoBoxManager>(), Add<NickNameManager>());

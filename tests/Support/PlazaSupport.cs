@@ -37,6 +37,7 @@ public static class PlazaStage
 		Bundle.Defaul = Load("default");
 		Bundle.UI = Load("ui");
 		Bundle.Scene = Load("scene");
+		Bundle.Audio = Load("audio");
 		Bundle.Atlas = Load("atlas");
 		Bundle.Atlas2 = Load("atlas2");
 		Bundle.Config = Load("HotUpdate/config");
@@ -50,8 +51,6 @@ public static class PlazaStage
 		save.LoadXml(Bundle.Defaul.LoadAsset<TextAsset>(ResourceLabel.PlayerConfig).text);
 		ConfigManager.ConfigDocument = save;
 		ConfigManager.ConfigRootNode = null;
-		AudioManager.AudioOn = false;
-		AudioManager.MusicOn = false;
 		HttpManager.SerialNumber = "100001";
 		NickNameManager.NickName = "Me";
 
@@ -103,6 +102,7 @@ public static class PlazaStage
 		camera.transform.position = new Vector3(0, 0, -10);
 		Register(camera.gameObject);
 		Register(N(ResourceLabel.Garden));
+		AudioManager.ClipAudioSource = N("Clip", typeof(AudioSource)).GetComponent<AudioSource>();
 		AudioManager.GardenThemeAudio = N("GardenTheme", typeof(AudioSource)).GetComponent<AudioSource>();
 		AudioManager.PartyThemeAudio = N("PartyTheme", typeof(AudioSource)).GetComponent<AudioSource>();
 		AudioManager.GardenThemeAudio.CreateTweenAudio(1, 2);
@@ -133,7 +133,7 @@ public static class PlazaStage
 	}
 
 	/// <summary>A node with the given components (Types) and children (GameObjects).</summary>
-	public static GameObject N(string name, params object[] parts)
+	static GameObject N(string name, params object[] parts)
 	{
 		GameObject go = new GameObject(name);
 		foreach (Type t in parts.OfType<Type>()) go.AddComponent(t);
@@ -291,6 +291,19 @@ public static class PlazaStage
 		Func<PlazaRoomChest> made = () => ChestManager.PlazaRoomChests.FirstOrDefault(x => !before.Contains(x) && x.ChestData.Owner == long.Parse(HttpManager.SerialNumber));
 		Until(() => made() != null);
 		return made();
+	}
+
+	/// <summary>A click on a scene object, hitting it at the given point.</summary>
+	public static void Click(UnityEngine.EventSystems.IPointerClickHandler target, Vector3 hit)
+	{
+		target.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerCurrentRaycast = new UnityEngine.EventSystems.RaycastResult { worldPosition = hit } });
+	}
+
+	/// <summary>Leaves as X_Quit does and waits until the join panel is back.</summary>
+	public static void Leave()
+	{
+		Room.LeavePlazaRoom();
+		Until(() => !Room.InPlazaRoom && ResourceManager.Get<CanvasGroup>(CanvasLabel.Z_BK).alpha == 1);
 	}
 
 	/// <summary>The avatar of a SmartFox user in the room.</summary>
