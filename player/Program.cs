@@ -39,7 +39,7 @@ public static class Program
 	}
 
 	/// <summary>The objects scene 0 holds, with the inspector values of a release build.</summary>
-	static GameObject BuildScene0()
+	public static GameObject BuildScene0()
 	{
 		new GameObject(LogoSceneLabel.DebugText).AddComponent<Text>();
 		new GameObject("LOGO0005").AddComponent<AudioSource>();

@@ -16,7 +16,7 @@ public class CoreTests : CoreTest
 	{
 		CoreWorld.Fresh(server: true);
 		PlayerPrefs.SetInt("MusicOn", 0);
-		GameObject camera = CoreWorld.Scene0();
+		GameObject camera = Program.BuildScene0();
 		Assert.Equal(0f, GameObject.Find("LOGO0005").GetComponent<AudioSource>().volume);
 		Assert.True(Host.RunUntil(() => Bundle.Complete && ConfigManager.configDocument != null && HttpManager.AssetbundleUrl != null, 500));
 
@@ -466,45 +466,6 @@ public class CoreGameTests : CoreTest
 		Manager.GetOfflineIncome();
 		Assert.Equal(100 + coins, Manager.Coin);
 		Assert.Equal(capped, ResourceManager.Get(CanvasLabel.Ba_Lab2).gameObject.activeSelf);
-	}
-}
-
-public class CoreDialogTests : CoreTest
-{
-	[Fact]
-	public void TheBubbleOpensWithOnlyTheGivenPartsAndItsButtonsCloseItAndRunTheActionsAndAToastFadesAway()
-	{
-		CoreWorld.Fresh();
-		PlayerPrefs.SetInt("AudioOn", 0);
-		AudioManager.LoadPrefs();
-		new GameObject("AnimManager").AddScript<AnimManager>();
-		CoreWorld.Bubble();
-		Transform box = ResourceManager.Get(CanvasLabel.K_Bubble0);
-		int confirmed = 0, cancelled = 0;
-		Bubble.Show("Quit?", "See you soon", null, null, () => confirmed++, () => cancelled++);
-		Host.RunFor(0.3f);
-		Assert.Equal(Vector3.one, box.localScale);
-		Assert.Equal(new[] { true, true, false, false }, new Component[] { Bubble.Tit, Bubble.Cancel, Bubble.NotifyLab, Bubble.Icon }.Select(c => c.gameObject.activeSelf));
-		Assert.Equal("See you soon", Bubble.Lab.text);
-		Bubble.Confirm.onClick.Invoke();
-		Host.RunFor(0.3f);
-		Assert.Equal(Vector3.zero, box.localScale);
-		Assert.Equal(1, confirmed);
-
-		Bubble.Show(null, "Saved");
-		Assert.False(Bubble.Cancel.gameObject.activeSelf);
-		Bubble.Confirm.onClick.Invoke();
-		Assert.Equal(new[] { 1, 0 }, new[] { confirmed, cancelled });
-
-		CoreWorld.Node<Transform>(CanvasLabel.O_Pos).position = new Vector3(0, 50, 0);
-		Text message = CoreWorld.Node<CanvasGroup>(CanvasLabel.O_Toast).gameObject.AddComponent<Text>();
-		message.gameObject.AddScript<Toast>().enabled = true;
-		Toast.Show(1.5f, "Reach level 13 first");
-		Host.RunFor(0.5f);
-		Assert.Equal("Reach level 13 first", message.text);
-		Assert.Equal(new[] { 1f, 50f }, new[] { message.GetComponent<CanvasGroup>().alpha, message.transform.position.y });
-		Host.RunFor(1.5f);
-		Assert.Equal(new[] { 0f, 0f }, new[] { message.GetComponent<CanvasGroup>().alpha, message.transform.position.y });
 	}
 }
 

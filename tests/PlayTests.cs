@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PlayDressTests : System.IDisposable
+public class PlayDressTests : PlayTest
 {
-	public void Dispose() { PlayWorld.Reset(); }
-
 	static Player Dress(System.Action<XmlElement> save = null)
 	{
 		PlayWorld.Boot(save);
@@ -19,7 +17,7 @@ public class PlayDressTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayDressAvatarIsBuiltFromTheSavedOutfitWithUnknownPartsMissing()
+	public void AvatarIsBuiltFromTheSavedOutfitWithUnknownPartsMissing()
 	{
 		Player player = Dress(save =>
 		{
@@ -42,7 +40,7 @@ public class PlayDressTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayDressSavingAnUnboughtPartBuysItThenResetAndLeaveRestoreTheSavedOutfit()
+	public void SavingAnUnboughtPartBuysItThenResetAndLeaveRestoreTheSavedOutfit()
 	{
 		Player player = Dress(save =>
 		{
@@ -57,6 +55,9 @@ public class PlayDressTests : System.IDisposable
 		Host.RunFor(2);
 		Assert.True(Player.InDressRoom);
 		Assert.Same(ResourceManager.Get(DressroomLabel.DressRoom), player.transform.parent);
+		Assert.True(PlayWorld.Wait(10, () => player.PlayAnimFlag1));
+		Assert.Equal(Player.JumpAnimationName, player.UAC.anim.lastAnimationName);
+		Assert.Equal("眼睛表情1", player.Eye);
 
 		CloseItem head = PlayerManager.CloseItemDictionary[3];
 		head.DressBtn.onClick.Invoke();
@@ -83,7 +84,7 @@ public class PlayDressTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayDressEyeEditorChargesTheFormulaPriceOnlyWhenAffordable()
+	public void EyeEditorChargesTheFormulaPriceOnlyWhenAffordable()
 	{
 		Player player = Dress(save => PlayWorld.Node(save, PlayerConfigLabel.Diamond, "40"));
 		PlayWorld.Init(PlayWorld.Add<ChangeMouseBubble>(), PlayWorld.Add<ChangeMousePanel>());
@@ -112,10 +113,8 @@ public class PlayDressTests : System.IDisposable
 	}
 }
 
-public class PlayGardenTests : System.IDisposable
+public class PlayGardenTests : PlayTest
 {
-	public void Dispose() { PlayWorld.Reset(); }
-
 	static void Garden(string coin = "600", string extraSlot = "2")
 	{
 		PlayWorld.Boot(save =>
@@ -132,7 +131,7 @@ public class PlayGardenTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayGardenRestoresSlotsFlowersAndPlantsThenPlantsRetrievesAndBuys()
+	public void RestoresSlotsFlowersAndPlantsThenPlantsRetrievesAndBuys()
 	{
 		Garden();
 		Assert.Equal(2, GardenManager.TotalSlotPage);
@@ -166,11 +165,11 @@ public class PlayGardenTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayGardenFlowersOfferCoinBubblesAndStarsSpawnWhileTheMinigameCools()
+	public void FlowersOfferCoinBubblesAndStarsSpawnWhileTheMinigameCools()
 	{
 		Garden();
 		Flower flower = GardenManager.SlotList[1].PlantFlower;
-		Assert.True(Host.RunUntil(() => flower.HaveAward, 60 * 16));
+		Assert.True(PlayWorld.Wait(16, () => flower.HaveAward));
 		Assert.True(flower.AwardGoldBk.gameObject.activeInHierarchy);
 		flower.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { rawPointerPress = flower.AwardGoldBk.gameObject });
 		Host.RunFor(0.5f);
@@ -180,7 +179,7 @@ public class PlayGardenTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayGardenSwipesToTheNextPageOnceASeventhSlotOpensOneAheadAndRubberBandsAtTheLast()
+	public void SwipesToTheNextPageOnceASeventhSlotOpensOneAheadAndRubberBandsAtTheLast()
 	{
 		Garden(extraSlot: "6");
 		Assert.Equal(3, GardenManager.TotalSlotPage);
@@ -206,7 +205,7 @@ public class PlayGardenTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlayGardenGoldDropPaysTheFormulaOnceTappedAndReturnsToThePool()
+	public void GoldDropPaysTheFormulaOnceTappedAndReturnsToThePool()
 	{
 		Garden();
 		Drop drop = ResourceManager.GetDrop(ObjType.DropGold);
@@ -219,10 +218,8 @@ public class PlayGardenTests : System.IDisposable
 	}
 }
 
-public class PlaySignTests : System.IDisposable
+public class PlaySignTests : PlayTest
 {
-	public void Dispose() { PlayWorld.Reset(); }
-
 	static void Sign(int index, int round, System.DateTime last)
 	{
 		PlayWorld.Boot(save =>
@@ -244,7 +241,7 @@ public class PlaySignTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySignDailyCheckInGivesTheCellsRewardOncePerDayAndCompletesTheAchievement()
+	public void DailyCheckInGivesTheCellsRewardOncePerDayAndCompletesTheAchievement()
 	{
 		Sign(3, 1, System.DateTime.Now.AddDays(-1));
 		AchieveItem early = AchieveManager.AchieveItemDictionary[3];
@@ -275,7 +272,7 @@ public class PlaySignTests : System.IDisposable
 	[InlineData(1)]
 	[InlineData(2)]
 	[InlineData(3)]
-	public void PlaySignLotteryCellDealsThreeDifferentPrizesGrantsTheFirstWhereverClickedAndStartsTheNextRound(int seed)
+	public void LotteryCellDealsThreeDifferentPrizesGrantsTheFirstWhereverClickedAndStartsTheNextRound(int seed)
 	{
 		UnityEngine.Random.InitState(seed);
 		Sign(21, 1, System.DateTime.Now.AddDays(-2));
@@ -300,12 +297,10 @@ public class PlaySignTests : System.IDisposable
 	}
 }
 
-public class PlaySkillTests : System.IDisposable
+public class PlaySkillTests : PlayTest
 {
-	public void Dispose() { PlayWorld.Reset(); }
-
 	[Fact]
-	public void PlaySkillAbilityUnlockAndUpgradeRaiseTheGardenLevelAndIncomeByTheTable()
+	public void AbilityUnlockAndUpgradeRaiseTheGardenLevelAndIncomeByTheTable()
 	{
 		PlayWorld.Boot(save => PlayWorld.Node(save, PlayerConfigLabel.Coin, "100"));
 		PlayWorld.Economy();
@@ -353,7 +348,7 @@ public class PlaySkillTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySkillTimedBoostBuffsForItsDurationThenCoolsBeforeItCanBeBoughtAgain()
+	public void TimedBoostBuffsForItsDurationThenCoolsBeforeItCanBeBoughtAgain()
 	{
 		Skills("100", "Ability1 ItemStatus=Upgrade Level=1", "Skill1 ItemStatus=Buy");
 		PlayWorld.Economy();
@@ -381,9 +376,10 @@ public class PlaySkillTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySkillBoostEndingInTheLastUnfinishedOfflineCycleIsReplayedAtLogin()
+	public void BoostEndingInTheLastUnfinishedOfflineCycleIsReplayedAtLogin()
 	{
 		System.DateTime now = System.DateTime.Now;
+		now = now.AddTicks(-(now.Ticks % System.TimeSpan.TicksPerSecond));
 		Skills("100", "Ability1 ItemStatus=Upgrade Level=1", "Skill1 ItemStatus=Use UseTimer=124");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.QuitFlag, "1");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.QuitTime, now.AddSeconds(-125).ToString());
@@ -402,7 +398,7 @@ public class PlaySkillTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySkillBigSkillUnlocksFreeAtItsLevelAndBuffsOnlyWhenConnectedAndTheAdIsWatched()
+	public void BigSkillUnlocksFreeAtItsLevelAndBuffsOnlyWhenConnectedAndTheAdIsWatched()
 	{
 		Skills("100", "Ability1 ItemStatus=Upgrade Level=3");
 		PlayWorld.Economy();
@@ -429,7 +425,7 @@ public class PlaySkillTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySkillPackGrantsItsContentsAndBuffOnceLocksWhenBuyOnceAndCashNeedsThePurchase()
+	public void PackGrantsItsContentsAndBuffOnceLocksWhenBuyOnceAndCashNeedsThePurchase()
 	{
 		Skills("100", "Ability1 ItemStatus=Upgrade Level=1");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.Diamond, "50");
@@ -465,7 +461,7 @@ public class PlaySkillTests : System.IDisposable
 	}
 
 	[Fact]
-	public void PlaySkillElfAbilitiesAddSlotsAndSendTheirElvesToPlantedFlowers()
+	public void ElfAbilitiesAddSlotsAndSendTheirElvesToPlantedFlowers()
 	{
 		Skills("1000", "Ability1 ItemStatus=Upgrade Level=5", "Ability5 ItemStatus=Upgrade Level=1", "Ability6 ItemStatus=UnLock");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.FlowerList, "2");

@@ -90,22 +90,6 @@ public static class CoreWorld
 				pair.Key.SetValue(null, Copy(pair.Value, null));
 	}
 
-	/// <summary>Scene 0 as the player builds it (release inspector values); returns Main Camera.</summary>
-	public static GameObject Scene0()
-	{
-		new GameObject(LogoSceneLabel.DebugText).AddComponent<Text>();
-		new GameObject("LOGO0005").AddComponent<AudioSource>();
-		GameObject manager = new GameObject(LogoSceneLabel.ManagerGame);
-		manager.SetActive(false);
-		manager.AddComponent<Initializer>();
-		GameObject camera = new GameObject("Main Camera");
-		camera.SetActive(false);
-		camera.AddComponent<Logo>();
-		manager.SetActive(true);
-		camera.SetActive(true);
-		return camera;
-	}
-
 	/// <summary>An Initializer that hosts coroutines (no boot), with Initializer.DebugText.</summary>
 	public static Initializer Host()
 	{

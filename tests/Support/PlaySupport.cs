@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,13 +9,27 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
+/// <summary>A play test runs without a game server and leaves the game's statics at their start values.</summary>
+public abstract class PlayTest : IDisposable
+{
+	protected PlayTest()
+	{
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", null);
+	}
+
+	public void Dispose()
+	{
+		PlayWorld.Reset();
+	}
+}
+
 /// <summary>Boots the play area's managers against the bundles under Assets/StreamingAssets, with code-built stand-ins for the prefabs they instantiate.</summary>
 public static class PlayWorld
 {
 	public static GameObject Game;
 	static Transform shelf;
 
-	/// <summary>A fresh world with the save from the default bundle (edited by <paramref name="save"/>), the Canvas names and the base managers.</summary>
+	/// <summary>A fresh world (the game server as GARDEN_SERVER names it), the save from the default bundle (edited by <paramref name="save"/>), the Canvas names and the base managers.</summary>
 	public static void Boot(Action<XmlElement> save = null)
 	{
 		GameWorld.Fresh();
@@ -112,50 +125,13 @@ public static class PlayWorld
 		return AssetBundle.LoadFromFile(Path.Combine(Application.streamingAssetsPath, "Bundle", "Windows", name));
 	}
 
-	static List<KeyValuePair<FieldInfo, Func<object>>> initial;
-
-	/// <summary>Puts every static field of the game's scripts back to the value its initializer gives, as in a fresh process.</summary>
+	/// <summary>The game's statics back at their start values (CoreWorld.Restart) and the engine's test switches off.</summary>
 	public static void Reset()
 	{
-		if (initial == null) initial = InitialStatics();
-		foreach (KeyValuePair<FieldInfo, Func<object>> pair in initial)
-		{
-			object now = pair.Key.GetValue(null);
-			if (pair.Value != null) pair.Key.SetValue(null, pair.Value());
-			else if (now is IDictionary d) d.Clear();
-			else (now as IList)?.Clear();
-		}
+		CoreWorld.Restart();
 		initialized = 0;
 		StandardPurchasingModule.TestPays = false;
 		UnityEngine.Advertisements.Advertisement.TestResult = UnityEngine.Advertisements.ShowResult.Skipped;
-	}
-
-	/// <summary>The initial static values, read from a second, isolated load of the game's assembly: (field, value maker), or (field, null) for an initially empty table to empty.</summary>
-	static List<KeyValuePair<FieldInfo, Func<object>>> InitialStatics()
-	{
-		var result = new List<KeyValuePair<FieldInfo, Func<object>>>();
-		Assembly game = typeof(Manager).Assembly;
-		Assembly fresh = new System.Runtime.Loader.AssemblyLoadContext("InitialStatics", true).LoadFromAssemblyPath(game.Location);
-		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		foreach (Type t in game.GetTypes().Where(t => !t.ContainsGenericParameters && !t.Name.Contains('<')))
-		{
-			foreach (FieldInfo f in t.GetFields(all).Where(f => !f.IsLiteral))
-			{
-				object v;
-				try { v = fresh.GetType(t.FullName).GetField(f.Name, all).GetValue(null); }
-				catch (Exception) { continue; }
-				bool collection = v is IDictionary || (v is IList l && !l.IsFixedSize);
-				if (collection && ((ICollection)v).Count == 0) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, null));
-				else if (f.IsInitOnly) continue;
-				else if (v == null) { if (!f.FieldType.IsValueType) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => null)); }
-				else if (f.FieldType.IsEnum) { object e = Enum.ToObject(f.FieldType, Convert.ToInt64(v)); result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => e)); }
-				else if (!f.FieldType.IsInstanceOfType(v)) continue;
-				else if (v is string || v.GetType().IsValueType) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => v));
-				else if (v is Array a) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => a.Clone()));
-				else if (collection) result.Add(new KeyValuePair<FieldInfo, Func<object>>(f, () => Activator.CreateInstance(v.GetType(), v)));
-			}
-		}
-		return result;
 	}
 
 	/// <summary>A UI node: CanvasGroup, Text, Image and Button, plus the given components and children.</summary>
@@ -217,12 +193,12 @@ public static class PlayWorld
 		ResourceManager.Get<textUtility.RichText>(CanvasLabel.Pa_Desc).enabled = false;
 	}
 
-	/// <summary>The avatar's, the wardrobe's and the garden's prefabs, and the wardrobe built as Initializer.InstantiatePrefabs builds it.</summary>
+	/// <summary>The avatar's, the (faded out) dress room's, the wardrobe's and the garden's prefabs, and the wardrobe built as Initializer.InstantiatePrefabs builds it.</summary>
 	public static void Wardrobe()
 	{
 		Prefab(Sc(ResourceLabel.Player, Sc(PlayerLabel.Shadow, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.ShadowParent),
 			Sc(PlayerLabel.ExpressionMeshFilter, typeof(MeshFilter), typeof(MeshRenderer)), Sc(PlayerLabel.RightPos), Sc(PlayerLabel.LeftPos), Sc(PlayerLabel.EnterGameTra)));
-		Prefab(Sc(ResourceLabel.DressRoom, Sc(DressroomLabel.DressRoomPos)));
+		Prefab(Sc(ResourceLabel.DressRoom, Sc(DressroomLabel.DressRoomPos))).GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 		Prefab(Ui(ResourceLabel.CloseItem, Ui(CloseItemLabel.Icon1), Ui(CloseItemLabel.Icon2), Ui(CloseItemLabel.Icon3), Ui(CloseItemLabel.BuyBtn), Ui(CloseItemLabel.BuyBtnLab, typeof(TextPlus))));
 		Prefab(Ui(ResourceLabel.MouseCloseItem, Ui("Icon")));
 		GardenPrefabs();
