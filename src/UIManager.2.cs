@@ -60,7 +60,7 @@ public partial class UIManager : Regist
         {
             ResourceManager.Get(CanvasLabel.Lc_CreditsMask).TweenBacCG();
             ResourceManager.Get(CanvasLabel.Lc_CreditsContent).TweenBacCG();
-        }, 10);
+        }, 10f);
     }
     /// <summary>
     /// The outline pulses while at least one skill is unlocked and is hidden otherwise. It stays

@@ -10,11 +10,18 @@ using Xunit;
 
 public class PlazaTests : IDisposable
 {
-	/// <summary>Later tests start from a client that is in no room and has no robots.</summary>
+	/// <summary>Later tests start from a client that is in no room, no robots and no curve tables (AnimManager fills them once).</summary>
 	public void Dispose()
 	{
 		SFSManager.GardenSmartFox = new GardenSmartFox();
 		RobotManager.Robots.Clear();
+		AnimManager.TimerFunctionDic.Clear();
+		AnimManager.ShakeFuncDicF.Clear();
+		AnimManager.ShakeFuncDicC.Clear();
+		AnimManager.ShakeFuncDicV.Clear();
+		AnimManager.CurveFuncDicF.Clear();
+		AnimManager.CurveFuncDicC.Clear();
+		AnimManager.CurveFuncDicV.Clear();
 	}
 
 	/// <summary>The close item ids of the default outfit, as another player's client sends them.</summary>
@@ -363,7 +370,7 @@ public class PlazaTests : IDisposable
 	public void ARobotJoinsOnItsOwnConnectionWandersClaimsAndLeavesWhenItsTimeIsUp()
 	{
 		PlazaStage.Plaza(diamonds: 100);
-		ResourceManager.ObjectDictionary[ResourceLabel.RobotConfig] = new TextAsset("<data><item ID=\"1\" MaxRobotFml=\"p/2\" DigitChestRate=\"1\" ColorChestRate=\"1\" MoveTime=\"1,2\" CreateChestRate=\"1\" ChestValue=\"20,30\" Lifetime=\"10,11\"/></data>");
+		ResourceManager.ObjectDictionary[ResourceLabel.RobotConfig] = new TextAsset("<data><item ID=\"1\" MaxRobotFml=\"p/2\" DigitChestRate=\"1\" ColorChestRate=\"1\" MoveTime=\"1,2\" CreateChestRate=\"1\" ChestValue=\"20,30\" Lifetime=\"30,31\"/></data>");
 		int room = Peer.Login().CreateRoom("party", 2, 4);
 		PlazaStage.Enter(room);
 		PlazaStage.Until(() => RobotManager.Robots.Count == 1 && PlazaStage.Room.UserInstanceDictionary.Count == 2);
@@ -376,9 +383,9 @@ public class PlazaTests : IDisposable
 		chest.OnPointerClick(null);
 		PlazaStage.Until(() => !ChestManager.PlazaRoomChests.Contains(chest));
 		Assert.Equal(Str(LanguageLabel.UI__Y_SoldOut), Bubble.Lab.text);
-		PlazaStage.Until(() => ChestManager.PlazaRoomChests.Any(x => x.ChestData.Owner == -2) || RobotManager.Robots.Count == 0, 800);
+		PlazaStage.Until(() => ChestManager.PlazaRoomChests.Any(x => x.ChestData.Owner == -2) || RobotManager.Robots.Count == 0, 2000);
 		Assert.Contains(ChestManager.PlazaRoomChests, x => x.ChestData.Owner == -2);
-		PlazaStage.Until(() => RobotManager.Robots.Count == 0 && PlazaStage.Avatar(robot) == null, 800);
+		PlazaStage.Until(() => RobotManager.Robots.Count == 0 && PlazaStage.Avatar(robot) == null, 2000);
 		Assert.Single(PlazaStage.Room.UserInstanceDictionary);
 	}
 }

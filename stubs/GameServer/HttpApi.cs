@@ -23,6 +23,8 @@ namespace GameServer
 		public static string AnnounceXml = DefaultAnnounceXml;
 		/// <summary>The pack-limit flag the address book hands out (off on a fresh server).</summary>
 		public static bool PackLimit;
+		/// <summary>The recharge gift rows /index/gift hands out, a JSON array (none on a fresh server).</summary>
+		public static string GiftsJson = "[]";
 		/// <summary>The analytics requests that reached the server (path and query), which it otherwise drops.</summary>
 		public static readonly List<string> Analytics = new List<string>();
 	}
@@ -46,6 +48,7 @@ namespace GameServer
 			Files.MailXml = Files.DefaultMailXml;
 			Files.AnnounceXml = Files.DefaultAnnounceXml;
 			Files.PackLimit = false;
+			Files.GiftsJson = "[]";
 			lock (Files.Analytics)
 			{
 				Files.Analytics.Clear();
@@ -430,7 +433,7 @@ namespace GameServer
 						return file == null ? Error(1) : Json(new JsonObject { ["l"] = File.ReadAllText(file) });
 					}
 				case "/index/gift":
-					return Json(new JsonObject { ["l"] = new JsonArray() });
+					return Json(new JsonObject { ["l"] = JsonNode.Parse(Files.GiftsJson) });
 				case "/pay/pay":
 				case "/pay/wxpay":
 					{

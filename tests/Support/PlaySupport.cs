@@ -132,6 +132,7 @@ public static class PlayWorld
 		initialized = 0;
 		StandardPurchasingModule.TestPays = false;
 		UnityEngine.Advertisements.Advertisement.TestResult = UnityEngine.Advertisements.ShowResult.Skipped;
+		cn.sharesdk.unity3d.ShareSDK.TestState = cn.sharesdk.unity3d.ResponseState.Fail;
 	}
 
 	/// <summary>A UI node: CanvasGroup, Text, Image and Button, plus the given components and children.</summary>
@@ -265,5 +266,16 @@ public static class PlayWorld
 		Init(Add<AchieveManager>(), Add<UIManager>(), Add<SignManager>(), Add<Manager>(), Add<GardenManager>(), Add<PlayerManager>(), Add<MiniGameManager>(), Add<InfoBoxManager>(), Add<NickNameManager>());
 		HttpManager.Inited = true;
 		Manager.FirstTimeLoginCallback(null);
+	}
+}
+
+/// <summary>A play test that also stops the game server and puts the ShareSDK stand-in back to answering Fail.</summary>
+public abstract class PlayPayTest : PlayTest, IDisposable
+{
+	void IDisposable.Dispose()
+	{
+		cn.sharesdk.unity3d.ShareSDK.TestState = cn.sharesdk.unity3d.ResponseState.Fail;
+		GameServer.Server.Stop();
+		Dispose();
 	}
 }

@@ -81,7 +81,12 @@ public static class PlazaStage
 		{
 			DragonBones.UnityFactory.factory.LoadDragonBonesData(ske);
 		}
-		DragonBones.UnityFactory.factory.LoadTextureAtlasData(new TextAsset("{\"name\": \"stand_ske\"}"), ResourceLabel.StandTexture0);
+		TextAsset[] atlases = Bundle.NewDressTex.LoadAllAssets<TextAsset>();
+		Texture2D[] textures = Bundle.NewDressTex.LoadAllAssets<Texture2D>();
+		for (int i = 0; i < atlases.Length; i++)
+		{
+			DragonBones.UnityFactory.factory.LoadTextureAtlasData(atlases[i], textures[i].name);
+		}
 		foreach (Sprite sprite in Bundle.NewDressTex.LoadAllAssets<Sprite>())
 		{
 			PlayerManager.CloseSpriteDictionary[sprite.name] = sprite;

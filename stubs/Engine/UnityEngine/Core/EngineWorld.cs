@@ -168,9 +168,9 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				Transform p = go.transform.parent;
-				DestroyTree(go);
 				if (p != null)
 					p.children.Remove(go.transform);
+				DestroyTree(go);
 			}
 			else if (obj is Transform)
 				Debug.LogError("Destroying the transform component is not permitted.");
