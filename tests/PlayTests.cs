@@ -379,14 +379,12 @@ public class PlaySkillTests : PlayTest
 	public void BoostEndingInTheLastUnfinishedOfflineCycleIsReplayedAtLogin()
 	{
 		System.DateTime now = System.DateTime.Now;
-		now = now.AddTicks(-(now.Ticks % System.TimeSpan.TicksPerSecond));
 		Skills("100", "Ability1 ItemStatus=Upgrade Level=1", "Skill1 ItemStatus=Use UseTimer=124");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.QuitFlag, "1");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.QuitTime, now.AddSeconds(-125).ToString());
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.ID, "1001");
 		PlayWorld.Node(ConfigManager.ConfigRootNode, PlayerConfigLabel.SerialNumber, "S1001");
-		PlayWorld.Economy(connected: true);
-		HttpManager.CurrentDateTime = now;
+		PlayWorld.Economy(connected: true, now: now);
 		Skill guide = (Skill)Manager.SkillDictionary["Skill1"];
 		Assert.True(Manager.OfflineFlag);
 		Assert.Equal(12, Manager.OfflineUsingSkillList.Count);

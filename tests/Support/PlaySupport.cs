@@ -252,7 +252,7 @@ public static class PlayWorld
 	}
 
 	/// <summary>The skill panel's item and the info box lines, then the managers through the boot's passes and the first login.</summary>
-	public static void Economy(bool connected = false)
+	public static void Economy(bool connected = false, DateTime? now = null)
 	{
 		Wardrobe();
 		SignPrefabs();
@@ -262,20 +262,41 @@ public static class PlayWorld
 		Prefab(Ui(ResourceLabel.LightwallUI, typeof(ParticleSystem)));
 		Game.AddComponent<IAPManager>();
 		HttpManager.IsConnect = connected;
-		HttpManager.CurrentDateTime = DateTime.Now;
+		HttpManager.CurrentDateTime = now ?? DateTime.Now;
 		Init(Add<AchieveManager>(), Add<UIManager>(), Add<SignManager>(), Add<Manager>(), Add<GardenManager>(), Add<PlayerManager>(), Add<MiniGameManager>(), Add<InfoBoxManager>(), Add<NickNameManager>());
 		HttpManager.Inited = true;
 		Manager.FirstTimeLoginCallback(null);
 	}
 }
 
-/// <summary>A play test that also stops the game server and puts the ShareSDK stand-in back to answering Fail.</summary>
+/// <summary>A play test that also stops the game server and puts the ShareSDK stand-in back to answering Fail; with the pay, minigame and tutorial tests' steps.</summary>
 public abstract class PlayPayTest : PlayTest, IDisposable
 {
 	void IDisposable.Dispose()
 	{
 		cn.sharesdk.unity3d.ShareSDK.TestState = cn.sharesdk.unity3d.ResponseState.Fail;
 		GameServer.Server.Stop();
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", null);
 		Dispose();
+	}
+
+	/// <summary>Starts the game server stand-in and points GARDEN_SERVER at it.</summary>
+	protected static void Serve()
+	{
+		GameWorld.Ports = GameServer.Server.Start(0, 0);
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", GameWorld.Ports.BaseUrl);
+	}
+
+	/// <summary>A save whose garden (Ability1) is at the given level.</summary>
+	protected static void Level(XmlElement save, int level)
+	{
+		XmlElement garden = (XmlElement)save.SelectSingleNode(PlayerConfigLabel.SkillList + "/" + PlayerConfigLabel.Skill + "[@ID='Ability1']");
+		garden.SetAttribute("ItemStatus", "Upgrade");
+		garden.SetAttribute("Level", level.ToString());
+	}
+
+	protected static void Click(string name)
+	{
+		ResourceManager.Get<Button>(name).onClick.Invoke();
 	}
 }

@@ -75,6 +75,10 @@ namespace UnityEngine
 		{
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return ownTransform;
+			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type t in require.Types)
+					if (GetComponent(t) == null)
+						AddComponent(t);
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.go = this;
 			components.Add(c);

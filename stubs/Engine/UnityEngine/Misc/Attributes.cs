@@ -1,4 +1,4 @@
-// Stand-in for the UnityEngine inspector/component attributes the game's scripts carry; they change nothing here.
+// Stand-in for the UnityEngine inspector/component attributes the game's scripts carry; only RequireComponent acts (AddComponent adds the required components first).
 using System;
 
 namespace UnityEngine
@@ -16,12 +16,16 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
+		internal readonly Type[] Types;
+
 		public RequireComponent(Type requiredComponent)
 		{
+			Types = new[] { requiredComponent };
 		}
 
 		public RequireComponent(Type requiredComponent, Type requiredComponent2)
 		{
+			Types = new[] { requiredComponent, requiredComponent2 };
 		}
 	}
 

@@ -52,6 +52,7 @@ namespace UnityEngine.UI
 		public float matchWidthOrHeight { get; set; }
 	}
 
+	[RequireComponent(typeof(Canvas))]
 	public class GraphicRaycaster : UIBehaviour
 	{
 	}
