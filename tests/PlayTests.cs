@@ -99,7 +99,7 @@ public class PlayDressTests : PlayTest
 		ChangeMousePanel.eyeCloseItemDict[1202].OnButtonClick();
 		Host.Run(2);
 		Assert.Equal("眼睛2", ChangeMousePanel.player.Eye);
-		Assert.Equal(new[] { 240d, 44d }, new[] { ChangeMousePanel.goldCost, ChangeMousePanel.diamondCost });
+		Assert.Equal(new[] { 264d, 44d }, new[] { ChangeMousePanel.goldCost, ChangeMousePanel.diamondCost });
 		ResourceManager.Get<Button>(CanvasLabel.AL_Save).onClick.Invoke();
 		Assert.Equal(Language.GetStr(LanguageLabel.Common__ShortDiamond), Bubble.Lab.text);
 		Assert.Equal("眼睛1", player.Eye);
@@ -109,7 +109,7 @@ public class PlayDressTests : PlayTest
 		ResourceManager.Get<Button>(CanvasLabel.AL_Save).onClick.Invoke();
 		ResourceManager.Get<Button>(CanvasLabel.AM_Confirm).onClick.Invoke();
 		Assert.Equal(new[] { "眼睛2", "眼睛2" }, new[] { player.Eye, PlayerManager.DressDatas[5] });
-		Assert.Equal(new[] { 60d, 6d }, new[] { Manager.Coin, Manager.Diamond });
+		Assert.Equal(new[] { 36d, 6d }, new[] { Manager.Coin, Manager.Diamond });
 	}
 }
 
@@ -391,7 +391,7 @@ public class PlaySkillTests : PlayTest
 		Assert.Contains(guide, Manager.OfflineUsingSkillList[11]);
 		Assert.Equal(SkillStatus.Cool, guide.ItemStatus);
 		Assert.Equal(0.5f, Manager.CurrentPerson);
-		Assert.Equal(100 + (11 * 30 + 10) / 2, Manager.Coin);
+		Assert.Equal(100 + (11 * 30 + 10) / 2 * 1.1, Manager.Coin, 6);
 		Assert.InRange(guide.CoolTimer, 174f, 175f);
 	}
 
