@@ -34,7 +34,8 @@ public static class ExtensionComponent
     }
 
     /// <summary>
-    /// Same as ResourceManager.SetButtonEvent: earlier listeners are dropped.
+    /// A fresh event drops every earlier listener, including any set in the inspector, so only
+    /// onClick remains.
     /// </summary>
     public static Button SetButtonEvent(this Button button, UnityAction onClick)
     {
@@ -50,7 +51,8 @@ public static class ExtensionComponent
     }
 
     /// <summary>
-    /// Same as ResourceManager.AddButtonEventOnetime: the listener removes itself after one click.
+    /// The added delegate removes the combined delegate that is actually registered, so the
+    /// listener fires once and then unregisters itself.
     /// </summary>
     public static Button AddButtonEventOnetime(this Button button, UnityAction onClick)
     {

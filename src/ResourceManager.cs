@@ -297,13 +297,7 @@ public class ResourceManager : Regist
     // Auxiliary.SetButtonEvent封装
     public static Button SetButtonEvent(string goName, UnityAction onClick)
     {
-        Button button = Get<Button>(goName);
-        // A fresh event drops every earlier listener, including any set in the inspector, so only
-        // onClick remains.
-        button.onClick = new Button.ButtonClickedEvent();
-        button.onClick.AddListener(onClick);
-
-        return button;
+        return Get<Button>(goName).SetButtonEvent(onClick);
     }
 
     // Auxiliary.AddButtonEvent封装
@@ -331,18 +325,7 @@ public class ResourceManager : Regist
     // Auxiliary.AddButtonEvent封装
     public static Button AddButtonEventOnetime(string goName, UnityAction onClick)
     {
-        Button button = Get<Button>(goName);
-
-        // The added delegate removes the combined delegate that is actually registered, so the
-        // listener fires once and then unregisters itself.
-        onClick += delegate
-        {
-            button.onClick.RemoveListener(onClick);
-        };
-
-        button.onClick.AddListener(onClick);
-
-        return button;
+        return Get<Button>(goName).AddButtonEventOnetime(onClick);
     }
 
     // Auxiliary.PushButtonEvent封装
