@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.WWW and WWWForm: real HTTP through one HttpClient on a background task, file reads for
 // file:// URLs and plain paths. The game's own hosts are sent to env GARDEN_SERVER; any other non-loopback host fails.
+// As in Unity, a network request shows as done no sooner than the frame after it was made, however fast the answer
+// comes; a local file is read at once.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +44,7 @@ namespace UnityEngine
 
 		readonly string requestUrl;
 		volatile bool done;
+		int frame = int.MinValue;
 		string requestError;
 		byte[] body;
 		AssetBundle bundle;
@@ -79,6 +82,7 @@ namespace UnityEngine
 				done = true;
 				return;
 			}
+			frame = Time.frameCount;
 			EngineWorld.AsyncStarted();
 			Task.Run(() => Send(target, postData, headers));
 		}
@@ -148,18 +152,20 @@ namespace UnityEngine
 
 		bool Ready()
 		{
-			if (!done)
+			if (!Done)
 			{
 				Debug.LogError("You are trying to load data from a www stream which has not completed the download yet.\nYou need to yield the download or wait until isDone returns true.");
 			}
-			return done;
+			return Done;
 		}
 
-		public override bool keepWaiting { get { return !done; } }
-		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
+		bool Done { get { return done && Time.frameCount > frame; } }
+
+		public override bool keepWaiting { get { return !Done; } }
+		public bool isDone { get { return Done; } }
+		public float progress { get { return Done ? 1f : 0f; } }
 		public string url { get { return requestUrl; } }
-		public string error { get { return done ? requestError : null; } }
+		public string error { get { return Done ? requestError : null; } }
 		public byte[] bytes { get { return Ready() && body != null ? body : new byte[0]; } }
 		public string text { get { return Ready() && body != null ? new UTF8Encoding(false).GetString(body) : ""; } }
 
