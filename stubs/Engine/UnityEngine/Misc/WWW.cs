@@ -152,20 +152,18 @@ namespace UnityEngine
 
 		bool Ready()
 		{
-			if (!Done)
+			if (!isDone)
 			{
 				Debug.LogError("You are trying to load data from a www stream which has not completed the download yet.\nYou need to yield the download or wait until isDone returns true.");
 			}
-			return Done;
+			return isDone;
 		}
 
-		bool Done { get { return done && Time.frameCount > frame; } }
-
-		public override bool keepWaiting { get { return !Done; } }
-		public bool isDone { get { return Done; } }
-		public float progress { get { return Done ? 1f : 0f; } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public bool isDone { get { return done && Time.frameCount > frame; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
 		public string url { get { return requestUrl; } }
-		public string error { get { return Done ? requestError : null; } }
+		public string error { get { return isDone ? requestError : null; } }
 		public byte[] bytes { get { return Ready() && body != null ? body : new byte[0]; } }
 		public string text { get { return Ready() && body != null ? new UTF8Encoding(false).GetString(body) : ""; } }
 
