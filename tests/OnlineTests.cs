@@ -487,6 +487,13 @@ public class OnlineTests : IDisposable
 		Assert.True(Online.Wait(() => Online.Cells().Count == 2));
 		Assert.Equal(new[] { "Night", "Spring" }, Online.Cells().Select(c => c.FashionShowData.title));
 		Host.RunFor(1f);
+		foreach (string tab in new[] { CanvasLabel.Pi_CuteTabButton, CanvasLabel.Pi_HomeTabButton })
+		{
+			ResourceManager.Get<Button>(tab).onClick.Invoke();
+			Assert.True(Online.Wait(() => Online.Cells().Count == 2));
+			Host.RunFor(1f);
+		}
+		Assert.Equal(new[] { "Night", "Spring" }, Online.Cells().Select(c => c.FashionShowData.title));
 		ResourceManager.Get<Button>(CanvasLabel.Pi_CuteTabButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => Online.Cells().Count == 2));
 		FashionShowCloseCell spring = Online.Cells()[0];

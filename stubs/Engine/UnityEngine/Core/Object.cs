@@ -27,10 +27,9 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			if (other == null)
-				return IsNull(this);
-			Object o = other as Object;
-			return o != null && ReferenceEquals(this, o) && !destroyed;
+			if (other != null && !(other is Object))
+				return false;
+			return this == (Object)other;
 		}
 
 		public override int GetHashCode() { return instanceId; }
@@ -39,11 +38,14 @@ namespace UnityEngine
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
+		// Unity's rule: a missing reference equals a destroyed object; two references compare by instance id.
 		public static bool operator ==(Object a, Object b)
 		{
-			if (IsNull(a))
+			if (ReferenceEquals(a, null))
 				return IsNull(b);
-			return !IsNull(b) && ReferenceEquals(a, b);
+			if (ReferenceEquals(b, null))
+				return IsNull(a);
+			return a.instanceId == b.instanceId;
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
