@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// Sends URLRequestData to the game's server through WWW (GET with the data string, POST with the data
-/// form) from its own object, and calls each callback once on the main thread. A transport error still
-/// calls back: the JSON form with {"error":-1}, the string form with the error text.
+/// form) from its own object, and calls each callback once on the main thread. A transport error calls
+/// back only for a request the player starts (flag true): the JSON form with {"error":-1}, the string
+/// form with the error text. A background request (flag false: login, rank, save…) gets no reply then.
 /// </summary>
 public class URLRequest : MonoBehaviour
 {
@@ -39,7 +40,7 @@ public class URLRequest : MonoBehaviour
 	{
 		Instance.StartCoroutine(Send(url, data, method, (string text, string error) =>
 		{
-			if (callback != null)
+			if (callback != null && (flag || error == null))
 			{
 				callback(ToJson(error == null ? text : null));
 			}
@@ -50,7 +51,7 @@ public class URLRequest : MonoBehaviour
 	{
 		Instance.StartCoroutine(Send(url, data, method, (string text, string error) =>
 		{
-			if (callback != null)
+			if (callback != null && (flag || error == null))
 			{
 				callback(error == null ? text : "error: " + error);
 			}

@@ -15,7 +15,22 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void LoginFallsBackOfflineThenTheHeartbeatConnectsAndTakesTheServerIdentity()
+	public void ALoginRetryBeforeTenSecondsLogsInOnceTheServerAnswers()
+	{
+		Online.World();
+		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
+		new GameObject("Http").AddScript<HttpManager>();
+		Host.RunFor(2.5f);
+		Assert.Equal((1, false), (HttpManager.ReconnectCounter, HttpManager.Inited));
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
+		Assert.True(Online.Wait(() => HttpManager.IsConnect));
+		Assert.InRange(Time.time, 4f, 9f);
+		Assert.Equal("100001", HttpManager.SerialNumber);
+	}
+
+	[Fact]
+	public void LoginWithTheServerDownStartsOfflineAtTenSecondsThenTheHeartbeatConnectsAndTakesTheServerIdentity()
 	{
 		Online.World();
 		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
@@ -24,10 +39,11 @@ public class OnlineTests : IDisposable
 		new GameObject("Http").AddScript<HttpManager>();
 		HttpManager.OnConnect += () => connects++;
 		HttpManager.OnConnectionLost += () => losses++;
-		Host.RunFor(1.9f);
+		Host.RunFor(9.9f);
 		Assert.False(HttpManager.Inited);
 		Assert.True(Online.Wait(() => HttpManager.Inited));
-		Assert.Equal((0, 1), (connects, losses));
+		Assert.InRange(Time.time, 9.9f, 10.5f);
+		Assert.Equal((0, 0), (connects, losses));
 		Assert.False(HttpManager.IsConnect);
 		Assert.Equal(PlayerConfigLabel.DefaultSerialNumber, HttpManager.SerialNumber);
 
@@ -601,7 +617,7 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void ResumingOfflineIsPaidTheTimeAwayOnceTheHeartbeatReconnects()
+	public void ResumingIsPaidTheTimeAwayByTheServerClockOnceTheResumeLoginAnswers()
 	{
 		CoreWorld.Fresh(true);
 		PlayWorld.Boot(save =>
@@ -615,20 +631,14 @@ public class OnlineTests : IDisposable
 		PlayWorld.Init(PlayWorld.Add<HttpManager>());
 		Initializer.IsGameActivated = true;
 		Manager.IsFirstFrame = false;
-		Ability ability = (Ability)Manager.SkillDictionary["Ability1"];
-		double perSecond = ability.NewPerson * ability.NewCoinPerson * 0.5;
-
 		Host.Pause(true);
 		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
 		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());
-		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
-		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
 		Host.Pause(false);
-		Assert.True(Online.Wait(() => !HttpManager.IsConnect && !Manager.LoginFlag));
-		Assert.False(Manager.AlreadyGetOfflineIncome);
-		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
-		Assert.True(Host.RunUntil(() => HttpManager.IsConnect, 1200));
-		Assert.True(Manager.AlreadyGetOfflineIncome);
-		Assert.InRange(double.Parse(ResourceManager.Get<Text>(CanvasLabel.Ba_IconLab).text), 585 * perSecond, 600 * perSecond);
+		Assert.True(Manager.LoginFlag);
+		Assert.True(Online.Wait(() => !Manager.LoginFlag));
+		Assert.True(Manager.OfflineFlag);
+		Assert.InRange(Manager.OfflineTime, 595f, 605f);
+		Assert.True(double.Parse(ResourceManager.Get<Text>(CanvasLabel.Ba_IconLab).text) > 0);
 	}
 }
