@@ -58,6 +58,9 @@ public class PlayDressTests : PlayTest
 		Assert.True(PlayWorld.Wait(10, () => player.PlayAnimFlag1));
 		Assert.Equal(Player.JumpAnimationName, player.UAC.anim.lastAnimationName);
 		Assert.Equal("眼睛表情1", player.Eye);
+		Assert.True(PlayWorld.Wait(2, () => !player.PlayAnimFlag1));
+		Assert.Equal((Player.IdleAnimationName, "眼睛1"), (player.UAC.anim.lastAnimationName, player.Eye));
+		Assert.True(PlayWorld.Wait(30, () => player.PlayAnimFlag1));
 
 		CloseItem head = PlayerManager.CloseItemDictionary[3];
 		head.DressBtn.onClick.Invoke();
@@ -81,6 +84,7 @@ public class PlayDressTests : PlayTest
 		Host.RunFor(3);
 		Assert.False(Player.InDressRoom);
 		Assert.Same(ResourceManager.Get(GardenLabel.GardenPivot), player.transform.parent);
+		Assert.Equal(Player.IdleAnimationName, player.UAC.anim.lastAnimationName);
 	}
 
 	[Fact]

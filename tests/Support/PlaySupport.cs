@@ -240,7 +240,9 @@ public static class PlayWorld
 	/// <summary>The check-in cell and achievement row prefabs and the lottery cards' nesting.</summary>
 	public static void SignPrefabs()
 	{
-		Prefab(Ui(ResourceLabel.SignItem, Ui(SignItemLabel.Amount), Ui(SignItemLabel.Index), Ui(SignItemLabel.Award), Ui(SignItemLabel.Tick)));
+		GameObject tick = Ui(SignItemLabel.Tick);
+		tick.SetActive(false);
+		Prefab(Ui(ResourceLabel.SignItem, Ui(SignItemLabel.Amount), Ui(SignItemLabel.Index), Ui(SignItemLabel.Award), tick));
 		Prefab(Ui(ResourceLabel.AchieveItem, Ui(AchieveItemLabel.Tit), Ui(AchieveItemLabel.Lab), Ui(AchieveItemLabel.Slider, typeof(Slider)), Ui(AchieveItemLabel.Icon), Ui(AchieveItemLabel.Btn), Ui(AchieveItemLabel.BtnLab)));
 		for (int i = 1; i <= 3; i++)
 		{

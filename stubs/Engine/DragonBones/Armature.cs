@@ -1,4 +1,4 @@
-// Stand-in for the DragonBones runtime's Armature, Slot, Animation, AnimationState, EventObject and WorldClock: animations keep time and send start/loopComplete/complete events; nothing is posed or drawn.
+// Stand-in for the DragonBones runtime's Armature, Slot, Animation, AnimationState, EventObject and WorldClock: animations keep time, send start/loopComplete/complete events and run their end-of-animation gotoAndPlay actions; nothing is posed or drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,6 +22,7 @@ namespace DragonBones
 		internal int currentPlayTimes;
 		internal bool started;
 		internal bool completed;
+		internal List<string> endActions;
 	}
 
 	public class Animation
@@ -50,6 +51,7 @@ namespace DragonBones
 			state.name = animation.name;
 			state.totalTime = animation.duration;
 			state.playTimes = playTimes < 0 ? animation.playTimes : playTimes;
+			state.endActions = animation.endActions;
 			return state;
 		}
 
@@ -76,6 +78,7 @@ namespace DragonBones
 				{
 					current.completed = true;
 					Dispatch(EventObject.COMPLETE, current);
+					RunEndActions(current);
 				}
 				return;
 			}
@@ -90,9 +93,22 @@ namespace DragonBones
 					current.completed = true;
 					Dispatch(EventObject.LOOP_COMPLETE, current);
 					Dispatch(EventObject.COMPLETE, current);
+					RunEndActions(current);
 					return;
 				}
 				Dispatch(EventObject.LOOP_COMPLETE, current);
+			}
+		}
+
+		// The runtime runs an action frame's gotoAndPlay when play reaches it; these sit at the end of the last play.
+		void RunEndActions(AnimationState completed)
+		{
+			foreach (string animationName in completed.endActions)
+			{
+				if (state == completed)
+				{
+					Play(animationName);
+				}
 			}
 		}
 

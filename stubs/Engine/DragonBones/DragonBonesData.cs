@@ -1,4 +1,4 @@
-// Stand-in for the DragonBones runtime's data (DragonBonesData, UnityTextureAtlasData): reads the JSON exports' armature, slot, display and animation names and durations; no geometry.
+// Stand-in for the DragonBones runtime's data (DragonBonesData, UnityTextureAtlasData): reads the JSON exports' armature, slot, display and animation names, durations and end-of-animation actions; no geometry.
 using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
@@ -97,6 +97,20 @@ namespace DragonBones
 				animationData.name = DragonBonesData.GetString(animation, "name", "");
 				animationData.duration = DragonBonesData.GetNumber(animation, "duration", 0f) / frameRate;
 				animationData.playTimes = (int)DragonBonesData.GetNumber(animation, "playTimes", 1f);
+				// The action frame at the animation's end (its "gotoAndPlay" actions); the data has no others.
+				float position = 0f;
+				foreach (JsonElement frame in DragonBonesData.GetArray(animation, "frame"))
+				{
+					foreach (JsonElement action in DragonBonesData.GetArray(frame, "actions"))
+					{
+						string play = DragonBonesData.GetString(action, "gotoAndPlay", null);
+						if (play != null && position >= animationData.duration)
+						{
+							animationData.endActions.Add(play);
+						}
+					}
+					position += DragonBonesData.GetNumber(frame, "duration", 0f) / frameRate;
+				}
 				data.animations[animationData.name] = animationData;
 			}
 			return data;
@@ -115,6 +129,7 @@ namespace DragonBones
 		public string name;
 		public float duration;
 		public int playTimes;
+		public readonly List<string> endActions = new List<string>();
 	}
 
 	public class UnityTextureAtlasData
