@@ -17,6 +17,10 @@ public static class Program
 	{
 		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
 		Host.WaitForIO = false;
+		// The bug report and ID backup mails go to GARDEN_SMTP (host:port, this machine by default), never to the host the code names.
+		string[] smtp = (Environment.GetEnvironmentVariable("GARDEN_SMTP") ?? "127.0.0.1:25").Split(':');
+		HttpManager.SmtpHost = smtp[0];
+		HttpManager.SmtpPort = int.Parse(smtp[1], CultureInfo.InvariantCulture);
 		GameObject camera = BuildScene0();
 		bool logoFinished = false;
 		Stopwatch clock = Stopwatch.StartNew();

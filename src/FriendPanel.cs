@@ -786,12 +786,13 @@ public class PrivateMessageDataStash
     }
 
     /// <summary>
-    /// Pages older than the current one are ignored. When the same or a later page arrives,
-    /// everything from that page's first index on is removed before the new data is appended.
+    /// Pages older than the current one are ignored, except page 0: it holds the newest messages and
+    /// replaces the stash from its start. When the same or a later page arrives, everything from
+    /// that page's first index on is removed before the new data is appended.
     /// </summary>
     public void Add(int page, List<PrivateMessageData> datas)
     {
-        if (page < CurrentPage)
+        if (page < CurrentPage && page != 0)
         {
             return;
         }

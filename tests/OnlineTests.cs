@@ -367,8 +367,15 @@ public class OnlineTests : IDisposable
 		}
 		Assert.True(Online.Wait(() => MessagePanel.PrivateMessageDataDictionary[ann].PrivateMessageDatas.Count == 26));
 		Assert.Equal("note 1", MessagePanel.PrivateMessageDataDictionary[ann].PrivateMessageDatas[25].Content);
-
 		Assert.False(FriendPanel.HaveNewPrivateMessage);
+
+		MessagePanel.CloseButton.onClick.Invoke();
+		System.Threading.Thread.Sleep(1100);
+		Online.Api("/comment/comment", "c", ann, "u", me, "i", "note 26", "t", "1");
+		Host.RunFor(16f);
+		Assert.True(FriendPanel.HaveNewPrivateMessage);
+		FriendPanel.FriendItems[0].SendMessageButton.onClick.Invoke();
+		Assert.Equal("note 26", MessagePanel.PrivateMessageItems[0].ContentTitle.text);
 	}
 
 	[Fact]
