@@ -638,6 +638,7 @@ public class OnlineTests : IDisposable
 		PlayWorld.Init(PlayWorld.Add<HttpManager>());
 		Initializer.IsGameActivated = true;
 		Manager.IsFirstFrame = false;
+
 		Host.Pause(true);
 		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
 		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());

@@ -15,13 +15,7 @@ public class PlazaTests : IDisposable
 	{
 		SFSManager.GardenSmartFox = new GardenSmartFox();
 		RobotManager.Robots.Clear();
-		AnimManager.TimerFunctionDic.Clear();
-		AnimManager.ShakeFuncDicF.Clear();
-		AnimManager.ShakeFuncDicC.Clear();
-		AnimManager.ShakeFuncDicV.Clear();
-		AnimManager.CurveFuncDicF.Clear();
-		AnimManager.CurveFuncDicC.Clear();
-		AnimManager.CurveFuncDicV.Clear();
+		PlazaStage.ClearAnimTables();
 	}
 
 	/// <summary>The close item ids of the default outfit, as another player's client sends them.</summary>

@@ -221,13 +221,9 @@ public static class PlazaStage
 		Prefab(N(ResourceLabel.GardenInfoItem, typeof(TextPlus)));
 	}
 
-	static void ResetStatics()
+	/// <summary>Empties the timer and curve tables that AnimManager fills once.</summary>
+	public static void ClearAnimTables()
 	{
-		ResourceManager.TransformDictionary.Clear();
-		ResourceManager.ObjectDictionary.Clear();
-		ResourceManager.ObjectPool.Clear();
-		ResourceManager.ObjectPoolDictionary.Clear();
-		ResourceManager.SpriteDictionary.Clear();
 		AnimManager.TimerFunctionDic.Clear();
 		AnimManager.ShakeFuncDicF.Clear();
 		AnimManager.ShakeFuncDicC.Clear();
@@ -235,6 +231,16 @@ public static class PlazaStage
 		AnimManager.CurveFuncDicF.Clear();
 		AnimManager.CurveFuncDicC.Clear();
 		AnimManager.CurveFuncDicV.Clear();
+	}
+
+	static void ResetStatics()
+	{
+		ResourceManager.TransformDictionary.Clear();
+		ResourceManager.ObjectDictionary.Clear();
+		ResourceManager.ObjectPool.Clear();
+		ResourceManager.ObjectPoolDictionary.Clear();
+		ResourceManager.SpriteDictionary.Clear();
+		ClearAnimTables();
 		AnimManager.MoveForList.Clear();
 		AnimManager.MoveBacList.Clear();
 		AchieveManager.CallbackDictionary.Clear();
