@@ -5,9 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sends URLRequestData to the game's server through WWW (GET with the data string, POST with the data
-/// form) from its own object, and calls each callback once on the main thread. A transport error calls
-/// back only for a request the player starts (flag true): the JSON form with {"error":-1}, the string
-/// form with the error text. A background request (flag false: login, rank, save…) gets no reply then.
+/// form) from its own object, and calls each callback once on the main thread. A transport error still
+/// calls back: the JSON form with {"error":-1}, the string form with the error text.
 /// </summary>
 public class URLRequest : MonoBehaviour
 {
@@ -40,7 +39,7 @@ public class URLRequest : MonoBehaviour
 	{
 		Instance.StartCoroutine(Send(url, data, method, (string text, string error) =>
 		{
-			if (callback != null && (flag || error == null))
+			if (callback != null)
 			{
 				callback(ToJson(error == null ? text : null));
 			}
@@ -51,7 +50,7 @@ public class URLRequest : MonoBehaviour
 	{
 		Instance.StartCoroutine(Send(url, data, method, (string text, string error) =>
 		{
-			if (callback != null && (flag || error == null))
+			if (callback != null)
 			{
 				callback(error == null ? text : "error: " + error);
 			}

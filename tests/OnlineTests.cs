@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using EngineHost;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,27 +13,13 @@ public class OnlineTests : IDisposable
 {
 	public void Dispose()
 	{
+		Host.WaitForIO = true;
 		CoreWorld.Fresh();
 		GameServer.Server.Stop();
 	}
 
 	[Fact]
-	public void ALoginRetryBeforeTenSecondsLogsInOnceTheServerAnswers()
-	{
-		Online.World();
-		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
-		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
-		new GameObject("Http").AddScript<HttpManager>();
-		Host.RunFor(2.5f);
-		Assert.Equal((1, false), (HttpManager.ReconnectCounter, HttpManager.Inited));
-		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
-		Assert.True(Online.Wait(() => HttpManager.IsConnect));
-		Assert.InRange(Time.time, 4f, 9f);
-		Assert.Equal("100001", HttpManager.SerialNumber);
-	}
-
-	[Fact]
-	public void LoginWithTheServerDownStartsOfflineAtTenSecondsThenTheHeartbeatConnectsAndTakesTheServerIdentity()
+	public void ARefusedLoginStartsOfflineAtOnceThenTheHeartbeatConnectsTakesTheServerIdentityAndMarksTheConnectionLostWhenTheServerGoes()
 	{
 		Online.World();
 		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
@@ -39,11 +28,10 @@ public class OnlineTests : IDisposable
 		new GameObject("Http").AddScript<HttpManager>();
 		HttpManager.OnConnect += () => connects++;
 		HttpManager.OnConnectionLost += () => losses++;
-		Host.RunFor(9.9f);
+		Host.RunFor(1.9f);
 		Assert.False(HttpManager.Inited);
 		Assert.True(Online.Wait(() => HttpManager.Inited));
-		Assert.InRange(Time.time, 9.9f, 10.5f);
-		Assert.Equal((0, 0), (connects, losses));
+		Assert.Equal((0, 1), (connects, losses));
 		Assert.False(HttpManager.IsConnect);
 		Assert.Equal(PlayerConfigLabel.DefaultSerialNumber, HttpManager.SerialNumber);
 
@@ -53,11 +41,34 @@ public class OnlineTests : IDisposable
 		Host.RunFor(9f);
 		Assert.False(HttpManager.IsConnect);
 		Assert.True(Online.Wait(() => HttpManager.IsConnect));
-		Assert.Equal(1, connects);
+		Assert.Equal((1, 1), (connects, HttpManager.ReconnectCounter));
 		Assert.Equal("100001", HttpManager.SerialNumber);
 		Assert.Equal("GD100001", HttpManager.ID);
 		Assert.Equal(50, HttpManager.MaxFriend);
 		Assert.InRange((HttpManager.CurrentDateTime - DateTime.Now).TotalSeconds, -5, 5);
+
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
+		Assert.True(Host.RunUntil(() => !HttpManager.IsConnect, 700));
+		Assert.Equal(2, losses);
+	}
+
+	[Fact]
+	public void ALoginWithNoAnswerIsRetriedEveryTwoSecondsAndLogsInBeforeTenSecondsOnceTheServerAnswers()
+	{
+		Online.World();
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+		Host.WaitForIO = false;
+		new GameObject("Http").AddScript<HttpManager>();
+		Host.RunFor(6.5f);
+		Assert.Equal((3, false), (HttpManager.ReconnectCounter, HttpManager.Inited));
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
+		Assert.True(Host.RunUntil(() => { Thread.Sleep((int)(Host.FrameDelta * 1000)); return HttpManager.IsConnect || Time.time >= 10f; }));
+		Assert.Equal((true, 4), (HttpManager.IsConnect, HttpManager.ReconnectCounter));
+		Assert.Equal("100001", HttpManager.SerialNumber);
+		silent.Stop();
 	}
 
 	[Fact]
@@ -621,6 +632,38 @@ public class OnlineTests : IDisposable
 		Assert.Equal("0", SocialManager.PraiseText.text);
 		Assert.Single(GardenManager.PlantSlotList);
 		Assert.Contains("\"p\":2", Online.Api("/user/other", "u", ann));
+	}
+
+	[Fact]
+	public void ResumingOfflineIsPaidTheTimeAwayOnceTheHeartbeatReconnects()
+	{
+		CoreWorld.Fresh(true);
+		PlayWorld.Boot(save =>
+		{
+			System.Xml.XmlElement ability = (System.Xml.XmlElement)save.SelectSingleNode("SkillList/Skill[@ID='Ability1']");
+			ability.SetAttribute("ItemStatus", "Upgrade");
+			ability.SetAttribute("Level", "1");
+		});
+		Online.Login();
+		PlayWorld.Economy(connected: true);
+		PlayWorld.Init(PlayWorld.Add<HttpManager>());
+		Initializer.IsGameActivated = true;
+		Manager.IsFirstFrame = false;
+		Ability ability = (Ability)Manager.SkillDictionary["Ability1"];
+		double perSecond = ability.NewPerson * ability.NewCoinPerson * 0.5;
+
+		Host.Pause(true);
+		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
+		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());
+		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
+		Host.Pause(false);
+		Assert.True(Online.Wait(() => !HttpManager.IsConnect && !Manager.LoginFlag));
+		Assert.False(Manager.AlreadyGetOfflineIncome);
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
+		Assert.True(Host.RunUntil(() => HttpManager.IsConnect, 1200));
+		Assert.True(Manager.AlreadyGetOfflineIncome);
+		Assert.InRange(double.Parse(ResourceManager.Get<Text>(CanvasLabel.Ba_IconLab).text), 585 * perSecond, 600 * perSecond);
 	}
 
 	[Fact]
