@@ -381,7 +381,7 @@ public class OnlineTests : IDisposable
 		Assert.False(FriendPanel.HaveNewPrivateMessage);
 
 		MessagePanel.CloseButton.onClick.Invoke();
-		System.Threading.Thread.Sleep(1100);
+		Thread.Sleep(1100);
 		Online.Api("/comment/comment", "c", ann, "u", me, "i", "note 26", "t", "1");
 		Host.RunFor(16f);
 		Assert.True(FriendPanel.HaveNewPrivateMessage);
@@ -634,8 +634,8 @@ public class OnlineTests : IDisposable
 		Assert.Contains("\"p\":2", Online.Api("/user/other", "u", ann));
 	}
 
-	[Fact]
-	public void ResumingOfflineIsPaidTheTimeAwayOnceTheHeartbeatReconnects()
+	/// <summary>A connected game with Ability1 earning, sent to the background ten minutes ago.</summary>
+	static void PausedTenMinutesAgo()
 	{
 		CoreWorld.Fresh(true);
 		PlayWorld.Boot(save =>
@@ -649,12 +649,17 @@ public class OnlineTests : IDisposable
 		PlayWorld.Init(PlayWorld.Add<HttpManager>());
 		Initializer.IsGameActivated = true;
 		Manager.IsFirstFrame = false;
-		Ability ability = (Ability)Manager.SkillDictionary["Ability1"];
-		double perSecond = ability.NewPerson * ability.NewCoinPerson * 0.5;
-
 		Host.Pause(true);
 		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
 		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());
+	}
+
+	[Fact]
+	public void ResumingOfflineIsPaidTheTimeAwayOnceTheHeartbeatReconnects()
+	{
+		PausedTenMinutesAgo();
+		Ability ability = (Ability)Manager.SkillDictionary["Ability1"];
+		double perSecond = ability.NewPerson * ability.NewCoinPerson * 0.5;
 		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
 		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
 		Host.Pause(false);
@@ -669,22 +674,7 @@ public class OnlineTests : IDisposable
 	[Fact]
 	public void ResumingIsPaidTheTimeAwayByTheServerClockOnceTheResumeLoginAnswers()
 	{
-		CoreWorld.Fresh(true);
-		PlayWorld.Boot(save =>
-		{
-			System.Xml.XmlElement ability = (System.Xml.XmlElement)save.SelectSingleNode("SkillList/Skill[@ID='Ability1']");
-			ability.SetAttribute("ItemStatus", "Upgrade");
-			ability.SetAttribute("Level", "1");
-		});
-		Online.Login();
-		PlayWorld.Economy(connected: true);
-		PlayWorld.Init(PlayWorld.Add<HttpManager>());
-		Initializer.IsGameActivated = true;
-		Manager.IsFirstFrame = false;
-
-		Host.Pause(true);
-		Assert.True(ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag));
-		ConfigManager.SaveStringToConfig(PlayerConfigLabel.QuitTime, DateTime.Now.AddSeconds(-600).ToString());
+		PausedTenMinutesAgo();
 		Host.Pause(false);
 		Assert.True(Manager.LoginFlag);
 		Assert.True(Online.Wait(() => !Manager.LoginFlag));
