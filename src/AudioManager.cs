@@ -56,16 +56,20 @@ public class AudioManager : Regist
             if (MusicOn)
             {
                 MinigameAudio.Play();
+            }
+            if (CoroMiniGameMusic == null)
+            {
                 CoroMiniGameMusic = StartCoroutine(LoopPlayback(MinigameAudio));
             }
         };
         tweenAudio.OnBackwardStart += () =>
         {
-            if (MusicOn)
+            if (CoroMiniGameMusic != null)
             {
-                // Stopping is skipped when music is off, so a loop started earlier keeps running
-                // but idles because LoopPlayback checks MusicOn.
+                // The loop is stopped whether or not music is on, so it cannot replay the music
+                // outside the minigame. The next fade-in starts it again; it waits while music is off.
                 StopCoroutine(CoroMiniGameMusic);
+                CoroMiniGameMusic = null;
             }
         };
 
@@ -76,14 +80,18 @@ public class AudioManager : Regist
             if (MusicOn)
             {
                 GardenThemeAudio.Play();
+            }
+            if (CoroThemeMusic == null)
+            {
                 CoroThemeMusic = StartCoroutine(LoopPlayback(GardenThemeAudio));
             }
         };
         tweenAudio.OnBackwardStart += () =>
         {
-            if (MusicOn)
+            if (CoroThemeMusic != null)
             {
                 StopCoroutine(CoroThemeMusic);
+                CoroThemeMusic = null;
             }
         };
 
@@ -94,14 +102,18 @@ public class AudioManager : Regist
             if (MusicOn)
             {
                 PartyThemeAudio.Play();
+            }
+            if (CoroPartyThemeMusic == null)
+            {
                 CoroPartyThemeMusic = StartCoroutine(LoopPlayback(PartyThemeAudio));
             }
         };
         tweenAudio.OnBackwardStart += () =>
         {
-            if (MusicOn)
+            if (CoroPartyThemeMusic != null)
             {
                 StopCoroutine(CoroPartyThemeMusic);
+                CoroPartyThemeMusic = null;
             }
         };
         #endregion
@@ -193,7 +205,7 @@ public class AudioManager : Regist
             PartyThemeAudio.UnPause();
             // A garden theme that never started cannot be unpaused, so its fade-in tween is
             // replayed instead.
-            if (GardenThemeAudio.isPlaying)
+            if (GardenThemeAudio.isPlaying || GardenThemeAudio.time > 0f)
             {
                 GardenThemeAudio.UnPause();
             }

@@ -15,6 +15,7 @@ namespace UnityEngine
 		bool playing;
 		bool paused;
 		float startTime;
+		float pausedAt;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
@@ -26,6 +27,16 @@ namespace UnityEngine
 			get { return playing && !paused && clip != null && (loop || Time.time - startTime < clip.length); }
 		}
 
+		public float time
+		{
+			get
+			{
+				if (!playing || clip == null || clip.length <= 0f) return 0f;
+				float t = (paused ? pausedAt : Time.time) - startTime;
+				return loop ? t % clip.length : (t < clip.length ? t : 0f);
+			}
+		}
+
 		public void Play()
 		{
 			playing = true;
@@ -33,9 +44,17 @@ namespace UnityEngine
 			startTime = Time.time;
 		}
 
-		public void Pause() { paused = true; }
+		public void Pause()
+		{
+			if (!paused) pausedAt = Time.time;
+			paused = true;
+		}
 
-		public void UnPause() { paused = false; }
+		public void UnPause()
+		{
+			if (paused) startTime += Time.time - pausedAt;
+			paused = false;
+		}
 
 		public void Stop()
 		{
