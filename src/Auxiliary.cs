@@ -407,7 +407,7 @@ public class Auxiliary : Regist
 			}
 			else
 			{
-				if (str[i] == '+' || str[i] == '-')
+				if ((str[i] == '+' || str[i] == '-') && i > 0)
 				{
 					targetIndex = i;
 					found2 = true;

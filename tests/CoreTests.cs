@@ -387,6 +387,7 @@ public class CoreGameTests : CoreTest
 	[InlineData("s*(l+4)/10", "s", "150", 90)]
 	[InlineData("1/(f+1)+0.1*2", "f", "3", 0.45)]
 	[InlineData("10-2*3+l/4", "l", "8", 6)]
+	[InlineData("c-3+2", "c", "1", 0)]
 	public void FormulasFromTheTablesAreWorkedOutWithTheirVariables(string formula, string name, string value, double expected)
 	{
 		Assert.Equal(expected, Auxiliary.FmlParse(formula, name, value, "r", "3", "l", "2"), 6);
