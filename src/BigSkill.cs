@@ -420,7 +420,19 @@ public class BigSkill : Skill
 			UpgradeValue(ref NewCoinPerson, CoinPerson, UpgradePlus);
 			if (BarStatus == SkillStatus.Use)
 			{
-				GetBuff();
+				Manager.UsingSkillList.Add(this);
+				Manager.TempSkillCoinPersonBuff += NewPlus;
+				Manager.TempSkillPerson += NewPerson;
+				Manager.TempSkillPersonBuff += NewPersonBuff;
+				Manager.TempSkillCoinPerson += NewCoinPerson;
+				if (Math.Abs(NewPerson) > 0.001f || Math.Abs(NewPersonBuff) > 0.001f)
+				{
+					Manager.ExtraPersonSourceSpritesName.UniqueAdd(icon);
+				}
+				if (Math.Abs(NewPlus) > 0.001f || Math.Abs(NewCoinPerson) > 0.001f)
+				{
+					Manager.ExtraCoinPersonSourceSpritesName.UniqueAdd(icon);
+				}
 			}
 			ConfigManager.SaveConfigDocument();
 			ConfigManager.SaveConfigDocumentToDisk();
