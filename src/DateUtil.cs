@@ -61,8 +61,9 @@ public class DateUtil
     {
         DateTime dt = new DateTime(year, 1, 1);
         dt = dt.AddDays((7 * weekNum));//当前时间+天数
-        weekStart = dt.AddDays(-(int)dt.DayOfWeek + 1);  //周一
-        weekeEnd = dt.AddDays(6 - (int)dt.DayOfWeek + 1);//周日
+        int dayNum = dt.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)dt.DayOfWeek;
+        weekStart = dt.AddDays(-dayNum + 1);  //周一
+        weekeEnd = dt.AddDays(6 - dayNum + 1);//周日
     }
 
 
@@ -173,7 +174,7 @@ public class DateUtil
     public static DateTime GetTimeFromMiliseconds(string timeStamp)
     {
         DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        long lTime = long.Parse(timeStamp);
+        long lTime = long.Parse(timeStamp) * 10000;
         TimeSpan toNow = new TimeSpan(lTime); // 创建当地时间到1970－1－1的时间段
         return dtStart.Add(toNow);
     }
@@ -246,13 +247,14 @@ public class DateUtil
             string serverAddress;
             Byte[] bytes = new Byte[1024];
             int length = 0;
-            TcpClient client = new TcpClient();
+            TcpClient client = null;
             // 连接时间服务器, 返回UTC时间.
             for (int i = 0; i < 13; i++)
             {
                 serverAddress = hosts[index[i], 1];
                 try
                 {
+                    client = new TcpClient();
                     client.Connect(serverAddress, port);
                     NetworkStream stream = client.GetStream();
                     length = stream.Read(bytes, 0, bytes.Length);
@@ -261,6 +263,7 @@ public class DateUtil
                 }
                 catch (Exception)
                 {
+                    if (client != null) client.Close();
                     continue;
                 }
             }
@@ -274,7 +277,7 @@ public class DateUtil
             destDateTime = DateTime.Parse("1970-1-1");
         }
 
-        if (destDateTime.ToString() != "1970-1-1 0:00:00")
+        if (destDateTime != new DateTime(1970, 1, 1))
             startStandardTime = destDateTime;
         else
         {
