@@ -79,10 +79,10 @@ public class FashionShowCloseBox : VirtualScrollRectItem {
 		E_PraiseText = dict[FashionShowCloseBoxLabel.E_PraiseText].GetComponent<Text>();
 
 		A_Img = dict["A_Image"].GetComponent<Image>();
-		B_Img = dict["A_Image"].GetComponent<Image>();
-		C_Img = dict["A_Image"].GetComponent<Image>();
-		D_Img = dict["A_Image"].GetComponent<Image>();
-		E_Img = dict["A_Image"].GetComponent<Image>();
+		B_Img = dict["B_Image"].GetComponent<Image>();
+		C_Img = dict["C_Image"].GetComponent<Image>();
+		D_Img = dict["D_Image"].GetComponent<Image>();
+		E_Img = dict["E_Image"].GetComponent<Image>();
 
 
 		A_DisplayBackground = dict[FashionShowCloseBoxLabel.A_DisplayBackground].GetComponent<Button>();
