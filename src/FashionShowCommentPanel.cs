@@ -77,6 +77,9 @@ public class FashionShowCommentPanel : Regist
 	static void ResetPanel(GetFashionShowData data)
 	{
 		showData = data;
+		if(commentDataHttp != null){
+			commentDataHttp.disable = true;
+		}
 		requesting = false;
 		currentCommentPage = 0;
 		currentCommentIndex = 0;
@@ -173,7 +176,7 @@ public class FashionShowCommentPanel : Regist
 		}
 		// After a reset nothing was built, so up to five items are filled at once. With fewer
 		// comments, the extra calls request the next page.
-		if(commentItems.Count == 0){
+		if(commentItems.Count == 0 && datas.Count > 0){
 			OnGetNextItem(0);
 			OnGetNextItem(0);
 			OnGetNextItem(0);

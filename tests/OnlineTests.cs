@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -549,6 +550,8 @@ public class OnlineTests : IDisposable
 		Assert.Contains("\"score1\":8", Online.Api("/show/show_list", "u", HttpManager.SerialNumber, "p", "0", "s", "1"));
 
 		ResourceManager.Get<Button>(CanvasLabel.Pg_CommentButton).onClick.Invoke();
+		Host.RunFor(1f);
+		Assert.Equal(1, typeof(FashionShowCommentPanel).GetField("currentCommentPage", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 		ResourceManager.Get<InputField>(CanvasLabel.Ph_InputField).text = "so pretty";
 		ResourceManager.Get<Button>(CanvasLabel.Ph_SendCommentButton).onClick.Invoke();
 		Assert.True(Online.Wait(() => UnityEngine.Object.FindObjectsOfType<ShowComment>().Any(c => c.Content == "so pretty")));
