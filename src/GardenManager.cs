@@ -685,5 +685,6 @@ public class GardenManager : Regist
         {
             ResourceManager.Save(StarList[i]);
         }
+        StarList.Clear();
     }
 }
