@@ -33,7 +33,7 @@ public class MD5Util
     {
         try
         {
-            FileStream fs = File.Open(filePath, FileMode.Open);
+            FileStream fs = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             int len = (int)fs.Length;
             byte[] data = new byte[len];
             fs.Read(data, 0, len);
@@ -47,7 +47,7 @@ public class MD5Util
 
             foreach (byte b in hashBytes)
             {
-                fileMD5 += Convert.ToString(b, 16);
+                fileMD5 += b.ToString("x2");
             }
 
             return fileMD5;
@@ -74,7 +74,7 @@ public class MD5Util
 
             foreach (byte b in hashBytes)
             {
-                fileMD5 += Convert.ToString(b, 16);
+                fileMD5 += b.ToString("x2");
             }
 
             return fileMD5;

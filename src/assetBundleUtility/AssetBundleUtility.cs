@@ -747,7 +747,7 @@ namespace assetBundleUtility
 
         public static string GetMD5StringFromPath(string path)
         {
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             byte[] updateAssetBundleMD5 = GetMD5(fileStream);
             string md5Str = BytesToString(updateAssetBundleMD5);
             fileStream.Close();
