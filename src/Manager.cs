@@ -1081,11 +1081,12 @@ public class Manager : Regist
     static public void InitAllSkill(bool firstRegist)
     {
         OfflineFlag = false;
+        OfflineTime = 0;
         float cost = 0f;
         ResourceManager.SetActive(CanvasLabel.Ba_Lab2, false);
         // The elapsed offline time is worked out only with a server connection, because it uses
-        // server time. Without a connection the last quit time is still recorded, but OfflineTime
-        // keeps whatever value it already has.
+        // server time. Without a connection the last quit time is still recorded, and OfflineTime
+        // stays zero.
         if (HttpManager.IsConnect && ConfigManager.GetBoolFormConfig(PlayerConfigLabel.QuitFlag))
         {
             AlreadyGetOfflineIncome = true;
@@ -1193,10 +1194,10 @@ public class Manager : Regist
             offlineIncome += CircleIncome;
         }
 
-        // After the cycles are replayed, the live timer is set from the leftover offline time.
-        // Example: OfflineTime 125, old timer 5, cycle 10 gives (125 - 5) % 10 = 0. This must run
-        // after the loop, because the loop reads nothing from the timer but the next line does.
-        IncomeCircleTimer = (OfflineTime - Manager.IncomeCircleTimer) % IncomeCircleTime;
+        // After the cycles are replayed, the live timer is set to the time left from the leftover
+        // offline time. Example: OfflineTime 125, old timer 5, cycle 10 gives 10 - (125 - 5) % 10 = 10.
+        // This must run after the loop, because the loop reads nothing from the timer but the next line does.
+        IncomeCircleTimer = OfflineTime > IncomeCircleTimer ? IncomeCircleTime - (OfflineTime - Manager.IncomeCircleTimer) % IncomeCircleTime : IncomeCircleTimer - OfflineTime;
         for (int i = 0; i < OfflineCoolSkillList.Count; i++)
         {
             // The skills that ended during offline time also cool down over the part of the

@@ -684,5 +684,14 @@ public class OnlineTests : IDisposable
 		Assert.True(Manager.OfflineFlag);
 		Assert.InRange(Manager.OfflineTime, 595f, 605f);
 		Assert.True(double.Parse(ResourceManager.Get<Text>(CanvasLabel.Ba_IconLab).text) > 0);
+		string live = Environment.GetEnvironmentVariable("GARDEN_SERVER");
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", "http://127.0.0.1:1");
+		Assert.True(Host.RunUntil(() => !HttpManager.IsConnect, 700));
+		double coin = Manager.Coin;
+		Host.Pause(true);
+		Host.Pause(false);
+		Assert.True(Online.Wait(() => !Manager.LoginFlag));
+		Environment.SetEnvironmentVariable("GARDEN_SERVER", live);
+		Assert.InRange(Manager.Coin - coin, 0, Manager.CircleIncome);
 	}
 }

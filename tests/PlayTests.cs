@@ -396,7 +396,7 @@ public class PlaySkillTests : PlayTest
 		Assert.Equal(SkillStatus.Cool, guide.ItemStatus);
 		Assert.Equal(0.5f, Manager.CurrentPerson);
 		Assert.Equal(100 + (11 * 30 + 10) / 2 * 1.1, Manager.Coin, 6);
-		Assert.InRange(guide.CoolTimer, 174f, 175f);
+		Assert.InRange(guide.CoolTimer, 173f, 174f);
 	}
 
 	[Fact]
