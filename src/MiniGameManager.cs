@@ -940,7 +940,7 @@ public class MiniGameManager : Regist
 
         GameTimer = GameTime;
 
-        // Every flower, queued or idle, gets GameOver so none keeps its game state into the
+        // Every flower, queued, idle or faded, gets GameOver so none keeps its game state into the
         // garden.
         for (int i = 0; i < PunchGameOperateList.Count; i++)
         {
@@ -950,6 +950,11 @@ public class MiniGameManager : Regist
         for (int i = 0; i < MinigameIdleFlowerList.Count; i++)
         {
             MinigameIdleFlowerList[i].GameOver();
+        }
+
+        for (int i = 0; i < MemoryGameFadeList.Count; i++)
+        {
+            MemoryGameFadeList[i].GameOver();
         }
 
         // i is decremented after each RemoveAt, so every drop is retrieved and the list ends
@@ -1878,9 +1883,12 @@ public class MiniGameManager : Regist
 
         DelayCall.Call(0.5f, () =>
         {
-            FindMissingGameRoundReset(false);
+            if (Game)
+            {
+                FindMissingGameRoundReset(false);
 
-            FindMissingGameRoundBegin();
+                FindMissingGameRoundBegin();
+            }
         });
     }
 
