@@ -72,8 +72,14 @@ public class Move2D : MoveRoot
         if (Timer > Duration)
         {
             Timer = 0;
-            if (Local) Target.localPosition = Destination;
-            else Target.position = Destination;
+            Vector3 end = Destination;
+            Vector3 current = Local ? Target.localPosition : Target.position;
+            if (Restrain2D == Restrain2D.X)
+                end.x = current.x;
+            else if (Restrain2D == Restrain2D.Y)
+                end.y = current.y;
+            if (Local) Target.localPosition = end;
+            else Target.position = end;
             if (OnForwardFinish != null) OnForwardFinish();
             return true;
         }
@@ -110,7 +116,7 @@ public class Move2D : MoveRoot
     {
         Timer = 0;
         InDestination = false;
-        destination.z = Target.position.z;
+        destination.z = local ? Target.localPosition.z : Target.position.z;
         Local = local;
         if (Local)
         {
