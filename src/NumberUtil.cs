@@ -176,7 +176,7 @@ public class NumberUtil
         }
         else
         {
-            res = strM.Substring(strM.Length - 2, 2) + ":" + strSecond.Substring(strSecond.Length - 2, 2);
+            res = minutes.ToString("00") + ":" + strSecond.Substring(strSecond.Length - 2, 2);
         }
 
         if (timeReversal == true)
