@@ -34,9 +34,8 @@ public class PayCard {
     public static void Show(Action callback) {
         ResourceManager.Get<CanvasGroup>(CanvasLabel.AK_PayCard).interactable = true;
         ResourceManager.Get(CanvasLabel.AK_PayCard).TweenForCG();
-        // Callbacks add up across Show calls until Hide clears them, so showing twice before
-        // hiding runs both.
-        onPayChannelSelect += callback;
+        // Each Show replaces the previous callback, so only the latest one runs.
+        onPayChannelSelect = callback;
     }
     public static void Hide() {
         AudioManager.PlayClip(ResourceLabel.BtnClip);

@@ -115,6 +115,9 @@ public class PlayPayTests : PlayPayTest
 		Assert.Equal(Language.GetStr(LanguageLabel.IAP__PurchaseFail), Bubble.Lab.text);
 		Assert.True(card.interactable);
 		Assert.Equal(0, bag.Level);
+		bag.button.onClick.Invoke();
+		ResourceManager.Get<Button>(CanvasLabel.Fe_Btn).onClick.Invoke();
+		Assert.Single(PayCard.onPayChannelSelect.GetInvocationList());
 	}
 
 	[Fact]
