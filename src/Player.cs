@@ -511,7 +511,6 @@ public class Player : Regist, IPointerClickHandler
         dressNames.Add(Shoe);
         dressNames.Add(HeadWear);
         dressNames.Add(Top);
-        dressNames.Add(Wing);
         dressNames.Add(PlayAnimFlag1 ? TempClose : Eye);
         dressNames.Add(Mouse);
         dressNames.Add(Wing);
