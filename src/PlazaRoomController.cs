@@ -95,6 +95,10 @@ public class PlazaRoomController
 
         // This is a five-second timeout for the join. It goes through OnJoinPlazaRoomError, which
         // ignores it once a result has been set, so a late timeout does nothing.
+        if (JoinRoomCoroutine != null)
+        {
+            DelayCall.stopCoroutine(JoinRoomCoroutine);
+        }
         JoinRoomCoroutine = DelayCall.Call(5, () =>
         {
             OnJoinPlazaRoomError(JoinRoomResult.Unknown);
