@@ -75,8 +75,7 @@ public class BaseComment : Regist
 		Content=content;
         AccountData=accountData;
         RefreshRelationship(FriendPanel.FriendAccountDatas);
-        // The flag is only ever switched on here, so a reused row keeps an old flag until a
-        // no-new-message event arrives.
+        ExtensionComponent.SetActive(NewMessageFlagImage,false);
         if(FriendPanel.HaveNewMessage(accountData.SerialNumber))
         {
         	OnHaveNewMessage(accountData.SerialNumber);

@@ -108,6 +108,7 @@ public class PlazaroomMemberItem : MonoBehaviour
         AddFriendButton.interactable = true;
         SendMessageButton.gameObject.SetActive(false);
         RefreshRelationship(FriendPanel.FriendAccountDatas);
+        NewMessageFlagImage.gameObject.SetActive(false);
 
         if (FriendPanel.HaveNewMessage(accountData.SerialNumber))
         {
