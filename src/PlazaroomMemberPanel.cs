@@ -93,15 +93,12 @@ public class PlazaroomMemberPanel : Regist
         FilterImage.gameObject.SetActive(true);
         IsFriendFilterOn = true;
 
-        // This only hides non-friends and never shows rows again. It can be called repeatedly
-        // after the friend list changes, but a player who stops being a friend is hidden, and a
-        // row hidden earlier does not come back while the filter is on.
+        // This shows friends and hides non-friends. It can be called repeatedly after the friend
+        // list changes, so a player who stops being a friend is hidden, and a player who becomes
+        // a friend is shown again while the filter is on.
         foreach (var member in MemberItemDictionary.Values)
         {
-            if (member.IsFriend(FriendPanel.FriendAccountDatas) == false)
-            {
-                member.gameObject.SetActive(false);
-            }
+            member.gameObject.SetActive(member.IsFriend(FriendPanel.FriendAccountDatas));
         }
     }
     public static void DisableFriendFilter()

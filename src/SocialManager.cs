@@ -624,10 +624,7 @@ public class SocialManager : Regist
         // hidden by this call.
         foreach (CommentItem item in CommentItems)
         {
-            if (!item.IsFriend(FriendPanel.FriendAccountDatas))
-            {
-                item.SetActive(false);
-            }
+            item.SetActive(item.IsFriend(FriendPanel.FriendAccountDatas));
         }
     }
     public static void DisableCommentFriendFilter()
