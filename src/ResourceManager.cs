@@ -885,12 +885,12 @@ public class ResourceManager : Regist
         };
 
         RequestList.Add(request);
-        // The same KV is queued amt times against one request, so one loaded asset gives amt
+        // The same action is queued amt times against one request, so one loaded asset gives amt
         // pooled instances, each made when the entry reaches the head of InstantiateList. For
         // example, amt 3 makes three clones.
         for (int i = 0; i < amt; i++)
         {
-            InstantiateList.Add(t);
+            InstantiateList.Add(i == 0 ? t : new KV<AsyncRequest, UnityAction> { Key = new AsyncRequest { Request = request }, Value = t.Value });
         }
     }
 
