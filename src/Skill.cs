@@ -619,7 +619,7 @@ public class Skill : SkillRoot
 				{
 					target = NewCoinOnceBuff;
 					UpgradeValue(ref target, UpgradeCoinOnce, offset);
-					stringBuilder.Append(target.ToString("0"));
+					stringBuilder.Append($"{target * 100f:0}%");
 				}
 			}
 			else if (array[i].Contains(TransferLabel.DiamondOnce))
