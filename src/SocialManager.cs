@@ -232,7 +232,11 @@ public class SocialManager : Regist
             // The saved position is restored only after the rows exist, so the content lines up
             // with the rebuilt window.
             CommentScrollRect.content.transform.position = RecordCommentPosition;
-            OpenCommentPanel();
+            IsPlayer = true;
+            IsPanelOpen = true;
+            ExtensionAnim.TweenForCG(ResourceManager.Get(CanvasLabel.Q_CommentBK));
+            ResourceManager.SetActive(CanvasLabel.Q_InputBK, false);
+            ResourceManager.Get<RectTransform>(CanvasLabel.Q_ScrollRect).sizeDelta = new Vector2(ResourceManager.Get<RectTransform>(CanvasLabel.Q_ScrollRect).rect.size.x, 278.3f);
         }
     }
     public static void PullCommentPage(bool isPlayer)
