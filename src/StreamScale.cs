@@ -190,13 +190,14 @@ public class StreamScale : StreamRoot
         if (base.StartForward() == true) return true;
 
         // Reversing mid-run: the backward phase counter counts from the other end, so TotPhase -
-        // Phase maps it to the same segment in forward numbering, e.g. TotPhase 2, backward Phase
-        // 1 becomes forward Phase 1 in consecutive mode.
+        // Phase (TotPhase + 1 - Phase in consecutive mode, which counts from 1) maps it to the same
+        // segment in forward numbering, e.g. TotPhase 2, backward Phase 1 becomes forward Phase 2
+        // in consecutive mode.
         if (InBackward)
         {
             InBackward = false;
 
-            Phase = TotPhase - Phase;
+            Phase = Consecutive ? TotPhase + 1 - Phase : TotPhase - Phase;
 
             if (Consecutive)
             {
@@ -229,7 +230,7 @@ public class StreamScale : StreamRoot
             {
                 Phase        = 1;
                 TempDest     = DestList[Phase];
-                TempDelay    = DelayList[0];
+                if (Phase != TotPhase) TempDelay = DelayList[0];
                 TempOrigin   = DestList[0];
                 TempDuration = DurationList[0];
             }
@@ -237,7 +238,7 @@ public class StreamScale : StreamRoot
             {
                 Phase        = 0;
                 TempDest     = DestKvList[Phase].Value;
-                TempDelay    = DelayList[Phase];
+                if (Phase != TotPhase) TempDelay = DelayList[Phase];
                 TempOrigin   = DestKvList[0].Key;
                 TempDuration = DurationList[Phase];
             }
@@ -259,14 +260,14 @@ public class StreamScale : StreamRoot
             InForward = false;
 
             // Same mirroring as in StartForward, with lists read from the back.
-            Phase = TotPhase - Phase;
+            Phase = Consecutive ? TotPhase + 1 - Phase : TotPhase - Phase;
 
             if (Consecutive)
             {
                 // Back(k) reads k from the end, so backward phase p in consecutive mode runs from
-                // scale Back(p) to Back(p-1).
-                TempDest     = DestList.Back(Phase - 1);
-                TempOrigin   = DestList.Back(Phase);
+                // scale Back(p-1) to Back(p).
+                TempDest     = DestList.Back(Phase);
+                TempOrigin   = DestList.Back(Phase - 1);
                 TempDuration = DurationList.Back(Phase - 1);
                 TempDelta    = TempDest - TempOrigin;
                 if (Phase != DestList.Count - 1) TempDelay = DelayList.Back(Phase - 1);
@@ -289,7 +290,7 @@ public class StreamScale : StreamRoot
                 Phase        = 1;
                 // Backward begins at the last scale and heads for the one before it.
                 TempDest     = DestList.Back(1);
-                TempDelay    = DelayList.Back();
+                if (Phase != TotPhase) TempDelay = DelayList.Back();
                 TempOrigin   = DestList.Back();
                 TempDuration = DurationList.Back();
             }
@@ -297,7 +298,7 @@ public class StreamScale : StreamRoot
             {
                 Phase        = 0;
                 TempDest     = DestKvList.Back().Key;
-                TempDelay    = DelayList.Back();
+                if (Phase != TotPhase) TempDelay = DelayList.Back();
                 TempOrigin   = DestKvList.Back().Value;
                 TempDuration = DurationList.Back();
             }
@@ -420,8 +421,8 @@ public class StreamScale : StreamRoot
 
                 if (Consecutive)
                 {
-                    TempDest     = DestList.Back(Phase - 1);
-                    TempOrigin   = DestList.Back(Phase);
+                    TempDest     = DestList.Back(Phase);
+                    TempOrigin   = DestList.Back(Phase - 1);
                     TempDuration = DurationList.Back(Phase - 1);
                     TempDelta    = TempDest - TempOrigin;
                     if (Phase != DestList.Count - 1) TempDelay = DelayList.Back(Phase - 1);
