@@ -7,7 +7,7 @@ public class StringFilter {
 
 		TextAsset asset = ResourceManager.Load<TextAsset>("SensitiveWord", Folder.Config);
 		// Each line is one word, split on CRLF only. A file with LF endings yields a single entry.
-		SensitiveWords = asset.text.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
+		SensitiveWords = asset.text.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	public static string GetFilteredString(string str){
