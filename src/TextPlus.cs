@@ -221,7 +221,7 @@ public class TextPlus : Text {
                 lineHeadIndex.Add(i + 1);
                 imageList.Add(new List<int>());
             }
-            else if (text[i] == '<')
+            else if (text[i] == '<' && RemoveIndex.Contains(NewTextIndex[i] + 1))
             {
                 ImageIndex.Add(i);
             }
@@ -479,7 +479,7 @@ public class TextPlus : Text {
             }
             else if (text[i]==')')
             {
-                if ((i + 1 != text.Length) && text[i + 1] == '>')
+                if (imageInfo != null && (i + 1 != text.Length) && text[i + 1] == '>')
                 {
                     imageInfo.Right = i + 1;
                     string spName = text.Between(imageInfo.Left + 2, imageInfo.Right - 2);
@@ -487,6 +487,7 @@ public class TextPlus : Text {
                     if (SpriteAsset.SpriteInfoDic.TryGetValue(spName, out imageInfo.SpriteInfo))
                     {
                         imageInfoList.Add(imageInfo);
+                        imageInfo = null;
                     }
                 }
             }

@@ -495,6 +495,10 @@ public class CoreTextTests : CoreTest
 		Assert.Equal(quad[1].position.x, text.NewTextPos[0].x, 3);
 		Assert.NotNull(text.ImagePlus.sprite);
 
+		text.text = "1 < 2 <(金币)>5";
+		Host.Run(3);
+		Assert.Equal(new[] { 6 }, text.ImageIndex);
+
 		text.text = "<(nothing)> stays text";
 		Host.Run(3);
 		Assert.False(text.ImagePlus.Draw);
