@@ -178,9 +178,13 @@ public class TextureExam : MonoBehaviour
 
         int padding = int.Parse(InputFieldPadding.text);
 
-        // Scaling always starts from OriginTexture, not from the last result, so repeated presses
-        // do not stack.
-        Texture2D texture = ScaleTextureCore(padding, factor, OriginTexture);
+        // Scaling always starts from the sprite's own rect in OriginTexture, not from the last
+        // result, so repeated presses do not stack.
+        Rect spriteRect = OriginSprite.rect;
+        Texture2D spriteTexture = new Texture2D((int)spriteRect.width, (int)spriteRect.height);
+        spriteTexture.SetPixels(OriginTexture.GetPixels((int)spriteRect.x, (int)spriteRect.y, (int)spriteRect.width, (int)spriteRect.height));
+
+        Texture2D texture = ScaleTextureCore(padding, factor, spriteTexture);
 
         texture.Apply();
 
