@@ -61,8 +61,9 @@ public class TweenEuler : TweenRoot
                     InOrigin_ = false;
             }
 
-            // Unlike the other tweens, this getter also runs BackwardFinish on every read.
-            BackwardFinish();
+            // Unlike the other tweens, this getter also runs BackwardFinish on reads at the origin.
+            if (InOrigin_)
+                BackwardFinish();
             return InOrigin_;
         }
         set
@@ -102,8 +103,9 @@ public class TweenEuler : TweenRoot
                     InDestination_ = false;
             }
 
-            // This getter also runs ForwardFinish on every read.
-            ForwardFinish();
+            // This getter also runs ForwardFinish on reads at the destination.
+            if (InDestination_)
+                ForwardFinish();
             return InDestination_;
         }
         set
