@@ -21,7 +21,7 @@ public abstract class StreamRoot : TweenRoot
 
     public override bool StartForward()
     {
-        InPause = false;
+        Resume();
 
         if (InForward || AtDestination) return true;
         Timer = 0;
@@ -42,7 +42,7 @@ public abstract class StreamRoot : TweenRoot
 
     public override bool StartBackward()
     {
-        InPause = false;
+        Resume();
 
         if (InBackward || AtOrigin) return true;
         Timer = 0;

@@ -167,7 +167,7 @@ public abstract class TweenRoot : MoveRoot
     //      2. 之前 ReForward 間不容髮，直接展開了新的一輪，而此輪還沒結束的時候 
     public virtual bool StartForward()
     {
-        InPause = false;
+        Resume();
         // 當已經在正向動畫歷程中，無法再從新執行 
         if (InForward || InDestination)
         {
@@ -187,7 +187,7 @@ public abstract class TweenRoot : MoveRoot
             Component.SetActive(true);
         }
         ExtensionUnityAction.SafeInvoke(OnForwardStart);
-        if(CG)
+        if(CG && !IgnoreActiveControll)
         {
             CanvasGroup.interactable = false;
         }
@@ -206,7 +206,7 @@ public abstract class TweenRoot : MoveRoot
     // 也有和 正向 類似情形，不在贅述
     public virtual bool StartBackward()
     {
-        InPause = false;
+        Resume();
         // A tween already at the origin is refused. A tween that has never played counts as at
         // origin only if its target already equals Origin.
         if (InBackward || InOrigin)
@@ -220,7 +220,7 @@ public abstract class TweenRoot : MoveRoot
             Component.SetActive(true);
         }
         ExtensionUnityAction.SafeInvoke(OnBackwardStart);
-        if(CG)
+        if(CG && !IgnoreActiveControll)
         {
             CanvasGroup.interactable = false;
         }
@@ -235,8 +235,8 @@ public abstract class TweenRoot : MoveRoot
     }
 
     /// <summary>
-    /// With IgnoreActiveControll set, neither visibility nor interactability is touched, so the
-    /// CanvasGroup stays non-interactable.
+    /// With IgnoreActiveControll set, neither visibility nor interactability is touched, at start
+    /// or at finish.
     /// </summary>
     public virtual void ForwardFinish()
     {

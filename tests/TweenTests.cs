@@ -31,6 +31,12 @@ public class TweenTests
 		Assert.Equal(0f, group.alpha);
 		Assert.Equal(1, backward);
 		Assert.False(panel.activeSelf);
+		fade.StartForward();
+		Host.Run(3);
+		fade.Pause();
+		fade.StartForward();
+		Host.Run(30);
+		Assert.Equal(1f, group.alpha);
 
 		panel.SetActive(true);
 		TweenNumber count = panel.transform.CreateTweenNumber(0, 100, 0.5f);
