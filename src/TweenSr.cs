@@ -187,8 +187,13 @@ public class TweenSr : TweenRoot
     // 什麼時候會回傳 true ?：動畫到達終點時會回傳 true，若回傳 true，AnimMgr 會將此物件刪除 
     public override bool DoForward()
     {
-        // There is no null check on the target here, unlike TweenScale and TweenVec, so a
-        // destroyed renderer throws.
+        // A destroyed target pauses the tween and lets AnimMgr remove it.
+        if (Target == null)
+        {
+            InPause = true;
+            return true;
+        }
+
         Timer += Time.deltaTime;
 
         if (Timer > Duration)
@@ -232,6 +237,12 @@ public class TweenSr : TweenRoot
     /// </summary>
     public override bool DoBackward()
     {
+        if (Target == null)
+        {
+            InPause = true;
+            return true;
+        }
+
         Timer += Time.deltaTime;
 
         if (Timer > Duration)
