@@ -82,6 +82,11 @@ public class UIPartical : Image
 
         toFill.Clear();
 
+        if (sprite == null)
+        {
+            return;
+        }
+
         // The array is sized to the current particle count on every rebuild. With zero particles
         // the mesh stays cleared.
         ParticleSystem.Particle[] ParticleArray = new ParticleSystem.Particle[ParticleSystem.particleCount];
