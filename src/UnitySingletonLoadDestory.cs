@@ -54,14 +54,18 @@ public class UnitySingletonLoadDestory<T> : MonoBehaviour where T : MonoBehaviou
 		}
 	}
 
+	public void OnApplicationQuit()
+	{
+		applicationIsQuitting = true;
+	}
+
 	/// <summary>
-	/// Destroying any copy of this component sets the flag, so Instance returns null for this T
-	/// from then on. The registered instance is destroyed as well.
+	/// Destroying any copy of this component clears the registered instance, so Instance finds
+	/// or creates a new one later. The registered instance is destroyed as well.
 	/// </summary>
 	public void OnDestroy()
 	{
 		lock(_lock) {
-			applicationIsQuitting = true;
 			if (_instance != null) {
 				DestroyImmediate(_instance.gameObject);
 				_instance = null;
