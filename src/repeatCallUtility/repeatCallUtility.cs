@@ -68,6 +68,11 @@ namespace repeatCallUtility
         /// </summary>
         private static Dictionary<Coroutine, RepeatCallData> RepeatCallDataDictionary = new Dictionary<Coroutine, RepeatCallData>();
 
+        /// <summary>
+        /// Maps each handle returned by Call to the coroutine started by its latest resume.
+        /// </summary>
+        private static Dictionary<Coroutine, Coroutine> RunningCoroutineDictionary = new Dictionary<Coroutine, Coroutine>();
+
         private static RepeatCall instance;
         public static RepeatCall Instance
         {
@@ -137,7 +142,12 @@ namespace repeatCallUtility
             {
                 return;
             }
-            Instance.StopCoroutine((Coroutine)obj);
+            Coroutine current;
+            if (!RunningCoroutineDictionary.TryGetValue((Coroutine)obj, out current))
+            {
+                current = (Coroutine)obj;
+            }
+            Instance.StopCoroutine(current);
         }
 
         public static void ResumeRepeatCall(object obj)
@@ -148,7 +158,11 @@ namespace repeatCallUtility
             }
             // Throws KeyNotFoundException for a handle that Call did not return.
             RepeatCallData data = RepeatCallDataDictionary[(Coroutine)obj];
-            Call(data);
+            Coroutine resumed = (Coroutine)Call(data);
+            if (resumed != null)
+            {
+                RunningCoroutineDictionary[(Coroutine)obj] = resumed;
+            }
         }
 
         private static void UpdateEnumerators(IEnumerator enumerator)

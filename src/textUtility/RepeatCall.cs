@@ -71,6 +71,12 @@ namespace textUtility
         private static Dictionary<Coroutine, RepeatCallData> RepeatCallDataDictionary =
             new Dictionary<Coroutine, RepeatCallData>();
 
+        /// <summary>
+        /// Maps each handle returned by Call to the coroutine started by its latest resume.
+        /// </summary>
+        private static Dictionary<Coroutine, Coroutine> RunningCoroutineDictionary =
+            new Dictionary<Coroutine, Coroutine>();
+
         static double LastTimeSinceStartup = 0;
 
         /// <summary>
@@ -98,7 +104,12 @@ namespace textUtility
         {
             if (Application.isPlaying)
             {
-                Instance.StopCoroutine((Coroutine)obj);
+                Coroutine current;
+                if (!RunningCoroutineDictionary.TryGetValue((Coroutine)obj, out current))
+                {
+                    current = (Coroutine)obj;
+                }
+                Instance.StopCoroutine(current);
             }
             else
             {
@@ -115,7 +126,7 @@ namespace textUtility
             if (Application.isPlaying)
             {
                 var repeatCallData = RepeatCallDataDictionary[(Coroutine)obj];
-                Call(repeatCallData);
+                RunningCoroutineDictionary[(Coroutine)obj] = (Coroutine)Call(repeatCallData);
             }
             else
             {
