@@ -641,13 +641,13 @@ namespace assetBundleUtility
         public static string GetUnRepeatFileName(this string fileName)
         {
             string ext = Path.GetExtension(fileName);
-            string directory = Path.GetDirectoryName(fileName);
+            string directory = Path.GetDirectoryName(fileName) ?? string.Empty;
             string fileNameWithoutExt = Path.GetFileNameWithoutExtension(fileName);
-            string newFileName = string.Format("{0}{1}{2}{3}", directory, Path.DirectorySeparatorChar, fileNameWithoutExt, ext);
+            string newFileName = Path.Combine(directory, string.Format("{0}{1}", fileNameWithoutExt, ext));
             int checkCount = 1;
             while (File.Exists(newFileName))
             {
-                newFileName = string.Format("{0}{1}{2} ({3}){4}", directory, Path.DirectorySeparatorChar, fileNameWithoutExt, checkCount++, ext);
+                newFileName = Path.Combine(directory, string.Format("{0} ({1}){2}", fileNameWithoutExt, checkCount++, ext));
             }
             return newFileName;
         }

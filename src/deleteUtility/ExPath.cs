@@ -24,15 +24,15 @@ namespace deleteUtility
         public static string GetUnRepeatFileName(this string fileName)
         {
             string fileExtension = Path.GetExtension(fileName);   // 文件类型
-            string fileDirectory = Path.GetDirectoryName(fileName);  // 文件所在目录
+            string fileDirectory = Path.GetDirectoryName(fileName) ?? string.Empty;  // 文件所在目录
             string filenameWithoutExtension = Path.GetFileNameWithoutExtension(fileName);
             int i = 1;
 
-            string outputFilename = string.Format("{0}{1}{2}{3}", fileDirectory, Path.DirectorySeparatorChar, filenameWithoutExtension, fileExtension);
+            string outputFilename = Path.Combine(fileDirectory, string.Format("{0}{1}", filenameWithoutExtension, fileExtension));
 
             while (File.Exists(outputFilename))
             {
-                outputFilename = string.Format("{0}{1}{2} ({3}){4}", fileDirectory, Path.DirectorySeparatorChar, filenameWithoutExtension, i++, fileExtension);
+                outputFilename = Path.Combine(fileDirectory, string.Format("{0} ({1}){2}", filenameWithoutExtension, i++, fileExtension));
             }
             return outputFilename;
         }

@@ -23,16 +23,16 @@ namespace labelUtility
         public static string GetUnRepeatFileName(this string fileName)
         {
             string fileExtension = Path.GetExtension(fileName);   // 文件类型
-            string fileDirectory = Path.GetDirectoryName(fileName);  // 文件所在目录
+            string fileDirectory = string.IsNullOrEmpty(Path.GetDirectoryName(fileName)) ? string.Empty : Path.GetDirectoryName(fileName) + "/";  // 文件所在目录
             string filenameWithoutExtension = Path.GetFileNameWithoutExtension(fileName);
             int i = 0;
 
-            string outputFilename = string.Format("{0}/{1}{2}", fileDirectory, filenameWithoutExtension, fileExtension);
+            string outputFilename = string.Format("{0}{1}{2}", fileDirectory, filenameWithoutExtension, fileExtension);
 
             while (File.Exists(outputFilename))
             {
                 i++;
-                outputFilename = string.Format("{0}/{1} ({2}){3}", fileDirectory, filenameWithoutExtension, i, fileExtension);
+                outputFilename = string.Format("{0}{1} ({2}){3}", fileDirectory, filenameWithoutExtension, i, fileExtension);
             }
             return outputFilename;
         }

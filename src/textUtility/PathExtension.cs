@@ -31,14 +31,14 @@ namespace textUtility
         public static string GetUnRepeatFileName(this string fileName)
         {
             var extension = Path.GetExtension(fileName);
-            var dir = Path.GetDirectoryName(fileName);
+            var dir = Path.GetDirectoryName(fileName) ?? string.Empty;
             var name = Path.GetFileNameWithoutExtension(fileName);
             var i = 1;
-            var returnValue = $"{dir}{Path.DirectorySeparatorChar}{name}{extension}";
+            var returnValue = Path.Combine(dir, $"{name}{extension}");
 
             while (File.Exists(returnValue))
             {
-                returnValue = $"{dir}{Path.DirectorySeparatorChar}{name} ({i++}){extension}";
+                returnValue = Path.Combine(dir, $"{name} ({i++}){extension}");
             }
 
             return returnValue;
