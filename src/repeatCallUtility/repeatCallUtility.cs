@@ -172,9 +172,9 @@ namespace repeatCallUtility
 
         /// <summary>
         /// A frame delay takes priority over a time delay. After either delay the action runs once
-        /// and the coroutine ends. With no delay it runs at once, waits a frame plus RepeatFrame
-        /// frames or RepeatTime seconds, runs once more and ends. If InvokeCount is above 1,
-        /// RepeatFrame or RepeatTime must then be 0 or more, or it throws.
+        /// and the coroutine ends. With no delay it runs at once, then again after each further
+        /// frame plus RepeatFrame frames or RepeatTime seconds until InvokeCount is spent. If
+        /// InvokeCount is above 1, RepeatFrame or RepeatTime must then be 0 or more, or it throws.
         /// </summary>
         private static IEnumerator repeatCall(RepeatCallData repeatCallData)
         {
@@ -211,37 +211,40 @@ namespace repeatCallUtility
                 {
                     yield break;
                 }
-                yield return null;
-                // RepeatFrame 0 passes this check, so the second run happens on the next frame.
-                if (repeatCallData.RepeatFramer > -1)
+                while (true)
                 {
-                    while (repeatCallData.RepeatFramer > 0)
+                    yield return null;
+                    // RepeatFrame 0 passes this check, so each further run happens on the next frame.
+                    if (repeatCallData.RepeatFramer > -1)
                     {
-                        repeatCallData.RepeatFramer--;
-                        yield return null;
+                        while (repeatCallData.RepeatFramer > 0)
+                        {
+                            repeatCallData.RepeatFramer--;
+                            yield return null;
+                        }
+                        repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
+                        if (InvokeRepeatCall(repeatCallData))
+                        {
+                            yield break;
+                        }
                     }
-                    repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
-                    if (InvokeRepeatCall(repeatCallData))
+                    else if (repeatCallData.RepeatTimer > -1)
                     {
-                        yield break;
+                        while (repeatCallData.RepeatTimer > 0)
+                        {
+                            repeatCallData.RepeatTimer -= DeltaTime;
+                            yield return null;
+                        }
+                        repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
+                        if (InvokeRepeatCall(repeatCallData))
+                        {
+                            yield break;
+                        }
                     }
-                }
-                else if (repeatCallData.RepeatTimer > -1)
-                {
-                    while (repeatCallData.RepeatTimer > 0)
+                    else
                     {
-                        repeatCallData.RepeatTimer -= DeltaTime;
-                        yield return null;
+                        throw new Exception();
                     }
-                    repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
-                    if (InvokeRepeatCall(repeatCallData))
-                    {
-                        yield break;
-                    }
-                }
-                else
-                {
-                    throw new Exception();
                 }
             }
         }

@@ -141,8 +141,8 @@ namespace textUtility
 
         /// <summary>
         /// Runs only one branch. After a delay the action runs once, then the coroutine ends
-        /// whatever InvokeCount holds. Only the no-delay branch waits one repeat interval and
-        /// invokes a second time.
+        /// whatever InvokeCount holds. Only the no-delay branch repeats, waiting one repeat
+        /// interval before each further invoke until InvokeCount is spent.
         /// </summary>
         static IEnumerator repeatCall(RepeatCallData repeatCallData)
         {
@@ -182,40 +182,43 @@ namespace textUtility
                     yield break;
                 }
 
-                yield return null;
-                if (repeatCallData.RepeatFramer > -1)
+                while (true)
                 {
-                    while (repeatCallData.RepeatFramer > 0)
+                    yield return null;
+                    if (repeatCallData.RepeatFramer > -1)
                     {
-                        repeatCallData.RepeatFramer--;
-                        yield return null;
-                    }
+                        while (repeatCallData.RepeatFramer > 0)
+                        {
+                            repeatCallData.RepeatFramer--;
+                            yield return null;
+                        }
 
-                    repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
-                    if (InvokeRepeatCall(repeatCallData))
-                    {
-                        yield break;
+                        repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
+                        if (InvokeRepeatCall(repeatCallData))
+                        {
+                            yield break;
+                        }
                     }
-                }
-                else if (repeatCallData.RepeatTimer > -1)
-                {
-                    while (repeatCallData.RepeatTimer > 0)
+                    else if (repeatCallData.RepeatTimer > -1)
                     {
-                        repeatCallData.RepeatTimer -= DeltaTime;
-                        yield return null;
-                    }
+                        while (repeatCallData.RepeatTimer > 0)
+                        {
+                            repeatCallData.RepeatTimer -= DeltaTime;
+                            yield return null;
+                        }
 
-                    repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
-                    if (InvokeRepeatCall(repeatCallData))
-                    {
-                        yield break;
+                        repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
+                        if (InvokeRepeatCall(repeatCallData))
+                        {
+                            yield break;
+                        }
                     }
-                }
-                else
-                {
-                    // With no delay and neither repeat mode set, reaching the repeat step throws.
-                    // A lone call with an InvokeCount of 1 ends earlier and never gets here.
-                    throw new Exception();
+                    else
+                    {
+                        // With no delay and neither repeat mode set, reaching the repeat step throws.
+                        // A lone call with an InvokeCount of 1 ends earlier and never gets here.
+                        throw new Exception();
+                    }
                 }
             }
         }
