@@ -294,9 +294,9 @@ namespace textUtility
         vertexPositions.Add(rightBottom);
         vertexPositions.Add(leftBottom);
 
-        // Dictionary.Add throws on a repeated ID, for example a second segment of the same link,
-        // or a rebuild without ClearMatches first.
-        this.SuperlinkPositionsDictionary.Add(superlinkMatch.ID, vertexPositions);
+        // The indexer replaces any area already stored under the same ID, for example from an
+        // earlier segment of the same link, or from a rebuild without ClearMatches first.
+        this.SuperlinkPositionsDictionary[superlinkMatch.ID] = vertexPositions;
 
         leftTop = base.transform.TransformPoint(leftTop);
         rightTop = base.transform.TransformPoint(rightTop);
