@@ -116,7 +116,10 @@ namespace textUtility
     {
       for (int i = 0; i < this.Images.Count; i++)
       {
-        UnityEngine.Object.DestroyImmediate(this.Images[i]);
+        if (this.Images[i] != null)
+        {
+          UnityEngine.Object.DestroyImmediate(this.Images[i].gameObject);
+        }
       }
       this.Images = new List<RichTextImage>();
     }
