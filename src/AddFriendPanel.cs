@@ -38,15 +38,15 @@ public class AddFriendPanel : Regist
       AddFriendPanel.AddFriendPanelMask.CreateTweenCG(0.0f, 1f, 0.25f, false, true, Curve.EaseOutQuad);
       LanguageManager.Add(AddFriendPanel.Title, new object[1]
       {
-        (object) new MulLanStr(LanguageLabel.UI__AG_Title)
+        new MulLanStr(LanguageLabel.UI__AG_Title)
       });
       LanguageManager.Add(AddFriendPanel.SearchButtonTitle, new object[1]
       {
-        (object) new MulLanStr(LanguageLabel.UI__AG_SearchButtonTitle)
+        new MulLanStr(LanguageLabel.UI__AG_SearchButtonTitle)
       });
       LanguageManager.Add(AddFriendPanel.ApplyButtonTitle, new object[1]
       {
-        (object) new MulLanStr(LanguageLabel.UI__AG_ApplyButtonTitle)
+        new MulLanStr(LanguageLabel.UI__AG_ApplyButtonTitle)
       });
       AddFriendPanel.ApplyButton.onClick.AddListener(new UnityAction(this.OnApplyButtonClick));
       AddFriendPanel.SearchButton.onClick.AddListener(new UnityAction(AddFriendPanel.Search));
@@ -69,7 +69,7 @@ public class AddFriendPanel : Regist
       else
       {
         AddFriendPanel.NicknameText.text = string.Empty;
-        AddFriendPanel.CurrentRecommendData = (AccountData) null;
+        AddFriendPanel.CurrentRecommendData = null;
         AddFriendPanel.ChangeButton.interactable = false;
       }
     }
@@ -77,7 +77,7 @@ public class AddFriendPanel : Regist
     private static void RefreshRecommendBuddyList()
     {
       // Failure is swallowed, leaving the previous recommendation list in place.
-      HttpManager.GetRecommendBuddyList(new Action<List<AccountData>>(AddFriendPanel.RefreshRecommendSucceedCallback), (Action) (() => { }));
+      HttpManager.GetRecommendBuddyList(new Action<List<AccountData>>(AddFriendPanel.RefreshRecommendSucceedCallback), () => { });
     }
 
     private static void RefreshRecommendSucceedCallback(List<AccountData> accountDatas)

@@ -29,11 +29,11 @@ public class ApplicantItem : VirtualScrollRectItem
       this.RefuseButton = dictionary[ApplicantItemLabel.RefuseButton].GetComponent<Button>();
       LanguageManager.Add(this.AcceptButtonText, new object[1]
       {
-        (object) new MulLanStr(LanguageLabel.ApplicantItem__Accept)
+        new MulLanStr(LanguageLabel.ApplicantItem__Accept)
       });
       LanguageManager.Add(this.RefuseButtonText, new object[1]
       {
-        (object) new MulLanStr(LanguageLabel.ApplicantItem__Deny)
+        new MulLanStr(LanguageLabel.ApplicantItem__Deny)
       });
       this.VisitButton.onClick.AddListener(new UnityAction(this.OnVisitButtonClick));
       this.AcceptButton.onClick.AddListener(new UnityAction(this.OnAcceptButtonClick));
@@ -41,7 +41,7 @@ public class ApplicantItem : VirtualScrollRectItem
       this.VisitButtonTitle.text = ResourceManager.Get<Text>(CanvasLabel.C_CostLab, true).text;
       // Keeps the visit cost label in step with the level; the handler is never removed and holds
       // this row.
-      Manager.OnLevelChange += (Action<int>) (level => this.VisitButtonTitle.text = ResourceManager.Get<Text>(CanvasLabel.C_CostLab, true).text);
+      Manager.OnLevelChange += level => this.VisitButtonTitle.text = ResourceManager.Get<Text>(CanvasLabel.C_CostLab, true).text;
       return false;
     }
 

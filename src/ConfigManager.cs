@@ -634,7 +634,7 @@ public class ConfigManager : Regist {
 	}
 	public static void SaveBoolToConfig(string node,bool value)
 	{
-		ConfigRootNode.SelectSingleNode(node).Attributes[0].Value = ((int)value.ToInt()).ToString();
+		ConfigRootNode.SelectSingleNode(node).Attributes[0].Value = value.ToInt().ToString();
 	}
 	public static void SaveFloatToConfig(string node,float value)
 	{
@@ -708,10 +708,7 @@ public class ConfigManager : Regist {
 	/// </summary>
 	public static System.Collections.Generic.List<int> GetDressDataIDs(Sfs2X.Entities.Data.ISFSObject parameter)
 	{
-		System.Collections.Generic.List<int> dressDataIDs = new System.Collections.Generic.List<int>();
-		dressDataIDs = System.Linq.Enumerable.ToList(parameter.GetIntArray(InfoLabel.Close.GetHashString()));
-		
-		return dressDataIDs;
+		return System.Linq.Enumerable.ToList(parameter.GetIntArray(InfoLabel.Close.GetHashString()));
 	}
 	public static System.Collections.Generic.List<string> GetDressData(Sfs2X.Entities.Data.SFSObject parameter)
 	{

@@ -45,11 +45,11 @@ public class FashionShowCloseCell
         }
       }
       // Display and depth are set one call later, after the dress changes are applied.
-      DelayCall.Call(1, (Action) (() =>
+      DelayCall.Call(1, () =>
       {
         this.Player.DisplayInUI(uiScale, false);
         this.Player.ResetDepth();
-      }));
+      });
     }
 
     /// <summary>
@@ -58,18 +58,18 @@ public class FashionShowCloseCell
     public void Save()
     {
       this.DisplayButton.SetActive(false);
-      if (!((UnityEngine.Object) this.Player != (UnityEngine.Object) null))
+      if (!(this.Player != null))
         return;
-      UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.Player.gameObject);
+      UnityEngine.Object.DestroyImmediate(this.Player.gameObject);
     }
 
     private void OnShareButtonClick()
     {
       // Only one photo player exists at a time, shared by all cells.
-      if ((UnityEngine.Object) FashionShowCloseCell.photoShopPlayer != (UnityEngine.Object) null)
-        UnityEngine.Object.Destroy((UnityEngine.Object) FashionShowCloseCell.photoShopPlayer.gameObject);
+      if (FashionShowCloseCell.photoShopPlayer != null)
+        UnityEngine.Object.Destroy(FashionShowCloseCell.photoShopPlayer.gameObject);
       AudioManager.PlayClip(ResourceLabel.BtnClip);
-      ResourceManager.Get("PhotoShop", true).SetParent((Transform) null);
+      ResourceManager.Get("PhotoShop", true).SetParent(null);
       ResourceManager.Get("PhotoShop", true).SetActive(true);
       FashionShowCloseCell.photoShopPlayer = PlayerManager.Instance.GetRawPlayer();
       PlayerManager.BuildPlayer(this.Player.GetAllDressNames(), FashionShowCloseCell.photoShopPlayer, true);
@@ -78,10 +78,10 @@ public class FashionShowCloseCell
       FashionShowCloseCell.photoShopPlayer.ResetDepth();
       Camera camera = ResourceManager.Get<Camera>("PhotoShopCamera", true);
       PhotoShopCamera component = camera.GetComponent<PhotoShopCamera>();
-      if ((UnityEngine.Object) component == (UnityEngine.Object) null)
+      if (component == null)
         component = camera.AddComponent<PhotoShopCamera>();
       // Clearing first leaves exactly one ScreenShot handler, for the cell shared last.
-      component.onRenderFinish = (Action<Texture2D>) null;
+      component.onRenderFinish = null;
       component.onRenderFinish += new Action<Texture2D>(this.ScreenShot);
     }
 
@@ -89,14 +89,14 @@ public class FashionShowCloseCell
     {
       // Crop fractions: x from 2% to 40% of width, y from 5% to 80% of height. For 1000x2000 this
       // takes 380x1500 pixels from (20, 100).
-      float num1 = 0.02f;
-      float num2 = 0.4f;
-      float num3 = 0.8f;
-      float num4 = 0.05f;
-      int width = (int) ((double) tex.width * ((double) num2 - (double) num1));
-      int height = (int) ((double) tex.height * ((double) num3 - (double) num4));
-      int x = (int) ((double) tex.width * (double) num1);
-      int y = (int) ((double) tex.height * (double) num4);
+      float left = 0.02f;
+      float right = 0.4f;
+      float top = 0.8f;
+      float bottom = 0.05f;
+      int width = (int) (tex.width * ((double) right - (double) left));
+      int height = (int) (tex.height * ((double) top - (double) bottom));
+      int x = (int) (tex.width * (double) left);
+      int y = (int) (tex.height * (double) bottom);
       Texture2D texture2D = new Texture2D(width, height);
       texture2D.SetPixels(tex.GetPixels(x, y, width, height));
       texture2D.Apply();
@@ -117,7 +117,7 @@ public class FashionShowCloseCell
       else
         --this.FashionShowData.praiseCnt;
       this.RefreshPraiseButton();
-      PraiseShowHttp.Praise(HttpManager.GetPlayerId(), this.FashionShowData.showId, (Action) null, (Action) null);
+      PraiseShowHttp.Praise(HttpManager.GetPlayerId(), this.FashionShowData.showId, null, null);
     }
 
     public void RefreshPraiseButton()
@@ -144,10 +144,10 @@ public class FashionShowCloseCell
       // the user's own.
       bool belongSelf = this.FashionShowData.playerId == long.Parse(HttpManager.SerialNumber);
       // The rating panel opens only after the side panel finishes hiding.
-      tweenRoot.AddEventOnetime(EventType.BackwardFinish, (UnityAction) (() => {
+      tweenRoot.AddEventOnetime(EventType.BackwardFinish, () => {
         FashionShowEditPage.ShowRatePanel(belongSelf, this.FashionShowData);
         FashionShowEditPage.LeaveToHomePage = true;
-      }));
+      });
     }
 
     public Text PraiseText;
@@ -156,7 +156,7 @@ public class FashionShowCloseCell
     public Button ShareButton;
     public Button DisplayButton;
     public Player Player;
-    public string path = Application.persistentDataPath + (object) Path.DirectorySeparatorChar + "FashionShow" + ".png";
+    public string path = Application.persistentDataPath + Path.DirectorySeparatorChar + "FashionShow" + ".png";
     public GetFashionShowData FashionShowData;
 
     public static Player photoShopPlayer;

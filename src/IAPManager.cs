@@ -97,7 +97,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                         if (!GardenManager.InMinigameFlag || VisitManager.InVisit || TutorialManager.NewplayerTutorial || SFSManager.PlazaRoomController.InPlazaRoom || Player.InDressRoom)
                             return;
 
-                        ADChests.Add((Chest)ResourceManager.GetADChest());
+                        ADChests.Add(ResourceManager.GetADChest());
                     }
                 }
             }

@@ -131,7 +131,7 @@ public class FriendItem : VirtualScrollRectItem
 
         FriendPanel.CloseRootFriendPanel();
         // Reopens the friend panel once, on the first exit from the visited garden.
-        CounterAction callBack = new CounterAction((Action)FriendPanel.OpenRootFriendPanel, 1);
+        CounterAction callBack = new CounterAction(FriendPanel.OpenRootFriendPanel, 1);
         callBack.Bind(ref VisitManager.OnExitVisteeGarden);
         VisitManager.Visit(ConfigSource.SerialNumber, AccountData.SerialNumber);
     }
@@ -172,7 +172,7 @@ public class FriendItem : VirtualScrollRectItem
     {
         FriendPanel.CloseFriendPanel();
         MessagePanel.OpenPanel(AccountData);
-        CounterAction callBack2 = new CounterAction((Action)FriendPanel.OpenFriendPanel, 1);
+        CounterAction callBack2 = new CounterAction(FriendPanel.OpenFriendPanel, 1);
         callBack2.Bind(ref MessagePanel.OnPanelClosed);
     }
 

@@ -1215,9 +1215,7 @@ public class MiniGameManager : Regist
         }
         else
         {
-            var tempList = new List<int>();
-
-            tempList = new List<int>(PunchGameSlotIDs);
+            var tempList = new List<int>(PunchGameSlotIDs);
 
             // The new flower takes one random slot, removed from tempList, and the loop fills the
             // other eight.

@@ -163,11 +163,10 @@ public class NumberUtil
         int remainSeconds = enableHour ? (intSeconds % 3600) : intSeconds;
         int minutes = remainSeconds / 60;
         remainSeconds %= 60;
-        int secends = remainSeconds;
 
         string strH = enableHour ? "00" + hours : string.Empty;
         string strM = "00" + minutes;
-        string strSecond = "00" + secends;
+        string strSecond = "00" + remainSeconds;
 
         string res = string.Empty;
         if (enableHour)

@@ -614,8 +614,7 @@ public class PlazaRoomController
         string serialNumber = parameter.GetUtfString(InfoLabel.SerialNumber.GetHashString());
         // The joined time comes over the network as DateTime ticks.
         DateTime joinedTime = new DateTime(parameter.GetLong(InfoLabel.JoinedTime.GetHashString()));
-        PlazaRoomPlayer newPlazaRooEmptMeshContainer = InstantiatePlayer(nickName, serialNumber, joinedTime, position,direction, dressDataIDs);
-        return newPlazaRooEmptMeshContainer;
+        return InstantiatePlayer(nickName, serialNumber, joinedTime, position,direction, dressDataIDs);
     }
 
 

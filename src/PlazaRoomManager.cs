@@ -255,7 +255,7 @@ public class PlazaRoomManager : Regist
         });
         // An empty batch means no more rooms; the flag is held for DownLoadDataTime so reaching
         // the bottom does not loop downloads.
-        if ((int)sfsArray.Count == 0)
+        if (sfsArray.Count == 0)
         {
             DelayCall.Call(DownLoadDataTime, () =>
             {
@@ -291,7 +291,7 @@ public class PlazaRoomManager : Regist
         {
             ExtensionAnim.TweenBacCG(ResourceManager.Get(CanvasLabel.Z_Tip));
         });
-        if ((int)sfsArray.Count == 0)
+        if (sfsArray.Count == 0)
         {
             DelayCall.Call(DownLoadDataTime, () =>
             {

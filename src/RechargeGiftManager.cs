@@ -88,7 +88,7 @@ public class RechargeGiftManager
         }
         else
         {
-            bool isSucceed = rechargeGift.GetOneGiftAward(out KV<RechargeGift.GiftType, int> awardInfo);
+            rechargeGift.GetOneGiftAward(out KV<RechargeGift.GiftType, int> awardInfo);
             SetupRechargeGiftAwardUI(awardInfo);
         }
     }

@@ -293,8 +293,7 @@ public class Robot
             {
                 return null;
             }
-            Vector3 res = PlazaRoom.HitPositionToDestination(hit.point);
-            return res;
+            return PlazaRoom.HitPositionToDestination(hit.point);
         }
         else
         {

@@ -216,7 +216,7 @@ public abstract class SkillRoot
 		if (!target.Equal(0f) && fml.Contains("%"))
 		{
 			// Adds a percentage per upgrade step directly; "5%" with offset 2 adds 0.1.
-			target += float.Parse(fml.Replace("%", string.Empty)) / 100f * (float)offset;
+			target += float.Parse(fml.Replace("%", string.Empty)) / 100f * offset;
 		}
 	}
 
@@ -228,14 +228,14 @@ public abstract class SkillRoot
 		}
 		if (fml.Contains("%"))
 		{
-			float num = float.Parse(fml.Replace("%", string.Empty)) / 100f;
+			float percent = float.Parse(fml.Replace("%", string.Empty)) / 100f;
 			// A percentage is taken of the base value; e.g. base 10, "20%", offset 3 adds 6;
 			// without "%" the number is added per step.
-			target += (float)offset * baseValue * num;
+			target += offset * baseValue * percent;
 		}
 		else
 		{
-			target += float.Parse(fml) * (float)offset;
+			target += float.Parse(fml) * offset;
 		}
 	}
 
@@ -257,8 +257,7 @@ public abstract class SkillRoot
 	{
 		if (str.Contains("%"))
 		{
-			float num = float.Parse(str.Replace("%", string.Empty)) / 100f;
-			buff = num;
+			buff = float.Parse(str.Replace("%", string.Empty)) / 100f;
 			value = 0f;
 		}
 		else

@@ -603,7 +603,7 @@ public class SocialManager : Regist
             {
                 // The rank is the 1-based position. Fields [1] and [0] of each row are passed in
                 // that order.
-                var rankItem = ResourceManager.GetRanktem((i + 1).ToString(), HttpManager.RankDatas[i][1].ToString(), HttpManager.RankDatas[i][0].ToString());
+                ResourceManager.GetRanktem((i + 1).ToString(), HttpManager.RankDatas[i][1].ToString(), HttpManager.RankDatas[i][0].ToString());
             }
         }
     }
