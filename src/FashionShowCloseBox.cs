@@ -129,10 +129,10 @@ public class FashionShowCloseBox : VirtualScrollRectItem {
 	{
 		// When all five are unused, this is the first cell of the box, so it gets its own offset
 		// and scale. Cells two to five share the other pair.
-		float num = UnusedCells.Count == 5 ? 37.5f : 17.5f;
+		float uiScale = UnusedCells.Count == 5 ? 37.5f : 17.5f;
 		Vector3 scale = UnusedCells.Count == 5 ? new Vector3(0.8442904f, 0.8442904f, 0.8442904f) : new Vector3(1.763814f, 1.763814f, 1.763814f);
 		FashionShowCloseCell cell = UnusedCells.Forward(0, true);
-		cell.Init(num, scale, data);
+		cell.Init(uiScale, scale, data);
 	}
 	public void reset()
 	{

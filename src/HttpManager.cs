@@ -1863,7 +1863,7 @@ public class HttpManager : Regist
             return;
         }
         float tempNewPerson = 0;
-        float tempCoinIncomeRange = 0;
+        float tempNewCoinPerson = 0;
         foreach (var skillRoot in Manager.SkillList)
         {
             if (skillRoot.SkillType == SkillType.Ability)
@@ -1874,7 +1874,7 @@ public class HttpManager : Regist
                     continue;
                 }
                 tempNewPerson += ability.NewPerson;
-                tempCoinIncomeRange += ability.NewCoinPerson;
+                tempNewCoinPerson += ability.NewCoinPerson;
             }
         }
 
@@ -1903,7 +1903,7 @@ public class HttpManager : Regist
         // Income is the product of the capped span, the summed NewPerson and the summed
         // NewCoinPerson of every ability with a level above zero. If no ability is levelled, both
         // sums are 0 and no coins are given.
-        double offlineGold = timeSpanSeconds * tempNewPerson * tempCoinIncomeRange;
+        double offlineGold = timeSpanSeconds * tempNewPerson * tempNewCoinPerson;
         if (offlineGold > 0)
         {
             // The adjusted income is cut to a whole number before it is added and displayed.

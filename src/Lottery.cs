@@ -52,17 +52,17 @@ public class Lottery
             TypeList.Add((int)Auxiliary.FmlParse(attributeList[i][1].Value));
             var left = Auxiliary.StringToStrings(',', attributeList[i][3].Value);
             var right = Auxiliary.StringToStrings(',', attributeList[i][4].Value);
-            var l = new List<int>();
-            var r = new List<int>();
+            var leftBorders = new List<int>();
+            var rightBorders = new List<int>();
             // Left and right lists are walked by the left count, so each row needs matching
             // lengths.
             for (var j = 0; j < left.Count; j++)
             {
-                l.Add((int)Auxiliary.FmlParse(left[j], "l", (Manager.GardenLevel + 1).ToString()));
-                r.Add((int)Auxiliary.FmlParse(right[j], "l", (Manager.GardenLevel + 1).ToString()));
+                leftBorders.Add((int)Auxiliary.FmlParse(left[j], "l", (Manager.GardenLevel + 1).ToString()));
+                rightBorders.Add((int)Auxiliary.FmlParse(right[j], "l", (Manager.GardenLevel + 1).ToString()));
             }
-            LeftBorderIDList.Add(l);
-            RightBorderIDList.Add(r);
+            LeftBorderIDList.Add(leftBorders);
+            RightBorderIDList.Add(rightBorders);
         }
     }
 

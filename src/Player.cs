@@ -183,16 +183,15 @@ public class Player : Regist, IPointerClickHandler
 
         Auxiliary.CompileDic(transform, ChildDic);
 
-        var s1 = new Vector3(1.820952f, 2.418199f, 1.820952f);
-        var s2 = new Vector3(1.081191f, 1.435807f, 1.081191f);
+        var bigScale = new Vector3(1.820952f, 2.418199f, 1.820952f);
+        var smallScale = new Vector3(1.081191f, 1.435807f, 1.081191f);
 
-        // The shadow pulses between two scales, s1 and s2, in four steps of 0.33 seconds.
+        // The shadow pulses between the big and the small scale, in four steps of 0.33 seconds.
         Shadow = ChildDic[PlayerLabel.Shadow];
-        var sha = Shadow;
-        var t1 = new List<float> { 0, 0.00f, 0.00f };
-        var t2 = new List<float> { 0.33f, 0.33f, 0.33f, 0.33f };
-        var p2 = new List<VecPair> { new VecPair(s1, s2), new VecPair(s2, s1), new VecPair(s1, s2), new VecPair(s2, s1) };
-        ExtensionAnim.CreateStreamScale(sha, t1, t2, p2);
+        var delays = new List<float> { 0, 0.00f, 0.00f };
+        var durations = new List<float> { 0.33f, 0.33f, 0.33f, 0.33f };
+        var scales = new List<VecPair> { new VecPair(bigScale, smallScale), new VecPair(smallScale, bigScale), new VecPair(bigScale, smallScale), new VecPair(smallScale, bigScale) };
+        ExtensionAnim.CreateStreamScale(Shadow, delays, durations, scales);
 
         var mf = Shadow.GetComponent<MeshFilter>();
         mf.mesh = SpriteUtility.CreateMesh(ResourceManager.LoadSprite(ResourceLabel.FlowerShadow, Folder.Scene));

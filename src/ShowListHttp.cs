@@ -32,11 +32,11 @@ public class ShowListHttp
      // Each entry becomes a GetFashionShowData; an empty list still reaches the success callback
      // with zero items.
      List<GetFashionShowData> showList = new  List<GetFashionShowData>();
-        JsonData tempLsit = data["list"];
+        JsonData showJsonList = data["list"];
      
-     for (int i = 0; i < tempLsit.Count; i ++)
+     for (int i = 0; i < showJsonList.Count; i ++)
         {
-            GetFashionShowData temp = new GetFashionShowData(tempLsit[i]);
+            GetFashionShowData temp = new GetFashionShowData(showJsonList[i]);
             showList.Add(temp);
         }
         

@@ -208,9 +208,9 @@ public partial class UIManager : Regist
         // The minigame button tweens between its full size and half of it. For example, a
         // sizeDelta of 200x100 gives 100x50.
         var size = (Vector3)ResourceManager.Get<RectTransform>(CanvasLabel.C_MiniGame).sizeDelta;
-        var originSize = size * 0.5f;
+        var halfSize = size * 0.5f;
         TweenRoot minigameTween =
-            ExtensionAnim.CreateTweenRect(ResourceManager.Get(CanvasLabel.C_MiniGame), size, originSize, 1, true, true, Curve.EaseOutQuad, true);
+            ExtensionAnim.CreateTweenRect(ResourceManager.Get(CanvasLabel.C_MiniGame), size, halfSize, 1, true, true, Curve.EaseOutQuad, true);
         minigameTween.OnForwardStart = () =>
             {
                 // The outline pulse stops and fades out while the button shrinks.
@@ -601,12 +601,13 @@ public partial class UIManager : Regist
             }
         };
 
-        var x = ResourceManager.Get<Text>(CanvasLabel.D_PrepareLab);
-        var t = ResourceManager.Get(CanvasLabel.D_PrepareLab);
+        var prepareText = ResourceManager.Get<Text>(CanvasLabel.D_PrepareLab);
+        var prepareLab = ResourceManager.Get(CanvasLabel.D_PrepareLab);
 
-        // The four lists below describe eight steps of one scale stream. Entry i of each list
-        // belongs to step i, so all four lists must keep the same length.
-        var initScaleXs = new List<float>
+        // The lists below describe eight steps of one scale stream. Entry i of durations, scales
+        // and events belongs to step i; the delays sit between steps, so that list has one entry
+        // fewer (StreamScale throws otherwise).
+        var delays = new List<float>
         {
             .5f, 0,
 			.5f, 0,
@@ -614,12 +615,12 @@ public partial class UIManager : Regist
 			.5f
         };
 
-        var initScaleYs = new List<float>
+        var durations = new List<float>
         {
             .25f, .25f, .25f, .25f, .25f, .25f, .25f, .125f
         };
 
-        var vecs = new List<VecPair>
+        var scales = new List<VecPair>
         {
             new VecPair(2, 2, 2, 1, 1, 1),
             new VecPair(1, 1, 1, 0, 0, 0),
@@ -631,23 +632,18 @@ public partial class UIManager : Regist
             new VecPair(1, 1, 1, 1.5f, 0, 1)
         };
 
-        var isRelative = false;
-        var isLocal = false;
-        var nextEaseType = 1;
-        var hasTo0 = false;
-
         // Even steps show the countdown "3", "2", "1" and then the prepare label, each with a
         // sound. The odd steps do nothing and only return the scale.
         var events = new List<UnityAction>
         {
-            () => { x.text = "3"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
-            () => { x.text = "2"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
-            () => { x.text = "1"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
-            () => { x.text = Language.GetStr(LanguageLabel.UI__D_PrepareLab); AudioManager.PlayClip(AudioLabel.GetCurrent); }, () => { }
+            () => { prepareText.text = "3"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
+            () => { prepareText.text = "2"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
+            () => { prepareText.text = "1"; AudioManager.PlayClip(AudioLabel.Bubble); }, () => { },
+            () => { prepareText.text = Language.GetStr(LanguageLabel.UI__D_PrepareLab); AudioManager.PlayClip(AudioLabel.GetCurrent); }, () => { }
         };
 
-        ExtensionAnim.CreateStreamScale(t, initScaleXs, initScaleYs, vecs,
-            isRelative, isLocal, (Curve) nextEaseType, hasTo0, events);
+        ExtensionAnim.CreateStreamScale(prepareLab, delays, durations, scales,
+            false, false, Curve.EaseOutQuad, false, events);
 
         ExtensionAnim.CreateTweenScale(ResourceManager.Get(CanvasLabel.Da_Star1), new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.25f);
         ExtensionAnim.CreateTweenScale(ResourceManager.Get(CanvasLabel.Da_Star2), new Vector3(0, 0, 0), new Vector3(1, 1, 1), 0.25f);
@@ -1047,11 +1043,11 @@ public partial class UIManager : Regist
             0.5f, true);
         // fManage is reassigned at the slide tween below, so the duration lambdas capture this
         // copy to keep acting on the fade tween.
-        var temp2 = fManage;
+        var manageFade = fManage;
         // The fade runs for 0.5 when opening and 0.25 when closing. The duration is reset at the
         // start of each direction because one tween object serves both.
-        fManage.OnForwardStart += () => { temp2.Duration = 0.5f; };
-        fManage.OnBackwardStart += () => { temp2.Duration = 0.25f; };
+        fManage.OnForwardStart += () => { manageFade.Duration = 0.5f; };
+        fManage.OnBackwardStart += () => { manageFade.Duration = 0.25f; };
         // When closing, the dim fades out first and only then does the panel slide back. Opening
         // runs the other way round: slide in, then dim (see OnForwardFinish below).
         fManage.OnBackwardFinish += () => { ExtensionAnim.TweenBacVec(ResourceManager.Get(CanvasLabel.F_Manage0)); };
@@ -1601,9 +1597,9 @@ public partial class UIManager : Regist
         TweenRoot mAchieve = ExtensionAnim.CreateTweenGra(ResourceManager.Get(CanvasLabel.M_Achieve), new Color(0, 0, 0, 180 / 255f),
             0.5f, true);
         // mAchieve is reassigned below, so the callbacks capture this copy of the fade tween.
-        var temp = mAchieve;
-        mAchieve.OnForwardStart += () => { temp.Duration = 0.5f; };
-        mAchieve.OnBackwardStart += () => { temp.Duration = 0.25f; };
+        var achieveFade = mAchieve;
+        mAchieve.OnForwardStart += () => { achieveFade.Duration = 0.5f; };
+        mAchieve.OnBackwardStart += () => { achieveFade.Duration = 0.25f; };
         // Same order as the manage panel: the dim fades out fully before M_Achieve0 slides back.
         mAchieve.OnBackwardFinish += () => { ExtensionAnim.TweenBacVec(ResourceManager.Get(CanvasLabel.M_Achieve0)); };
         mAchieve = ExtensionAnim.CreateTweenVec2D(ResourceManager.Get(CanvasLabel.M_Achieve0),

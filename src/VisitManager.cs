@@ -944,8 +944,8 @@ public class VisitManager : Regist{
             // Planted entries are written as "1,0 2,1 3,2".
             if(haveGarden || UnityEngine.Random.Range(0f, 1f) >= 0.35f)
             {
-                int list = allCount + 1;
-                targetString += list + "," + allCount + " ";
+                int flowerId = allCount + 1;
+                targetString += flowerId + "," + allCount + " ";
                 allCount++;
             }
         }
