@@ -406,7 +406,7 @@ public class Manager : Regist
             person = value;
             // The label shows CurrentPerson times 60, which suggests a per-second rate shown per
             // minute, not the base value in person.
-            ResourceManager.SetText(CanvasLabel.F_PersonLab, Auxiliary.ShrinkBigNumberStr(CurrentPerson * 60, 1));
+            ResourceManager.SetText(CanvasLabel.F_PersonLab, Auxiliary.ShrinkBigNumberStr(CurrentPerson * IncomeDisplayTime, 1));
 		}
     }
 

@@ -1115,8 +1115,8 @@ public partial class UIManager : Regist
             // bonus.
             if (v > 0.001f)
             {
-                cs = String.Format("{0}<color=#00ff00ff>+{1}</color>", Auxiliary.ShrinkBigNumberStr(skillAbility.NewPerson * 60f, 1),
-                    Auxiliary.ShrinkBigNumberStr(v * 60f, 1));
+                cs = String.Format("{0}<color=#00ff00ff>+{1}</color>", Auxiliary.ShrinkBigNumberStr(skillAbility.NewPerson * Manager.IncomeDisplayTime, 1),
+                    Auxiliary.ShrinkBigNumberStr(v * Manager.IncomeDisplayTime, 1));
             }
 
             if (Manager.ExtraPersonSourceSpritesName.Count > 0)
