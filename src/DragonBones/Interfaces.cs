@@ -1,6 +1,6 @@
 namespace DragonBones
 {
-    public interface IAnimateble
+    public interface IAnimatable
     {
         void AdvanceTime(float passedTime);
 
