@@ -1025,7 +1025,8 @@ public class TutorialManager : Regist{
 		// contain that key.
 		Tutorial.HightScene(.1f,.22f,PlayerManager.Player.transform,PlayerManager.Player.ChildDic["HighLightPos"]);
 		ExtensionComponent.SetActive(Tutorial.SceneArrow,true);
-		// Restores the canvas that EndChangeMouseTutorial fades away when the player is clicked.
+		// Fades the canvas out (its tween runs from alpha 1 to 0); EndChangeMouseTutorial fades it
+		// back when the player is clicked.
 		ExtensionAnim.TweenForCG(ResourceManager.Get(CanvasLabel.Canvas,true));
 		PlayerManager.Player.onClick+=EndChangeMouseTutorial;
         // Blocks the offline panel until the player is clicked, which calls EndChangeMouseTutorial
