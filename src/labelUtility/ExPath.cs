@@ -23,7 +23,8 @@ namespace labelUtility
         public static string GetUnRepeatFileName(this string fileName)
         {
             string fileExtension = Path.GetExtension(fileName);   // 文件类型
-            string fileDirectory = string.IsNullOrEmpty(Path.GetDirectoryName(fileName)) ? string.Empty : Path.GetDirectoryName(fileName) + "/";  // 文件所在目录
+            string fileDirectory = Path.GetDirectoryName(fileName);  // 文件所在目录
+            if (!string.IsNullOrEmpty(fileDirectory)) fileDirectory += "/";
             string filenameWithoutExtension = Path.GetFileNameWithoutExtension(fileName);
             int i = 0;
 
