@@ -784,9 +784,9 @@ public class VisitManager : Regist{
         {
             return;
         }
-        OnStartEnterVisiteeGarden();
         // Everything in the callback runs only after the coin payment succeeds.
         Manager.Pay(string.Empty, VisitCost, Current.Coin, () => {
+            OnStartEnterVisiteeGarden();
             ResourceManager.Get(CanvasLabel.I_BlackMask, true).GetTweenCG().Duration = 0.5f;
 
             IsPullConfigComplete = false;
