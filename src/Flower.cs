@@ -400,7 +400,7 @@ public class Flower : Regist,IPointerClickHandler
         if (tweenRoot == null)
         {
             tweenRoot = ExtensionAnim.CreateTweenSr(goldTrans, 1, 0, 0.25f, true, false, Curve.EaseOutQuad, false, false);
-            tweenRoot.AddEventOnetime(EventType.ForwardFinish, delegate ()
+            tweenRoot.PushEvent(EventType.ForwardFinish, delegate ()
             {
                 ResourceManager.Save(goldTrans, false);
             });

@@ -179,6 +179,10 @@ public class PlayGardenTests : PlayTest
 		Host.RunFor(0.5f);
 		Assert.Equal(600 + 12, Manager.Coin);
 		Assert.Equal(1, Manager.TotalFlowerAwardCoin);
+		Host.RunFor(0.5f);
+		flower.HaveAward = false;
+		Host.RunFor(1f);
+		Assert.Single(ResourceManager.ObjectPool[ObjType.FlyGold]);
 		Assert.True(PlayWorld.Wait(125, () => GardenManager.StarList.Count > 0));
 	}
 
