@@ -149,9 +149,12 @@ public class MessagePanel : Regist
         if (privateMessageStash.PrivateMessageDatas.Count > dataIndex)
         {
             var data = privateMessageStash.PrivateMessageDatas[dataIndex];
-            // Every message gets the friend's nickname, including messages from the local player.
-            // This changes the shared data object in place.
-            data.Nickname = AccountData.Nickname;
+            // Every message from the friend gets the friend's nickname. This changes the shared
+            // data object in place.
+            if (data.SerialNumber != HttpManager.SerialNumber)
+            {
+                data.Nickname = AccountData.Nickname;
+            }
 
             var item = GetItem(data);
             PrivateMessageItems.Add(item);
@@ -188,7 +191,10 @@ public class MessagePanel : Regist
         var privateMessageStash = PrivateMessageDataDictionary[AccountData.SerialNumber];
 
         var data = privateMessageStash.PrivateMessageDatas[dataIndex];
-        data.Nickname = AccountData.Nickname;
+        if (data.SerialNumber != HttpManager.SerialNumber)
+        {
+            data.Nickname = AccountData.Nickname;
+        }
 
         var item = GetItem(data);
         PrivateMessageItems.Insert(0, item);

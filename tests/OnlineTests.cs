@@ -366,6 +366,7 @@ public class OnlineTests : IDisposable
 		Assert.Contains(ann + "|", ConfigManager.ConfigRootNode.SelectSingleNode(PlayerConfigLabel.LastPrivateMessageDate).InnerXml);
 		Assert.Equal(new[] { "note 25", "note 24" }, MessagePanel.PrivateMessageItems.Take(2).Select(i => i.ContentTitle.text));
 		Assert.Equal(("Ann", Language.GetStr(LanguageLabel.CommentItem__Me)), (MessagePanel.PrivateMessageItems[0].NicknameTitle.text, MessagePanel.PrivateMessageItems[1].NicknameTitle.text));
+		Assert.NotEqual("Ann", page0[1].Nickname);
 		MessagePanel.InputField.text = "see you";
 		MessagePanel.SendMessageButton.onClick.Invoke();
 		Assert.False(MessagePanel.SendMessageButton.interactable);
@@ -419,6 +420,10 @@ public class OnlineTests : IDisposable
 		Assert.Equal(ann, VisitManager.VisiteeSerialNumber);
 		Assert.False(ResourceManager.Get(CanvasLabel.C_NotifyParent).gameObject.activeSelf);
 
+		Manager.Coin = 50;
+		VisitManager.Visit(ConfigSource.SerialNumber, ann);
+		Assert.True(ResourceManager.Get(CanvasLabel.C_FashionShowButton).gameObject.activeSelf);
+		Manager.Coin = 500;
 		VisitManager.Visit(ConfigSource.SerialNumber, "999999");
 		Assert.Equal(400, Manager.Coin);
 		Assert.True(Online.Wait(() => Manager.Coin == 500));
