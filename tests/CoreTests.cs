@@ -614,8 +614,64 @@ public class CoreRichTextTests : CoreTest
 		text.SetContent("Visit <[my\nfriend's(0)]> <{garden(0)}> and\\ see");
 		Host.Run(4);
 		Assert.Equal("Visit my\nfriend's garden andisee", text.text);
+		Assert.Equal(text.Content, text.GetUnparsedText());
 		text.OnPointerClick(new Vector3(-140, 40));
 		text.OnPointerClick(new Vector3(-30, 20));
 		Assert.Equal(new[] { 0 }, clicked);
+		// A repaint with the text unchanged still reaches the drawing pass, and two links without
+		// an id tag share id 0.
+		text.color = Color.red;
+		Host.Run(4);
+		text.OnPointerClick(new Vector3(-30, 20));
+		text.SetContent("<{go}> <{on}>");
+		Host.Run(4);
+		text.OnPointerClick(new Vector3(-110, 40));
+		Assert.Equal(new[] { 0, 0, 0 }, clicked);
+	}
+
+	[Fact]
+	public void LinksAreBoxedFromTheLayoutInOverflowModeAndWhenASpriteFindsNoRoomForANewLine()
+	{
+		CoreWorld.Fresh();
+		textUtility.SpriteInfoManager.AddSpriteInfo(Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero), "s");
+		Assert.Equal(new[] { 0 }, LinkClicks(new Vector2(300, 100), HorizontalWrapMode.Overflow, "<{go}>", new Vector3(-140, 40)));
+		// In the 0-wide box the second sprite wants a new line, and the 20-high box has no room for one.
+		Assert.Equal(new[] { 0 }, LinkClicks(new Vector2(0, 20), HorizontalWrapMode.Wrap, "<(s)><(s)> <{go}>", new Vector3(60, 0)));
+	}
+
+	static List<int> LinkClicks(Vector2 size, HorizontalWrapMode wrap, string content, Vector3 click)
+	{
+		textUtility.RichText text = new GameObject("Pa_Desc", typeof(RectTransform)).AddComponent<textUtility.RichText>();
+		text.transform.SetParent(new GameObject("Canvas", typeof(Canvas)).transform);
+		text.rectTransform.sizeDelta = size;
+		text.fontSize = 20;
+		text.horizontalOverflow = wrap;
+		text.SpriteSettings = new List<textUtility.SpriteSetting> { new textUtility.SpriteSetting() };
+		text.SuperlinkSettings = new List<textUtility.SuperlinkSetting> { new textUtility.SuperlinkSetting() };
+		text.ImageManager = new textUtility.RichTextImageManager();
+		List<int> clicked = new List<int>();
+		text.SuperlinkCallbackDictionary = new Dictionary<int, Action<int>> { { 0, clicked.Add } };
+		text.SetContent(content);
+		Host.Run(4);
+		text.OnPointerClick(click);
+		return clicked;
+	}
+
+	[Fact]
+	public void VerticalBestFitTakesTheBuiltInBoundsAndSettlesOnTheMinimumWhenNothingFits()
+	{
+		CoreWorld.Fresh();
+		textUtility.RichText text = new GameObject("Pa_Desc", typeof(RectTransform)).AddComponent<textUtility.RichText>();
+		text.transform.SetParent(new GameObject("Canvas", typeof(Canvas)).transform);
+		text.rectTransform.sizeDelta = new Vector2(300, 100);
+		text.fontSize = 20;
+		text.ImageManager = new textUtility.RichTextImageManager();
+		text.resizeTextMinSize = 12;
+		text.resizeTextMaxSize = 30;
+		text.EnableVerticalBestfit();
+		Assert.Equal(new[] { 12, 30, 12, 30 }, new[] { text.MinSize, text.MaxSize, text.resizeTextMinSize, text.resizeTextMaxSize });
+		text.SetContent(string.Join("\n", new string('a', 20).ToCharArray()));
+		Host.Run(4);
+		Assert.Equal(12, text.fontSize);
 	}
 }

@@ -982,6 +982,9 @@ namespace textUtility {
         private void AddNewOpenCloseMatch(string newText) {
             DelayCall.Call(1, () => {
                 text = newText;
+                // The setter ignores text that is already the same, so the second pass is asked
+                // for here.
+                SetVerticesDirty();
             });
         }
 
@@ -994,8 +997,12 @@ namespace textUtility {
 
             ReplaceAllSpriteMatch(spriteMatches, replaceCharWidth, ref newText);
 
-            // Without wrapping no line can overflow, so no sprite needs moving to a new line.
+            // Without wrapping no line can overflow, so no sprite needs moving to a new line. The
+            // layout is still built, because underlines and links are placed from it.
             if (horizontalOverflow == HorizontalWrapMode.Overflow) {
+                CalculateTextGenerator = new TextGenerator();
+                CalculateTextGenerator.Populate(newText, GetGenerationSettings(rectTransform.rect.size));
+                AdjustVerts(CalculateTextGenerator.verts);
                 return;
             }
 
@@ -1306,7 +1313,7 @@ namespace textUtility {
             string newText = text;
             foreach (var match in allMatches) {
                 if (match is TransferSpaceMatch) {
-                    newText = newText.Insert(match.StartIndex, "\\");
+                    newText = newText.Replace(match.StartIndex, 1, "\\ ");
                 }
                 else {
                     var openPattern = match.MatchData.OpenPattern;
@@ -1315,7 +1322,7 @@ namespace textUtility {
                     var idPattern = IDPattern.Replace(@"\d+", match.ID.ToString());
                     idPattern = idPattern.Replace(@"\", string.Empty);
                     var closePattern = match.MatchData.ClosePattern;
-                    newText = newText.Insert(match.StartIndex + match.EndIndex, idPattern + closePattern);
+                    newText = newText.Insert(match.EndIndex + 1, idPattern + closePattern);
                     newText = newText.Insert(match.StartIndex, openPattern);
                 }
             }
@@ -1417,17 +1424,17 @@ namespace textUtility {
 
         /// <summary>
         /// Counts how many newlines can be added before the preferred height reaches the rect
-        /// height. This also replaces CalculateTextGenerator with an empty generator.
+        /// height.
         /// </summary>
         public int GetMaxLineCount() {
             TextGenerationSettings settings = GetGenerationSettings(rectTransform.rect.size);
             settings.textAnchor = alignment;
 
-            CalculateTextGenerator = new TextGenerator();
+            TextGenerator textGenerator = new TextGenerator();
 
             int maxLineCount = 0;
             StringBuilder sb = new StringBuilder();
-            while (CalculateTextGenerator.GetPreferredHeight(sb.ToString(), settings) / canvas.scaleFactor < rectTransform.rect.height) {
+            while (textGenerator.GetPreferredHeight(sb.ToString(), settings) / canvas.scaleFactor < rectTransform.rect.height) {
                 maxLineCount++;
                 sb.Append("\n");
             }
@@ -1705,7 +1712,8 @@ namespace textUtility {
         /// Binary search over font sizes for the largest one whose preferred height fits the rect
         /// height. Each size tried is logged as too small or too large. With bounds 10 and 40 it
         /// starts at 25; if 25 overflows it tries 17, and if 17 fits it tries 21. The search
-        /// returns when a size that fits comes up again or the height matches exactly.
+        /// returns when a size that fits comes up again, when the minimum still overflows, or when
+        /// the height matches exactly.
         /// </summary>
         private int GetVerticalBestfitFontSize(string newText) {
 
@@ -1728,6 +1736,9 @@ namespace textUtility {
                 // Preferred height is in pixels, so the rect height is scaled by the canvas factor
                 // before comparing.
                 if (preferredHeight > this.rectTransform.rect.size.y * canvas.scaleFactor) {
+                    if (settings.fontSize == minIndex[0]) {
+                        return settings.fontSize;
+                    }
                     maxIndex.Add(settings.fontSize);
                     settings.fontSize = (minIndex[minIndex.Count - 1] + settings.fontSize) / 2;
                 }
@@ -1759,7 +1770,7 @@ namespace textUtility {
         /// </summary>
         public void EnableVerticalBestfit() {
             UseOriginBestfit = base.resizeTextForBestFit;
-            MinSize = base.resizeTextMinSize;
+            minSize = base.resizeTextMinSize;
             MaxSize = base.resizeTextMaxSize;
             UseVerticalBestfit = true;
             VerticalBestfitDirty = true;
@@ -1808,14 +1819,17 @@ namespace textUtility {
 
         /// <summary>
         /// Rebuilds an id-to-rectangles map on each click and tests the point against each
-        /// rectangle's bounds. The point has to be in the same space as the stored corners. Each id
-        /// is added once, so two links with the same id throw.
+        /// rectangle's bounds. The point has to be in the same space as the stored corners. Links
+        /// that share an id pool their rectangles under it.
         /// </summary>
         public void OnPointerClick(Vector3 worldPosition) {
             SuperlinkPositionsDictionary = new Dictionary<int, List<List<Vector3>>>();
             foreach (var match in SuperlinkMatches) {
                 var superlinkMatch = match as SuperlinkMatch;
-                SuperlinkPositionsDictionary.Add(superlinkMatch.ID, superlinkMatch.RectanglePositionsList);
+                if (!SuperlinkPositionsDictionary.ContainsKey(superlinkMatch.ID)) {
+                    SuperlinkPositionsDictionary.Add(superlinkMatch.ID, new List<List<Vector3>>());
+                }
+                SuperlinkPositionsDictionary[superlinkMatch.ID].AddRange(superlinkMatch.RectanglePositionsList);
             }
 
             var pos = worldPosition;
