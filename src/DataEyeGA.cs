@@ -138,8 +138,15 @@ public class DataEyeGA
 
         appVersion = Application.version;
 
-        var c_HostName = System.Net.Dns.GetHostName();
-        ip = System.Net.Dns.GetHostEntry(c_HostName).AddressList.GetValue(0).ToString();
+        try
+        {
+            var c_HostName = System.Net.Dns.GetHostName();
+            ip = System.Net.Dns.GetHostEntry(c_HostName).AddressList.GetValue(0).ToString();
+        }
+        catch (System.Exception)
+        {
+            // Offline, or with no address for the host name, the events go without an ip.
+        }
 
         imei = SystemInfo.deviceUniqueIdentifier;
         resolution = Screen.width + "*" + Screen.height;

@@ -52,6 +52,9 @@ public class RoomData {
 	}
 
 	public static bool operator ==(RoomData r1, RoomData r2) {
+		if(ReferenceEquals(r1, null) || ReferenceEquals(r2, null)) {
+			return ReferenceEquals(r1, r2);
+		}
 		if(r1.ID == r2.ID) {
 			return true;
 		}

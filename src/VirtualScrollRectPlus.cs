@@ -110,12 +110,12 @@ public class VirtualScrollRectPlus : ScrollRect
             if (horizontalNormalizedPosition <= 0)
             {
                 PreviousHorizontalPage();
-                ExAction.SafeInvoke(OnHorizontalGreaterEqual1);
+                ExAction.SafeInvoke(OnHorizontalLessEqual0);
             }
             if (horizontalNormalizedPosition >= 1)
             {
                 NextHorizontalPage();
-                ExAction.SafeInvoke(OnHorizontalLessEqual0);
+                ExAction.SafeInvoke(OnHorizontalGreaterEqual1);
             }
         }
         else if(!horizontal && vertical)
@@ -157,7 +157,7 @@ public class VirtualScrollRectPlus : ScrollRect
     {
         int t_DataIndex = ChildrenDataIndexDictionary[item];
 
-        OnSaveItem.Invoke(t_DataIndex, item);
+        OnSaveItem?.Invoke(t_DataIndex, item);
         
         Children.Remove(item);
         ChildrenDataIndexDictionary.Remove(item);

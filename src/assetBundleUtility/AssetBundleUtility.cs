@@ -201,7 +201,7 @@ namespace assetBundleUtility
             {
                 LoadBundle(o, () =>
                 {
-                    LoadAndDownloadAssetBundleSucceedCallback(ref remainAmount, allSucceedCallback);
+                    LoadAndDownloadAssetBundleSucceedCallback(ref remainAmount, failedFlag, allSucceedCallback);
                 },
                 () =>
                 {
@@ -213,7 +213,7 @@ namespace assetBundleUtility
             {
                 DownloadBundle(o, () =>
                 {
-                    LoadAndDownloadAssetBundleSucceedCallback(ref remainAmount, allSucceedCallback);
+                    LoadAndDownloadAssetBundleSucceedCallback(ref remainAmount, failedFlag, allSucceedCallback);
                 },
                 () =>
                 {
@@ -222,12 +222,15 @@ namespace assetBundleUtility
             }
         }
 
-        static void LoadAndDownloadAssetBundleSucceedCallback(ref int remainAmount, Action allSucceedCallback)
+        static void LoadAndDownloadAssetBundleSucceedCallback(ref int remainAmount, bool failedFlag, Action allSucceedCallback)
         {
             if (--remainAmount == 0)
             {
                 ExAction.SafeInvoke(OnDownloadOrUpdateFinish);
-                allSucceedCallback();
+                if (!failedFlag)
+                {
+                    allSucceedCallback();
+                }
             }
         }
 
@@ -362,7 +365,7 @@ namespace assetBundleUtility
             else if (Application.platform == RuntimePlatform.IPhonePlayer) { folder = "ios"; }
             else { folder = "windows"; }
 
-            assetBundleSet.URL = HttpManager.AssetbundleUrl + folder + Path.DirectorySeparatorChar + assetBundleSet.Name;
+            assetBundleSet.URL = HttpManager.AssetbundleUrl + folder + "/" + assetBundleSet.Name;
             WWW www = new WWW(assetBundleSet.URL + Bundle.version);
             while (!www.isDone)
             {
@@ -498,7 +501,7 @@ namespace assetBundleUtility
         public static List<T> Disturb<T>(this List<T> list)
         {
             List<T> result = new List<T>();
-            result.AddRange(list.Random(list.Count));
+            result.AddRange(new List<T>(list).Random(list.Count, false, true));
             return result;
         }
 

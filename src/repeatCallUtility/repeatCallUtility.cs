@@ -171,9 +171,9 @@ namespace repeatCallUtility
         }
 
         /// <summary>
-        /// A frame delay takes priority over a time delay. After either delay the action runs once
-        /// and the coroutine ends. With no delay it runs at once, then again after each further
-        /// frame plus RepeatFrame frames or RepeatTime seconds until InvokeCount is spent. If
+        /// A frame delay takes priority over a time delay. The action runs after the delay, or at
+        /// once with none, then again after each further frame plus RepeatFrame frames or
+        /// RepeatTime seconds until InvokeCount is spent. If
         /// InvokeCount is above 1, RepeatFrame or RepeatTime must then be 0 or more, or it throws.
         /// </summary>
         private static IEnumerator repeatCall(RepeatCallData repeatCallData)
@@ -211,40 +211,40 @@ namespace repeatCallUtility
                 {
                     yield break;
                 }
-                while (true)
+            }
+            while (true)
+            {
+                yield return null;
+                // RepeatFrame 0 passes this check, so each further run happens on the next frame.
+                if (repeatCallData.RepeatFramer > -1)
                 {
-                    yield return null;
-                    // RepeatFrame 0 passes this check, so each further run happens on the next frame.
-                    if (repeatCallData.RepeatFramer > -1)
+                    while (repeatCallData.RepeatFramer > 0)
                     {
-                        while (repeatCallData.RepeatFramer > 0)
-                        {
-                            repeatCallData.RepeatFramer--;
-                            yield return null;
-                        }
-                        repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
-                        if (InvokeRepeatCall(repeatCallData))
-                        {
-                            yield break;
-                        }
+                        repeatCallData.RepeatFramer--;
+                        yield return null;
                     }
-                    else if (repeatCallData.RepeatTimer > -1)
+                    repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
+                    if (InvokeRepeatCall(repeatCallData))
                     {
-                        while (repeatCallData.RepeatTimer > 0)
-                        {
-                            repeatCallData.RepeatTimer -= DeltaTime;
-                            yield return null;
-                        }
-                        repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
-                        if (InvokeRepeatCall(repeatCallData))
-                        {
-                            yield break;
-                        }
+                        yield break;
                     }
-                    else
+                }
+                else if (repeatCallData.RepeatTimer > -1)
+                {
+                    while (repeatCallData.RepeatTimer > 0)
                     {
-                        throw new Exception();
+                        repeatCallData.RepeatTimer -= DeltaTime;
+                        yield return null;
                     }
+                    repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
+                    if (InvokeRepeatCall(repeatCallData))
+                    {
+                        yield break;
+                    }
+                }
+                else
+                {
+                    throw new Exception();
                 }
             }
         }

@@ -112,12 +112,13 @@ namespace textUtility
         }
 
         /// <summary>
-        /// Returns a shuffled copy; the source list is left unchanged because remove stays false.
+        /// Returns a shuffled copy; the draws remove from a copy, so the source list is left
+        /// unchanged and equal values are each kept.
         /// </summary>
         public static List<T> Disturb<T>(this List<T> list)
         {
             var returnValue = new List<T>();
-            returnValue.AddRange(Random(list, list.Count));
+            returnValue.AddRange(Random(new List<T>(list), list.Count, false, true));
             return returnValue;
         }
 

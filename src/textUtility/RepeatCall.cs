@@ -140,9 +140,8 @@ namespace textUtility
         }
 
         /// <summary>
-        /// Runs only one branch. After a delay the action runs once, then the coroutine ends
-        /// whatever InvokeCount holds. Only the no-delay branch repeats, waiting one repeat
-        /// interval before each further invoke until InvokeCount is spent.
+        /// The action runs after the frame or time delay, or at once with none, then repeats,
+        /// waiting one repeat interval before each further invoke until InvokeCount is spent.
         /// </summary>
         static IEnumerator repeatCall(RepeatCallData repeatCallData)
         {
@@ -181,44 +180,44 @@ namespace textUtility
                 {
                     yield break;
                 }
+            }
 
-                while (true)
+            while (true)
+            {
+                yield return null;
+                if (repeatCallData.RepeatFramer > -1)
                 {
-                    yield return null;
-                    if (repeatCallData.RepeatFramer > -1)
+                    while (repeatCallData.RepeatFramer > 0)
                     {
-                        while (repeatCallData.RepeatFramer > 0)
-                        {
-                            repeatCallData.RepeatFramer--;
-                            yield return null;
-                        }
+                        repeatCallData.RepeatFramer--;
+                        yield return null;
+                    }
 
-                        repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
-                        if (InvokeRepeatCall(repeatCallData))
-                        {
-                            yield break;
-                        }
-                    }
-                    else if (repeatCallData.RepeatTimer > -1)
+                    repeatCallData.RepeatFramer = repeatCallData.RepeatFrame;
+                    if (InvokeRepeatCall(repeatCallData))
                     {
-                        while (repeatCallData.RepeatTimer > 0)
-                        {
-                            repeatCallData.RepeatTimer -= DeltaTime;
-                            yield return null;
-                        }
+                        yield break;
+                    }
+                }
+                else if (repeatCallData.RepeatTimer > -1)
+                {
+                    while (repeatCallData.RepeatTimer > 0)
+                    {
+                        repeatCallData.RepeatTimer -= DeltaTime;
+                        yield return null;
+                    }
 
-                        repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
-                        if (InvokeRepeatCall(repeatCallData))
-                        {
-                            yield break;
-                        }
-                    }
-                    else
+                    repeatCallData.RepeatTimer = repeatCallData.RepeatTime;
+                    if (InvokeRepeatCall(repeatCallData))
                     {
-                        // With no delay and neither repeat mode set, reaching the repeat step throws.
-                        // A lone call with an InvokeCount of 1 ends earlier and never gets here.
-                        throw new Exception();
+                        yield break;
                     }
+                }
+                else
+                {
+                    // With neither repeat mode set, reaching the repeat step throws.
+                    // A lone call with an InvokeCount of 1 ends earlier and never gets here.
+                    throw new Exception();
                 }
             }
         }
