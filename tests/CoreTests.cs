@@ -601,14 +601,10 @@ public class CoreRichTextTests : CoreTest
 	public void ARichTextLinkIsParsedOutOfTheMarkupAndAClickOnItCallsItsHandler()
 	{
 		CoreWorld.Fresh();
-		textUtility.RichText text = new GameObject("Pa_Desc", typeof(RectTransform)).AddComponent<textUtility.RichText>();
-		text.transform.SetParent(new GameObject("Canvas", typeof(Canvas)).transform);
-		text.rectTransform.sizeDelta = new Vector2(300, 100);
-		text.fontSize = 20;
+		textUtility.RichText text = NewText(new Vector2(300, 100));
 		text.SpriteSettings = new List<textUtility.SpriteSetting> { new textUtility.SpriteSetting() };
 		text.UnderlineSettings = new List<textUtility.UnderlineSetting> { new textUtility.UnderlineSetting() };
 		text.SuperlinkSettings = new List<textUtility.SuperlinkSetting> { new textUtility.SuperlinkSetting() };
-		text.ImageManager = new textUtility.RichTextImageManager();
 		List<int> clicked = new List<int>();
 		text.SuperlinkCallbackDictionary = new Dictionary<int, Action<int>> { { 0, clicked.Add } };
 		text.SetContent("Visit <[my\nfriend's(0)]> <{garden(0)}> and\\ see");
@@ -639,16 +635,23 @@ public class CoreRichTextTests : CoreTest
 		Assert.Equal(new[] { 0 }, LinkClicks(new Vector2(0, 20), HorizontalWrapMode.Wrap, "<(s)><(s)> <{go}>", new Vector3(60, 0)));
 	}
 
-	static List<int> LinkClicks(Vector2 size, HorizontalWrapMode wrap, string content, Vector3 click)
+	/// <summary>A RichText of the given size and font size 20 under a canvas.</summary>
+	static textUtility.RichText NewText(Vector2 size)
 	{
 		textUtility.RichText text = new GameObject("Pa_Desc", typeof(RectTransform)).AddComponent<textUtility.RichText>();
 		text.transform.SetParent(new GameObject("Canvas", typeof(Canvas)).transform);
 		text.rectTransform.sizeDelta = size;
 		text.fontSize = 20;
+		text.ImageManager = new textUtility.RichTextImageManager();
+		return text;
+	}
+
+	static List<int> LinkClicks(Vector2 size, HorizontalWrapMode wrap, string content, Vector3 click)
+	{
+		textUtility.RichText text = NewText(size);
 		text.horizontalOverflow = wrap;
 		text.SpriteSettings = new List<textUtility.SpriteSetting> { new textUtility.SpriteSetting() };
 		text.SuperlinkSettings = new List<textUtility.SuperlinkSetting> { new textUtility.SuperlinkSetting() };
-		text.ImageManager = new textUtility.RichTextImageManager();
 		List<int> clicked = new List<int>();
 		text.SuperlinkCallbackDictionary = new Dictionary<int, Action<int>> { { 0, clicked.Add } };
 		text.SetContent(content);
@@ -661,11 +664,7 @@ public class CoreRichTextTests : CoreTest
 	public void VerticalBestFitTakesTheBuiltInBoundsAndSettlesOnTheMinimumWhenNothingFits()
 	{
 		CoreWorld.Fresh();
-		textUtility.RichText text = new GameObject("Pa_Desc", typeof(RectTransform)).AddComponent<textUtility.RichText>();
-		text.transform.SetParent(new GameObject("Canvas", typeof(Canvas)).transform);
-		text.rectTransform.sizeDelta = new Vector2(300, 100);
-		text.fontSize = 20;
-		text.ImageManager = new textUtility.RichTextImageManager();
+		textUtility.RichText text = NewText(new Vector2(300, 100));
 		text.resizeTextMinSize = 12;
 		text.resizeTextMaxSize = 30;
 		text.EnableVerticalBestfit();
