@@ -622,7 +622,11 @@ public class CoreRichTextTests : CoreTest
 		text.SetContent("<{go}> <{on}>");
 		Host.Run(4);
 		text.OnPointerClick(new Vector3(-110, 40));
-		Assert.Equal(new[] { 0, 0, 0 }, clicked);
+		// A click event under a camera reaches the link through the camera's view of the canvas.
+		Camera camera = new GameObject("Camera").AddComponent<Camera>();
+		camera.orthographicSize = Screen.height / 2f;
+		text.OnPointerClick(new PointerEventData(null) { position = new Vector2(Screen.width / 2f - 110, Screen.height / 2f + 40), pressEventCamera = camera });
+		Assert.Equal(new[] { 0, 0, 0, 0 }, clicked);
 	}
 
 	[Fact]

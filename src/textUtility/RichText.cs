@@ -1814,7 +1814,9 @@ namespace textUtility {
         }
 
         public void OnPointerClick(PointerEventData eventData) {
-            OnPointerClick(eventData.position);
+            Vector3 worldPosition;
+            RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, eventData.position, eventData.pressEventCamera, out worldPosition);
+            OnPointerClick(worldPosition);
         }
 
         /// <summary>

@@ -365,23 +365,27 @@ namespace textUtility
       {
         var thisGraphic = this.GetComponent<Graphic>();
         var clickedGraphic = EventSystem.current.currentSelectedGameObject == null ? null : EventSystem.current.currentSelectedGameObject.GetComponent<Graphic>();
+        Vector3 worldPosition;
+        RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, Input.mousePosition, canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera, out worldPosition);
 
         if (clickedGraphic == null)
         {
-          OnPointerClick(Input.mousePosition);
+          OnPointerClick(worldPosition);
         }
         else
         {
           if (thisGraphic != clickedGraphic && thisGraphic.depth > clickedGraphic.depth)
           {
-            OnPointerClick(Input.mousePosition);
+            OnPointerClick(worldPosition);
           }
         }
       }
     }
     public void OnPointerClick(PointerEventData eventData)
     {
-      OnPointerClick((Vector3)eventData.position);
+      Vector3 worldPosition;
+      RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, eventData.position, eventData.pressEventCamera, out worldPosition);
+      OnPointerClick(worldPosition);
     }
     /// <summary>
     /// Tests the point against each link's bounding box. Every box that contains it fires its

@@ -61,6 +61,8 @@ namespace UnityEngine.EventSystems
 
 		public Vector2 pressPosition { get; set; }
 
+		public Camera pressEventCamera { get; set; }
+
 		public GameObject rawPointerPress { get; set; }
 
 		public RaycastResult pointerCurrentRaycast { get; set; }
